@@ -1,0 +1,47 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace BraveRen
+{
+    /// <summary>
+    /// Classe derivee de BraveRenGrandeur, fensanixant une intensite electrique.
+    /// L'intensite standard est l'ampère
+    /// </summary>
+    [Serializable]
+    public class WOGCourantElectrique : BraveRenGrandeur
+    {
+        /// <summary>
+        /// Only the ampere is registered, so no other current unit can be chosen.
+        /// </summary>
+        public WOGCourantElectrique()
+            : base("Intensité électrique", "ampère")
+        {
+            m_SymbolesUnitesAssocies.Add("ampère", "A");
+        }
+        /// <summary>
+        /// Constructeur utilise pour la deserialisation (reconstruit un objet a partir du stream)
+        /// Remplissage des dictionnaires
+        /// </summary>
+        /// <param name="_info">Les informations pour serialiser l'objet</param>
+        /// <param name="_context">Le contexte du stream de serialisation</param>
+        public WOGCourantElectrique(SerializationInfo _info, StreamingContext _context)
+            : base(_info, _context)
+        {
+            // Rebuilt here because the unit tables are not restored from the stream. Adding a key
+            // the base constructor already added would throw.
+            m_UnitesAssociees.Add("ampère", 1);
+            m_SymbolesUnitesAssocies.Add("ampère", "A");
+        }
+        /// <summary>
+        /// Sérialise l'objet. Permet de mettre l'objet dans le stream.
+        /// </summary>
+        /// <param name="_info">Les informations utilisées pour sérialiser l'objet</param>
+        /// <param name="_context">Le contexte du stream de serialization</param>
+        [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true)]
+        public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
+        {
+            // No extra state to save.
+            base.GetObjectData(_info, _context);
+        }
+    }
+}

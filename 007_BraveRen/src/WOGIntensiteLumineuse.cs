@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace BraveRen
+{
+    /// <summary>
+    /// Classe derivee de BraveRenGrandeur, fensanixant une intensite lumineuse.
+    /// </summary>
+    [Serializable]
+    public class WOGIntensiteLumineuse : BraveRenGrandeur
+    {
+        /// <summary>
+        /// Only the candela is registered, so no other luminous intensity unit can be chosen.
+        /// </summary>
+        public WOGIntensiteLumineuse()
+            : base("Intensité lumineuse", "candela")
+        {
+            m_SymbolesUnitesAssocies.Add("candela", "cd");
+        }
+        /// <summary>
+        /// Constructeur utilise pour la deserialisation (reconstruit un objet a partir du stream)
+        /// Remplissage des dictionnaires
+        /// </summary>
+        /// <param name="_info">Les informations pour serialiser l'objet</param>
+        /// <param name="_context">Le contexte du stream de serialisation</param>
+        public WOGIntensiteLumineuse(SerializationInfo _info, StreamingContext _context)
+            : base(_info, _context)
+        {
+            // Rebuilt here because the unit tables are not restored from the stream. Adding a key
+            // the base constructor already added would throw.
+            m_UnitesAssociees.Add("candela", 1);
+            m_SymbolesUnitesAssocies.Add("candela", "cd");
+        }
+        /// <summary>
+        /// Sérialise l'objet. Permet de mettre l'objet dans le stream.
+        /// </summary>
+        /// <param name="_info">Les informations utilisées pour sérialiser l'objet</param>
+        /// <param name="_context">Le contexte du stream de serialization</param>
+        [System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true)]
+        public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
+        {
+            // No extra state to save.
+            base.GetObjectData(_info, _context);
+        }
+    }
+}

@@ -1,0 +1,256 @@
+using System;
+using System.IO.Ports;
+
+using WOSerialPort;
+using BraveRen;
+using WORS232Station;
+
+namespace WOLutron
+{
+	/// <summary>
+	/// Cette classe représente l'instrument Lutron PH207.
+	/// Lecture du PH
+	/// </summary>
+	public class WOLutronPH207: WORS232StationClass 
+	{
+		/// <summary>
+		/// Le nombre de lectures successives sans donnée reçue.
+		/// </summary>
+		private int m_ItSansDonnees = 0;
+		/// <summary>
+		/// Les données recues avant la fin de la lecture du buffer.
+		/// </summary>
+		private string m_DonneesRecues = "";
+		
+		/// <summary>
+		///  En entrée nous aurons seulement un capteur, en sortie rien.
+		/// </summary>
+		public WOLutronPH207():base("LUTRONPH207","LUTRON",false) {
+			// Single slot 0. The sensor class is chosen from the first frame.
+			AcquisitionTemporellePossible = false;
+			m_ConfigurationAppareil.SetValeur("Station_nombrecapteur", 1);
+			EtatAppareil = E_EtatAppareil.INUTILISABLE;
+
+			m_Capteurs = new System.Collections.Generic.Dictionary<byte, BraveRen.BraveRenCapteurStation>();
+			m_Capteurs.Add(0, null);
+			m_ArreteDetection = false;
+		}
+
+		/// <summary>
+		/// On surdéfinit juste le process d'initialisation. On appelle le mécanisme général avant de faire quoi que ce soit d'autre.
+		/// Ensuite, on peut toujours modifier les paramètres du port Com comme on veut (sauf le protocol de synchro)
+		/// </summary>
+		public override void InitialiseAppareil() {
+			// On appelle le point d'entrée de base de l'initialisation
+			DetecteAppareil();
+			// Base initialisation runs only when a port was found.
+			if (EtatAppareil == E_EtatAppareil.DECONNECTE) return;
+			
+            base.InitialiseAppareil();
+			EtatAppareil = E_EtatAppareil.UTILISABLE;
+		}
+
+		/// <summary>
+		/// On surcharge juste DetecteAppareil. 
+		/// Cette détection ne peut fonctionner que si il est connecté sur un port COM, pas sur un port sériel JlabWin.
+		/// </summary>
+		public override void DetecteAppareil() {	
+			Console.WriteLine("Entre dans détection");
+			// Rescans free ports until a valid frame is seen or m_ArreteDetection is set.
+			while (!m_ArreteDetection) {
+				// On commence par récupérer les ports séries du système
+				string[] listePorts;
+				try {
+					listePorts = System.IO.Ports.SerialPort.GetPortNames();
+				}
+				catch (Exception) {
+					return;
+				}
+				
+				// Pour chaque port série en parcourant tous les appareils déjà créés
+				foreach (string port in listePorts) {
+					if (WOGestionnaireAppareil.Instance.IsPortComUtilise(port) == false) {
+						using (SerialPort serie = new SerialPort()) {
+							// On ouvre le port en question et on regarde si on peut recevoir quelque chose
+							string recu = "";
+							try {
+								// On met les paramètres de configuration par défaut sur le port COM.
+								serie.PortName = port;
+								serie.BaudRate = 9600;
+								serie.ReadTimeout = 4000;	// Le délai de détection d'un appareil est le timeout de lecture
+								serie.NewLine = Convert.ToString('\r');
+								
+								// On essaie d'ouvrir le port COM
+								try {
+									serie.Open();
+								}
+								catch (Exception) {
+									continue; // Passe au port suivant
+								}
+								if (serie.IsOpen == false) continue;
+								
+								// Si on peut ouvrir le port COM, on regarde si on reçoit quelque chose
+								try {
+									// The first line may be truncated because the stream is joined
+									// mid-frame.
+									recu = serie.ReadLine();	// Premiere ligne poubelle
+									Console.WriteLine(recu);
+									recu = serie.ReadLine();	// Deuxieme qu'on peut vérifier
+									Console.WriteLine(recu);
+
+									// Le message doit faire exactement 15 caractères pour etre valide
+									if (recu.Length != 15) continue;
+									// Characters 3 and 4 are the probe id. Only 05 and 18 identify
+									// this meter.
+									string id_sonde = recu.Substring(3,2);	// Les seuls ids sont 05,18
+									if (id_sonde != "05" && id_sonde != "18") continue;
+									
+									SetNomPort(port);	// On détecté la station
+									return;				// Sortie de la boucle de détection
+								}
+								catch (Exception) {
+									serie.Close(); // On ferme le port en cas d'erreur lors de la réception
+								}
+								serie.Close();
+							}
+							catch (Exception) {
+							};	// Rien à faire. Le port n'existe pas.
+						} // Fin du using
+					}
+				}
+			}
+			// Reached only after detection was stopped.
+			EtatAppareil = E_EtatAppareil.DECONNECTE;	// On ne doit jamais sortir de cette boucle
+		}
+		
+		/// <summary>
+		/// Méthode appelée sur l'événement d'arrivée de données, afin de traiter les trames pour
+		/// rafraichir les capteurs.
+		/// </summary>
+		protected void EventDonneesRecues(object _sender, SerialDataReceivedEventArgs _args) {
+			string resultat;
+			
+			// On lit les données du buffer et on les traite
+			try {
+				resultat = m_SerialPort.ReadExisting();
+			}
+			catch(Exception) {
+				EtatAppareil = E_EtatAppareil.DECONNECTE;
+				return;
+			}
+			
+			// Si on a pas de donnee, on compte le nombre de lectures sans donnée
+			if (resultat == "") {
+				// Counts consecutive empty reads. The fourth in a row marks the meter
+				// disconnected.
+				m_ItSansDonnees++;
+				if (m_ItSansDonnees > 3)
+					EtatAppareil = E_EtatAppareil.DECONNECTE;	// time-out
+				return;
+			}
+			
+			// reset du compteur
+			m_ItSansDonnees = 0;
+			
+			// Lecture caractere par caractere
+			for(int i = 0; i < resultat.Length; i++) {
+				// '\x02' ends a frame, and partial frames carry over to the next read.
+				if (resultat[i] != '\x02')
+					m_DonneesRecues += resultat[i];
+				else { // On traie les messages au caractère de fin
+					if (m_DonneesRecues.Length == 15) {	
+						// Le message doit faire exactement 15 caractères pour etre valide
+						// On récupère les données et on met à jour les capteurs
+						byte id_sonde = Convert.ToByte(m_DonneesRecues.Substring(2,2));
+						
+						// Si le capteur n'existe pas on le crée
+						if (m_Capteurs[0] == null) {
+							// Id 5 creates a pH electrode and id 18 a voltmeter.
+							switch (id_sonde) {
+								case 5: m_Capteurs[0] = new WOLutronElectrodePH(this); break;
+								case 18: m_Capteurs[0] = new WOLutronVoltmetre(this); break;
+							}
+							OnNouveauCapteur(m_Capteurs[0]);
+						}
+						// Sion change le type de capteur
+						else {
+							// Swapping a sensor removes the old one before announcing the new one,
+							// so listeners never see two sensors in slot 0.
+							if (id_sonde == 05 && m_Capteurs[0] is WOLutronElectrodePH == false) {
+								OnRetireCapteur(m_Capteurs[0]);
+								m_Capteurs[0] = new WOLutronElectrodePH(this);
+								OnNouveauCapteur(m_Capteurs[0]);
+							}
+							else if (id_sonde == 18 && m_Capteurs[0] is WOLutronVoltmetre == false) {
+								OnRetireCapteur(m_Capteurs[0]);
+								m_Capteurs[0] = new WOLutronVoltmetre(this);
+								OnNouveauCapteur(m_Capteurs[0]);
+							}
+						}
+						
+						// On decode la valeur
+						id_sonde = Convert.ToByte(m_DonneesRecues.Substring(5,1));
+						double valeur_brute = 0;
+						try {
+							// Only characters 10 to 13 are parsed, so at most four digits count.
+							// Unparsable digits give 0.
+							valeur_brute = Convert.ToDouble(m_DonneesRecues.Substring(10,4));
+						} catch (Exception)	{
+							valeur_brute = 0;
+						}
+						switch (id_sonde)
+						{
+							case 1:			// dizieme
+								valeur_brute /= 1e1;
+								break;
+							case 2:			// centieme
+								valeur_brute /= 1e2;
+								break;
+							case 3: 		// milieme
+								valeur_brute /= 1e3;
+								break;
+						}
+						// Si on est en volt, on convertit les mV en V
+						if (m_Capteurs[0].TypeCapteur == BraveRenCapteur.E_TypeCapteur.MESURE_ARBITRAIRE) {
+							// The voltmeter frame is in millivolts. Example: 1234 becomes 1.234.
+							valeur_brute /= 1e3;
+						}
+						
+						// On met la conversion à l'unité
+						m_Capteurs[0].Entrees[0].TraiteLecture(valeur_brute);
+					}
+					// Reset after every delimiter, whatever the frame length.
+					m_DonneesRecues = "";	// Pour attendre la suite des données
+				} // Fin du traîtement régulier
+			} // fin du for
+		}	// fin de la méthode
+		
+		
+		
+		/// <summary>
+		/// On surdéfinit juste l'acquisition de fond,
+		/// dans le cas où on ne fait pas tourner l'appareil en permanence.
+		/// </summary>
+		public override void AcquisitionFond() {
+			// Drains and decodes the serial buffer before displaying.
+			this.ReleveMesureEntree(null);
+
+			if (m_Capteurs[0] != null)
+				m_Capteurs[0].Entrees[0].AfficheFond(m_Capteurs[0].Entrees[0]);
+		}
+
+		/// <summary>
+		/// On lit les mesures reçues de l'appareil.
+		/// 
+		/// Attention !!!!!
+		/// Cette méthode remplace le delegate appelé et met à jour directement les sorties
+		/// car il est impossible de passer plusieurs arguments. De plus, on est obligé
+		/// de passer l'intervalle de mesure à la station dans le cas d'acquisition temporelle,
+		/// alors qu'on peut déjà le calculer à ce moment grâce au delta t entre les deux appels.
+		/// </summary>
+		public override void ReleveMesureEntree(WOEntreeCapteur _entree) {
+			// Polling path: reads the buffer synchronously.
+			EventDonneesRecues(null,null);
+		}
+	}
+}
