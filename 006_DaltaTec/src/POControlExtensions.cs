@@ -9,7 +9,7 @@ namespace DaltaTec
 
         private static Control m_Control;
 
-        public static void InvokeIfNeeded(Control _control, POAction _action)
+        public static void InvokeIfNeeded(this Control _control, POAction _action)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace DaltaTec
             }
         }
 
-        public static void InvokeIfNeeded<T>(Control _control, POAction<T> _action, T _arg)
+        public static void InvokeIfNeeded<T>(this Control _control, POAction<T> _action, T _arg)
         {
             try
             {

@@ -238,7 +238,7 @@ internal class Yylex : TUVienna.CS_CUP.Runtime.Scanner
     {
         // "puissance" is checked first, so it is read as the power operator even if a constant,
         // function or list with that name exists.
-        if (test == "puissance") return new Symbol(sym.EXP);
+        if (test == "puissance") return new Symbol(WOParserSym.PUISSANCE);
         if (WOLexemes.EstUneConstante(test))
         {
             // Each constant is recorded once in the shared found list, whatever parse mode is
@@ -247,24 +247,24 @@ internal class Yylex : TUVienna.CS_CUP.Runtime.Scanner
             // In raw-value mode the "_____c" suffix is added to constants other than pi and e, and
             // to lists, but never to inputs.
             if ((WOParserFonctionnement.ValeursBrutes == true) && (test != "pi") && (test != "e")) test += "_____c";
-            return new Symbol(sym.NOMCONSTANTE, test);
+            return new Symbol(WOParserSym.CONSTANTE, test);
         }
-        if (WOLexemes.EstUneFonction(test)) return new Symbol(sym.FONCTION, test);
+        if (WOLexemes.EstUneFonction(test)) return new Symbol(WOParserSym.FONCTION_MATHS, test);
         if (WOLexemes.EstUneListe(test))
         {
             if (!WOLexemes.ListesTrouvees.Contains(test)) WOLexemes.ListesTrouvees.Add(test);
             if (WOParserFonctionnement.ValeursBrutes == true) test += "_____c";
-            return new Symbol(sym.COURBE, test);
+            return new Symbol(WOParserSym.LIST, test);
         }
         if (WOLexemes.EstUneEntree(test))
         {
             if (!WOLexemes.EntreesTrouvees.Contains(test)) WOLexemes.EntreesTrouvees.Add(test);
-            return new Symbol(sym.COURBE, test);
+            return new Symbol(WOParserSym.LIST, test);
         }
         // An unknown name stores a message in the static WOParser.Erreur and returns an error
         // symbol instead of throwing.
         WOParser.Erreur = test + " n'est pas connu.";
-        return new Symbol(sym.error);
+        return new Symbol(WOParserSym.error);
     }
 
     /// <summary>
@@ -331,19 +331,19 @@ internal class Yylex : TUVienna.CS_CUP.Runtime.Scanner
             switch (last_accept_state)
             {
                 case 1:
-                    return new Symbol(sym.PLUS);
+                    return new Symbol(WOParserSym.PLUS);
                 case 2:
-                    return new Symbol(sym.FOIS);
+                    return new Symbol(WOParserSym.TIMES);
                 case 3:
-                    return new Symbol(sym.DIVISE);
+                    return new Symbol(WOParserSym.DIVIDE);
                 case 4:
-                    return new Symbol(sym.MOINS);
+                    return new Symbol(WOParserSym.MINUS);
                 case 5:
-                    return new Symbol(sym.PARENTHESEOUVRANTE);
+                    return new Symbol(WOParserSym.LPAREN);
                 case 6:
-                    return new Symbol(sym.PARENTHESEFERMANTE);
+                    return new Symbol(WOParserSym.RPAREN);
                 case 7:
-                    return new Symbol(sym.VIRGULE);
+                    return new Symbol(WOParserSym.SEPAR);
                 case 8:
                 case 15:
                     // Identifiers are lowercased before lookup, so names are not case-sensitive.
@@ -351,9 +351,9 @@ internal class Yylex : TUVienna.CS_CUP.Runtime.Scanner
                 case 9:
                 case 16:
                 case 18:
-                    return new Symbol(sym.NOMBRE, yytext().ToLower());
+                    return new Symbol(WOParserSym.NUMBER, yytext().ToLower());
                 case 13:
-                    return new Symbol(sym.EXP);
+                    return new Symbol(WOParserSym.PUISSANCE);
                 case 10:
                 case 11:
                 case 12:
