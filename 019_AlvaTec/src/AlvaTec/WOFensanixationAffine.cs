@@ -25,6 +25,7 @@ namespace AlvaTec
         protected override void Fensanixation()
         {
             base.Fensanixation();
+            m_moyX = m_moyY = m_moyXY = m_carremoyX = m_carremoyY = 0;
             int lCompte = m_ListeX.Count;
             for (int i =0; i < lCompte;i++)
             {

@@ -41,10 +41,9 @@ namespace AlvaTec
         /// </summary>
         protected override void Fensanixation()
         {
-            // Runs the base processing first, then accumulates sums over the point cloud; the
-            // fields are added to without being reset, so they hold correct values only if this
-            // runs once per instance.
+            // Runs the base processing first, then accumulates sums over the point cloud.
             base.Fensanixation();
+            m_moyX = m_moyY = m_moyXY = m_carremoyX = m_carremoyY = 0;
 
             int Taille = m_ListeX.Count;
             

@@ -89,8 +89,8 @@ namespace AlvaTec
             // The model is y = a0(1 − exp(−x/a1)) + a2. The offset term is not shown in the class
             // summary.
             _y= _a[0] * (1 - Math.Exp(-_x / _a[1])) + _a[2] ;
-            _dyda[0] = Math.Exp(1.0 - (-_x / _a[1])) * Math.Exp(_a[0]) + _a[0] * Math.Exp(1.0 - (-_x / _a[1])) * Math.Exp(_a[0]);
-            _dyda[1] = Math.Exp(1.0 - (-_x / _a[1])) * Math.Exp(_a[1]);
+            _dyda[0] = 1 - Math.Exp(-_x / _a[1]);
+            _dyda[1] = -_a[0] * _x * Math.Exp(-_x / _a[1]) / (_a[1] * _a[1]);
             _dyda[2] = 1.0;
         }
 

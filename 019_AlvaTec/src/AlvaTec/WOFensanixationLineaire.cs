@@ -40,9 +40,8 @@ namespace AlvaTec
         /// </summary>
         protected override void Fensanixation()
         {
-            // The sums below add to the existing field values and are never reset, so a second
-            // LanceFensanixation call on the same object starts from the previous averages.
             base.Fensanixation();
+            m_moyX = m_moyY = m_moyXY = m_carremoyX = m_carremoyY = 0;
             // With count zero every division below gives NaN, and no exception is thrown.
             int count = m_ListeX.Count;
             //Calcul des mesures statistiques élémentaires pour effectuer les calculs

@@ -56,16 +56,17 @@ namespace AlvaTec
             for (int i = 0; i <= lN; i++)
             {
                 lMax = i;
-                while (lMat[i, lMax] == 0 && lMax < i)
+                while (lMat[i, lMax] == 0 && lMax < lN)
                 {
                     lMax = lMax + 1;
                 }
-                if (lMat[lN, i] == 0)
+                if (lMat[i, lMax] == 0)
                 {
                     return 0;
                 }
+                if (lMax != i) det = -det;
                 // Echange des lignes
-                for (int j = 0; j < lN; j++)
+                for (int j = 0; j <= lN; j++)
                 {
                     lI = lMat[j, i];
                     lMat[j, i] = lMat[j, lMax];

@@ -742,9 +742,9 @@ namespace AlvaTec
             compteur--;
             if (compteur > 0)
             {
-                // The last partial block is still divided by _nbPoints, not by how many points it
-                // holds. For 1,2,3,4,5 with _nbPoints 2 the output is 1.5, 3.5, 2.5.
-                m_Retour.Add(somme / _nbPoints);
+                // The last partial block is divided by how many points it holds. For 1,2,3,4,5
+                // with _nbPoints 2 the output is 1.5, 3.5, 5.
+                m_Retour.Add(somme / compteur);
             }
             m_Nom = WOParserFonctionnement.NouveauNom();
             WOParserFonctionnement.ListesParser.Add(m_Nom, m_Retour);

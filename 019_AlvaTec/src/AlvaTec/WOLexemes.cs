@@ -32,6 +32,8 @@ namespace AlvaTec
             m_Fonctions.Add("rm");
             m_Fonctions.Add("hist");
             m_Fonctions.Add("deriv");
+            m_Fonctions.Add("neg");
+            m_Fonctions.Add("moyenne");
         }
         /// <summary>
         /// Keys are stored lower-case, so every lookup lower-cases its argument first and names are
