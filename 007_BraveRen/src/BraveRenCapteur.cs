@@ -10,7 +10,7 @@ namespace BraveRen
 		/// <summary>
 		/// Kinds of sensor; Autre is the default until a derived class sets its own.
 		/// </summary>
-		public enum E_TypeCapteur {Voltmetre, Amperemetre, Wattmetre, Tachymetre, Manometre, Micro, Sonometre, Luxmetre, Thermometre, Hygrometre, Front, PHmetre, Radar, Signal, Autre};
+		public enum E_TypeCapteur {Voltmetre, Amperemetre, Wattmetre, Tachymetre, Manometre, Micro, Sonometre, Luxmetre, Thermometre, Hygrometre, Front, PHmetre, Radar, Signal, Autre, Chimique, Cardio};
 
 		/// <summary>
 		/// Each sensor belongs to one device, which is required at construction.

@@ -61,7 +61,7 @@ namespace WOCapsules
 				case WOEntreeCapteur.E_TypeEntree.Analogique:
 					l_dLecture = m_Appareil.TraiteDonnees(_bytes);
 					break;
-				case WOEntreeCapteur.E_TypeEntree.compteurAltERS:
+				case WOEntreeCapteur.E_TypeEntree.Front:
 				case WOEntreeCapteur.E_TypeEntree.compteurMultimex:
 					// Counters arrive low byte first: bytes {0x10, 0x02} give 0x0210 = 528.
 					l_dLecture = _bytes[0] + (_bytes[1] << 8);

@@ -17,7 +17,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0 ].Grandeur = new WOGCourantElectrique();
 			base.m_Entrees[ 0 ].Grandeur.Prefixe = "m";
 			base.m_ValeurReconnaissance = 142;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.COURANT_INTENSITE;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Amperemetre;
 			base.m_TypeMesure = "Ampèremètre";
 			// Called after the range and prefix are set so the input uses them.
 			InitialiseEntrees();

@@ -17,7 +17,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0 ].Grandeur = new WOGCourantElectrique();
 			// Recognition code 201 identifies this module to the station.
 			base.m_ValeurReconnaissance = 201;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.COURANT_INTENSITE;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Amperemetre;
 			base.m_TypeMesure = "Ampèremètre";
 			InitialiseEntrees();
 		}

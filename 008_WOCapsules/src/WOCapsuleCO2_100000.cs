@@ -16,7 +16,7 @@ namespace WOCapsules
             m_Entrees[0].Grandeur.NomUnite = m_Entrees[0].Grandeur.UnitesAssociees[1];
 			m_ValeurReconnaissance = 75;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 			m_TypeMesure = "CO2";
 
             InitialiseEntrees();

@@ -16,7 +16,7 @@ namespace WOCapsules
             m_Entrees[0].Grandeur.Prefixe = "m";
 			m_ValeurReconnaissance = 239;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 			m_TypeMesure = "Conductimetre";
 
             InitialiseEntrees();

@@ -15,7 +15,7 @@ namespace WOCapsules
             m_Entrees[0].Grandeur = new WOGArbitraire();
 			m_ValeurReconnaissance = 102;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.RythmeCardiaque;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Cardio;
 			m_TypeMesure = "ECG";
 
             InitialiseEntrees();

@@ -31,7 +31,7 @@ namespace WOCapsules
             
 			m_ValeurReconnaissance = 206;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 			m_TypeMesure = "Ethanol";
 
             InitialiseEntrees();
@@ -53,7 +53,7 @@ namespace WOCapsules
 
             m_ValeurReconnaissance = 213;
 
-            m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+            m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
             m_TypeMesure = "Ethanol";
 
             InitialiseEntrees();

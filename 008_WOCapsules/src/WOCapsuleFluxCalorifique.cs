@@ -17,7 +17,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0 ].Grandeur = new WOGEclairementEnergetique();
 			base.m_Entrees[ 0 ].Grandeur.Prefixe = "k";
 			base.m_ValeurReconnaissance = 141;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.DEPLACEMENT;	
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;	
 			base.m_TypeMesure = "Flux calorifique";
 			// Called after the range and prefix are set so the input uses them.
 			InitialiseEntrees();

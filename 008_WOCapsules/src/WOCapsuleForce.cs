@@ -22,7 +22,7 @@ namespace WOCapsules
 
             m_ValeurReconnaissance = 146;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 			m_TypeMesure = "Force";
 		}
 	}

@@ -49,7 +49,7 @@ namespace WOCapsules
 		/// Built with range -1 to 1; readings outside it are clamped.
 		/// </summary>
 		public WOEntreeFourchette( WOCapsuleFourchetteDouble _capsule ) :
-			base( _capsule, E_TypeEntree.V_LECTURE, 0, -1, 1 ) 
+			base( _capsule, E_TypeEntree.Front, 0, -1, 1 ) 
 		{
 			m_Mesure = new WOMesureCapsuleFourchette( "", null, this );
 			m_Grandeur = new WOGLongueur();
@@ -92,7 +92,7 @@ namespace WOCapsules
 			m_Entrees[ 0 ] = new WOEntreeFourchette( this );
 			m_ValeurReconnaissance = 220;
 			m_TypeMesure = "Fourchette double";
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.DEPLACEMENT;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace WOCapsules
 		{
 			// A counter input from 0 to 1000; no InitialiseEntrees call, so the Coefficient keeps
 			// its default.
-			m_Entrees[0] = new BraveRenCapsuleEntree(this, WOEntreeCapteur.E_TypeEntree.compteurAltERS, _numeroBaseEntree, 0, 1000);
+			m_Entrees[0] = new BraveRenCapsuleEntree(this, WOEntreeCapteur.E_TypeEntree.Front, _numeroBaseEntree, 0, 1000);
 			m_Entrees[0].Grandeur = new WOGFrequence();
 			((BraveRenCapsuleEntree)m_Entrees[0]).Grandeur.Precision = 1;
 			m_ValeurReconnaissance = 30;

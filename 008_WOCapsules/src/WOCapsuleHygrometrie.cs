@@ -19,7 +19,7 @@ namespace WOCapsules
             m_Entrees[0].Grandeur.NomUnite = m_Entrees[0].Grandeur.UnitesAssociees[3];
 
 			m_ValeurReconnaissance = 70;
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Hygrometrie;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Hygrometre;
 			m_TypeMesure = "Hygromètre";
 		}
 	}

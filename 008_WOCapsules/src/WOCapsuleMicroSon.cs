@@ -18,7 +18,7 @@ namespace WOCapsules
 			m_Entrees[1].DenominationEntree = "Enveloppe son";
 			m_ValeurReconnaissance = 188;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Son;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Signal;
 			// Sets the sensor name instead of m_TypeMesure, unlike the other capsules.
 			m_NomCapteur = "Micro son";
 

@@ -17,7 +17,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0].Grandeur = new WOGArbitraire();
 			base.m_Entrees[ 0].Grandeur.NomUnite = "pourcent";
 			base.m_ValeurReconnaissance = 59;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.DEPLACEMENT;	
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;	
 			// This module sets the sensor name, where the others set the measurement type.
 			base.m_NomCapteur = "Opacite";
 			InitialiseEntrees();

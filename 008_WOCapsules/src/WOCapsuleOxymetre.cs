@@ -17,7 +17,7 @@ namespace WOCapsules
 			m_ValeurReconnaissance = 158;
 
 			// Reported under the Ethanol sensor type even though it measures oxygen.
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 			m_TypeMesure = "Oxymetre";
 
             InitialiseEntrees();
@@ -39,7 +39,7 @@ namespace WOCapsules
             m_Entrees[0].Grandeur.Prefixe = "m";
             m_ValeurReconnaissance = 158;
 
-            m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Ethanol;
+            m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
             m_TypeMesure = "Oxymetre";
 
             InitialiseEntrees();

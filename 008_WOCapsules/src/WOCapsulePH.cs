@@ -15,7 +15,7 @@ namespace WOCapsules
 			m_Entrees[0].Grandeur = new WOGArbitraire();
 			m_ValeurReconnaissance = 152;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.PH;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.PHmetre;
 			m_TypeMesure = "PHmetre";
 
             InitialiseEntrees();

@@ -26,7 +26,7 @@ namespace WOCapsules
 			// Recognition code 206 must stay distinct from the other modules so the station picks
 			// this type.
 			base.m_ValeurReconnaissance = 206;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.PRESSION2;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Manometre;
 			base.m_TypeMesure = "Manomètre";
 			// Runs after every range and prefix is assigned, so initialisation sees the final
 			// values.

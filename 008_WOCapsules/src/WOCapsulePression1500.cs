@@ -20,7 +20,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0 ].Grandeur.Prefixe = "h";
 			base.m_ValeurReconnaissance = 48;
 
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.PRESSION2;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Manometre;
 			base.m_TypeMesure = "Manomètre";
 			// Must follow the range, precision and prefix settings so they are taken into account.
 			InitialiseEntrees();

@@ -25,7 +25,7 @@ namespace WOCapsules
 			// Recognition code 213 distinguishes this module from the ±20 hPa one, which shares
 			// the same sensor kind.
 			base.m_ValeurReconnaissance = 213;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.PRESSION2;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Manometre;
 			base.m_TypeMesure = "Manomètre";
 			// Run last so both inputs are initialised with their final ranges and prefixes.
 			InitialiseEntrees();

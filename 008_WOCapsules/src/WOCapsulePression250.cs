@@ -20,7 +20,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0 ].Grandeur.NomUnite = "mètre de mercure";
 			base.m_Entrees[ 0 ].Grandeur.Precision = 1;
 			base.m_ValeurReconnaissance = 35;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.PRESSION2;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Manometre;
 			base.m_TypeMesure = "Manomètre";
 			// Called after the unit name is overridden so the input picks up the replaced name.
 			InitialiseEntrees();

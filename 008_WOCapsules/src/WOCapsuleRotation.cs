@@ -20,10 +20,10 @@ namespace WOCapsules
 			// The second input uses the channel four above the base input.
 			int  _voie2 = _numeroEntreeBase + 4;
 			// Replaces the default second input with one bound to that other channel.
-			base.m_Entrees[ 1 ] = new BraveRenCapsuleEntree( this, WOEntreeCapteur.E_TypeEntree.V_ARBITRAIRE, _voie2, 0, 300 );
+			base.m_Entrees[ 1 ] = new BraveRenCapsuleEntree( this, WOEntreeCapteur.E_TypeEntree.Analogique, _voie2, 0, 300 );
   			base.m_Entrees[ 1 ].Grandeur = new WOGArbitraire();
 			base.m_ValeurReconnaissance = 188;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.ROTATION;	
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Tachymetre;	
 			base.m_TypeMesure = "Tachymetre";
 			InitialiseEntrees();
 		}

@@ -19,12 +19,12 @@ namespace WOCapsules
 			int l_iNumEntree = (_numeroEntreeBase % 2 == 0) ? 0 : 1;
             // A plain WOEntreeCapteur with low 300 and high 1; not a BraveRenCapsuleEntree, so no
             // linear scaling is applied to its count.
-            m_Entrees[1] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.compteurAltERS, l_iNumEntree, 300, 1);
+            m_Entrees[1] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.Front, l_iNumEntree, 300, 1);
             ((WOEntreeCapteur)m_Entrees[1]).Grandeur = new WOGArbitraire();
             ((WOEntreeCapteur)m_Entrees[1]).DenominationEntree = "Compteur rythme cardiaque";
 			m_ValeurReconnaissance = 229;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.RythmeCardiaque;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Cardio;
 			m_TypeMesure = "RythmeCardiaque";
 
             InitialiseEntrees();
@@ -47,12 +47,12 @@ namespace WOCapsules
             int l_iNumEntree = (_numeroEntreeBase % 2 == 0) ? 0 : 1;
             // InitialiseEntrees skips counters, so this input's Coefficient stays at its default
             // value.
-            m_Entrees[1] = new BraveRenCapsuleEntree(this, WOEntreeCapteur.E_TypeEntree.compteurAltERS, l_iNumEntree, 0, 300);
+            m_Entrees[1] = new BraveRenCapsuleEntree(this, WOEntreeCapteur.E_TypeEntree.Front, l_iNumEntree, 0, 300);
             ((WOEntreeCapteur)m_Entrees[1]).Grandeur = new WOGArbitraire();
             ((WOEntreeCapteur)m_Entrees[1]).DenominationEntree = "Compteur rythme cardiaque";
             m_ValeurReconnaissance = 127;
 
-            m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.RythmeCardiaque;
+            m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Cardio;
             m_TypeMesure = "RythmeCardiaque";
 
             InitialiseEntrees();

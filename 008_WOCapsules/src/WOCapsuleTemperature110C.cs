@@ -15,7 +15,7 @@ namespace WOCapsules
 			((WOGTemperature)m_Entrees[0].Grandeur).Precision = 2;
 			m_ValeurReconnaissance = 130;
 
-			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Temperature;
+			m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Thermometre;
 			m_TypeMesure = "Température";
 
             InitialiseEntrees();

@@ -22,7 +22,7 @@ namespace WOCapsules
 			base.m_Entrees[ 1 ].Grandeur.Prefixe = "m";
 			// Recognition code 42 identifies this module to the station.
 			base.m_ValeurReconnaissance = 42;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.DEPLACEMENT;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;
 			base.m_TypeMesure = "Teslamètre";
 			InitialiseEntrees();
 		}

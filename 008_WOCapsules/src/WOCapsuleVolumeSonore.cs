@@ -17,7 +17,7 @@ namespace WOCapsules
 			base.m_Entrees[ 0 ].ValeurHaute = 140;
 			base.m_Entrees[ 0 ].Grandeur = new WOGGrandeurAcoustique();
 			base.m_ValeurReconnaissance = 178;
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.V_RMS;
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Sonometre;
 			base.m_TypeMesure = "Sonometre";
 			// Called last so the inputs are initialised with the ranges and quantity set above.
 			InitialiseEntrees();

@@ -20,7 +20,7 @@ namespace WOCapsules
 			base.m_Entrees[ 1 ].Grandeur = new WOGPuissance();
 			base.m_ValeurReconnaissance = 91;
 			// The sensor kind is DEPLACEMENT, as given, even though the quantity is power.
-			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.DEPLACEMENT;	
+			base.m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Chimique;	
 			base.m_TypeMesure = "Wattmetre";
 			InitialiseEntrees();
 		}

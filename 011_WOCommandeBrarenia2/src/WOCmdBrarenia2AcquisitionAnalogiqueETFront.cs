@@ -57,7 +57,7 @@ namespace WOCommandeBrarenia2
             m_CommandeByte[0] = 0x6B;
             // The frequency-meter input always goes in byte 9 and the other input in byte 8, so at
             // least two inputs are required.
-            if (_entrees[0].TypeEntree == BraveRen.WOEntreeCapteur.E_TypeEntree.Frequencemetre)
+            if (_entrees[0].TypeEntree == BraveRen.WOEntreeCapteur.E_TypeEntree.Front)
             {
                 m_CommandeByte[8] = Convert.ToByte(_entrees[1].NumeroEntree);
                 m_CommandeByte[9] = Convert.ToByte(_entrees[0].NumeroEntree);

@@ -15,7 +15,7 @@ namespace WOCommandeBrarenia2
             // Only a frequency-meter input is accepted, and null is rejected before any use.
             if (_entreeCapteur == null)
                 throw new ArgumentNullException();
-            if (_entreeCapteur.TypeEntree != WOEntreeCapteur.E_TypeEntree.Frequencemetre)
+            if (_entreeCapteur.TypeEntree != WOEntreeCapteur.E_TypeEntree.Front)
                 throw new ArgumentException();
             base.m_CommandeByte[1] = Convert.ToByte(_entreeCapteur.NumeroEntree);
 

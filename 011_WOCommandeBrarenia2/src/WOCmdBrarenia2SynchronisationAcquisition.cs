@@ -27,7 +27,7 @@ namespace WOCommandeBrarenia2
                         m_CommandeByte[2]=Convert.ToByte(i);
                         break;
                     }
-                m_CommandeByte[3] = Convert.ToByte(t_Seuil.TypeSeuil == BraveRen.WOSynchronisation.E_TypeSynchronisation.SurSeuilMonteant?0:1);
+                m_CommandeByte[3] = Convert.ToByte(t_Seuil.TypeSeuil == BraveRen.WOSynchronisation.E_TypeSynchronisation.Montant?0:1);
                 m_CommandeByte[4] = 0;
 
                 int t_Val = 0;
