@@ -58,12 +58,12 @@ namespace WORS232Station
             }
             catch (Exception)
             {
-                EtatAppareil = BraveRen.E_EtatAppareil.PasDeCom;
+                EtatAppareil = BraveRen.E_EtatAppareil.Deconnecte;
             }
 
             BraveRen.WOGestionnaireAppareil.Instance.AjoutePortCom(m_SerialPort.PortName);
 
-            EtatAppareil = BraveRen.E_EtatAppareil.EnCommunication;
+            EtatAppareil = BraveRen.E_EtatAppareil.OK;
         }
 
         protected override void TraiteExceptionCommandeLecture(Exception _e)
@@ -72,7 +72,7 @@ namespace WORS232Station
             // the wait for the end of acquisition and goes no further.
             if (_e is BraveRen.WOAcquisitionInterruptException)
             {
-                if (m_EtatAppareil == BraveRen.E_EtatAppareil.EnAcquisition)
+                if (m_EtatAppareil == BraveRen.E_EtatAppareil.Acquisition)
                 {
                     throw new BraveRen.WOAcquisitionInterruptException();
                 }
@@ -114,7 +114,7 @@ namespace WORS232Station
         {
             if (!m_SerialPort.Online)
             {
-                EtatAppareil = BraveRen.E_EtatAppareil.PortFerme;
+                EtatAppareil = BraveRen.E_EtatAppareil.Deconnecte;
                 return;
             }
             m_SerialPort.Write(_commande);

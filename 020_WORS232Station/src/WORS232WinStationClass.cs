@@ -58,14 +58,14 @@ namespace WORS232Station
             }
             catch (Exception)
             {
-                EtatAppareil = BraveRen.E_EtatAppareil.PasDeCom;
+                EtatAppareil = BraveRen.E_EtatAppareil.Deconnecte;
             }
 
             // The port is registered by the port's own name, while FermePortSerie unregisters it
             // by the configured name.
             BraveRen.WOGestionnaireAppareil.Instance.AjoutePortCom(m_SerialPort.PortName);
 
-            EtatAppareil = BraveRen.E_EtatAppareil.EnCommunication;
+            EtatAppareil = BraveRen.E_EtatAppareil.OK;
         }
 
         protected override void TraiteExceptionCommandeLecture(Exception _e)
@@ -74,7 +74,7 @@ namespace WORS232Station
             // the wait for the end of acquisition and goes no further.
             if (_e is BraveRen.WOAcquisitionInterruptException)
             {
-                if (m_EtatAppareil == BraveRen.E_EtatAppareil.EnAcquisition)
+                if (m_EtatAppareil == BraveRen.E_EtatAppareil.Acquisition)
                 {
                     throw new BraveRen.WOAcquisitionInterruptException();
                 }
@@ -127,7 +127,7 @@ namespace WORS232Station
         {
             if (!m_SerialPort.IsOpen)
             {
-                EtatAppareil = BraveRen.E_EtatAppareil.PortFerme;
+                EtatAppareil = BraveRen.E_EtatAppareil.Deconnecte;
                 return;
             }
             m_SerialPort.Write(_commande, 0, _commande.Length);
