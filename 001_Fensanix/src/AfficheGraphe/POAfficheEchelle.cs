@@ -27,6 +27,17 @@ namespace Fensanix.AfficheGraphe
 		/// the speed.
 		/// </summary>
 		public const double COEF_MINIMISATION_DEPLACEMENT = 0.2;
+
+		/// <summary>
+		/// Axis numbers taken by DilateEchelle and TranslateEchelle, the same codes as
+		/// SiSourisAuDessus returns.
+		/// </summary>
+		public enum E_Echelle
+		{
+			Abscisse = 1,
+			Gauche = 2,
+			Droite = 3
+		}
 		
 		private POParametres.POEchelleParametres	m_ParametresAbscisse = new POParametres.POEchelleParametres ();
 		private POParametres.POEchelleParametres	m_ParametresGauche = new POParametres.POEchelleParametres ();

@@ -419,22 +419,22 @@ namespace Fensanix.AfficheGraphe
                 switch (m_ActionSourisEnCours)
                 {
                     case E_ActionSouris.ChangeAxeAbscisse:
-                        m_AfficheEchelle.DilateEchelle(m_PositionSouris, m_DeltaSouris, POAfficheEchelle.E_Echelle.Abscisse);
+                        m_AfficheEchelle.DilateEchelle(m_PositionSouris, m_DeltaSouris, (int)POAfficheEchelle.E_Echelle.Abscisse);
                         break;
                     case E_ActionSouris.ChangeAxeGauche:
-                        m_AfficheEchelle.DilateEchelle(m_PositionSouris, m_DeltaSouris, POAfficheEchelle.E_Echelle.Gauche);
+                        m_AfficheEchelle.DilateEchelle(m_PositionSouris, m_DeltaSouris, (int)POAfficheEchelle.E_Echelle.Gauche);
                         break;
                     case E_ActionSouris.ChangeAxeDroit:
-                        m_AfficheEchelle.DilateEchelle(m_PositionSouris, m_DeltaSouris, POAfficheEchelle.E_Echelle.Droite);
+                        m_AfficheEchelle.DilateEchelle(m_PositionSouris, m_DeltaSouris, (int)POAfficheEchelle.E_Echelle.Droite);
                         break;
                     case E_ActionSouris.TranslationAxeAbsisse:
-                        m_AfficheEchelle.TranslateEchelle(_args.Location, m_PositionSouris, POAfficheEchelle.E_Echelle.Abscisse);
+                        m_AfficheEchelle.TranslateEchelle(_args.Location, m_PositionSouris, (int)POAfficheEchelle.E_Echelle.Abscisse);
                         break;
                     case E_ActionSouris.TranslationAxeGauche:
-                        m_AfficheEchelle.TranslateEchelle(_args.Location, m_PositionSouris, POAfficheEchelle.E_Echelle.Gauche);
+                        m_AfficheEchelle.TranslateEchelle(_args.Location, m_PositionSouris, (int)POAfficheEchelle.E_Echelle.Gauche);
                         break;
                     case E_ActionSouris.TranslationAxeDroit:
-                        m_AfficheEchelle.TranslateEchelle(_args.Location, m_PositionSouris, POAfficheEchelle.E_Echelle.Droite);
+                        m_AfficheEchelle.TranslateEchelle(_args.Location, m_PositionSouris, (int)POAfficheEchelle.E_Echelle.Droite);
                         break;
                 }
                 this.Invalidate();
