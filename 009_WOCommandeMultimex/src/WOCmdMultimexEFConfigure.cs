@@ -61,3 +61,57 @@ namespace WOCommandeMultimex
         #endregion
     }
 }
+
+namespace WOCommandeMultimex
+{
+    using System;
+
+    using BraveRen;
+
+    /// <summary>Implémente la commande ZPEF du Multimex;
+    /// Cette commande mesure la période sur l'entrée binaire de la capsule FRONT.</summary>
+    public class WOCmdMultimexEF_PEF : WOCmdMultimexAcquisition
+    {
+        #region PRIVATE FIELDS :
+        private int m_Periode;
+        private int m_Base;
+        #endregion
+
+        #region PUBLIC CONSTRUCTEURS :
+        /// <summary>Construit une commande ZPEF</summary>
+        /// <param name="_numeroEntree">Le numéro de l'entrée de la capsule FRONT</param>
+        /// <param name="_intervalleMesure">Intervalle entre les mesures en µs</param>
+        /// <param name="_nombrePointsMesure">Nombre de points de mesures</param>
+        public WOCmdMultimexEF_PEF(byte _numeroEntree, long _intervalleMesure, long _nombrePointsMesure)
+            : base("ZPEF", 50000, 30000, _intervalleMesure, _nombrePointsMesure)
+        {
+            if (_numeroEntree > 3 || _numeroEntree < 0) throw new ArgumentException("Le numéro d'entrée est incorrect");
+            if (_intervalleMesure > 65000000L) throw new WOExceptionValidationAcquisition("Intervalle de mesure doit être inférieur à 65000 ms");
+            // Jusqu'à une seconde la période est donnée en ms avec une base de 1
+            if (_intervalleMesure <= 1000 * 1000)
+            {
+                this.m_Periode = Convert.ToInt32(_intervalleMesure / 1000);
+                this.m_Base = 1;
+            }
+            else
+            {
+                // On garde le dernier couple (période, base) qui divise l'intervalle
+                int millisecondes = Convert.ToInt32(_intervalleMesure / 1000);
+                int iMinMs = Convert.ToInt32(this.m_IntervalleMinimum / 1000);
+                for (int p = iMinMs; p <= 1000; p++)
+                {
+                    for (int b = 1; b <= 65; b++)
+                    {
+                        if (millisecondes % (p * b) == 0)
+                        {
+                            this.m_Periode = p;
+                            this.m_Base = b;
+                        }
+                    }
+                }
+            }
+            this.m_Commande += " " + Convert.ToString(_nombrePointsMesure) + " " + Convert.ToString(this.m_Periode) + " " + Convert.ToString(this.m_Base);
+        }
+        #endregion
+    }
+}

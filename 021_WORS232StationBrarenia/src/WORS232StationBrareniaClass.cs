@@ -110,8 +110,8 @@ namespace WORS232StationBrarenia
             int byteLu = -1;
 			if (!m_renvoieBIN)
 			{
-				string str;
-				m_ConfigurationAppareil.GetValeur("SPort_newline", out str);
+				string str = "";
+				m_ConfigurationAppareil.GetValeur("SPort_newline", ref str);
 				Int32 i = 0;
 				char c = Convert.ToChar(str[0]);
 				do
@@ -135,8 +135,8 @@ namespace WORS232StationBrarenia
 			List<byte> l_bytesRetour = new List<byte>();
 			int i2 = 0;
 			_commande.NbByteRetourEffectif = 0;
-			string str2;
-			m_ConfigurationAppareil.GetValeur("SPort_newline", out str2);
+			string str2 = "";
+			m_ConfigurationAppareil.GetValeur("SPort_newline", ref str2);
 			if (_commande.NbByteTraitement > 0)
 			{
 				_commande.ByteRetour = new byte[_commande.NbByteTraitement];
@@ -261,7 +261,7 @@ namespace WORS232StationBrarenia
 				this.ExecuteCommandeAvecRetour(t_Commande2);
 				return;
 			}
-			else if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Digitale)
+			else if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 			{
 				// A frequency read gets a 2 s timeout, and the previous timeout is put back
 				// afterwards.
@@ -285,7 +285,7 @@ namespace WORS232StationBrarenia
 						// Only analog inputs with a display callback are read, and only while the
 						// device is idle.
 						if (this.Capteurs[i].Entrees[j].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique 
-							&& this.Capteurs[i].Entrees[j].AfficheFond != null && m_EtatAppareil == E_EtatAppareil.Repos )
+							&& this.Capteurs[i].Entrees[j].AfficheFond != null && m_EtatAppareil == E_EtatAppareil.OK )
 						{
 							this.ReleveMesureEntree(this.Capteurs[i].Entrees[j]);
 							this.Capteurs[i].Entrees[j].AfficheFond(this.Capteurs[i].Entrees[j]);
@@ -308,7 +308,7 @@ namespace WORS232StationBrarenia
 				{
 					i++ ;
 				}
-				if(l_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Digitale)
+				if(l_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 				{
 					if( b_hasFront )
 					{
@@ -319,7 +319,7 @@ namespace WORS232StationBrarenia
 				}				
 			}
 
-			if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Digitale)
+			if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 			{
 				if( b_hasFront )
 				{
@@ -420,7 +420,7 @@ namespace WORS232StationBrarenia
 					this.m_AcquisitionEnCours.IntervalleMesure = +32770000;
 					return;
 				}
-				else if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Digitale)
+				else if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 				{
 					this.m_CommandeAcquisition = new WOCmdBrareniaEF_PEF(Convert.ToByte(_acquisition.Entrees[0].NumeroEntree), l_intervalleMesure,_acquisition.NombreMesures);
 				}
@@ -443,11 +443,11 @@ namespace WORS232StationBrarenia
 			}
 			else if (i_entreeEmpl == 2)
 			{
-				if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique && _acquisition.Entrees[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.Digitale)
+				if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique && _acquisition.Entrees[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 				{
 					this.m_CommandeAcquisition = new WOCmdBrareniaAcquisitionAPLEF((byte)_acquisition.Entrees[0].NumeroEntree, (byte)_acquisition.Entrees[1].NumeroEntree, l_intervalleMesure , _acquisition.NombreMesures);
 				}
-				else if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Digitale && _acquisition.Entrees[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
+				else if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front && _acquisition.Entrees[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
 				{
 					this.m_CommandeAcquisition = new WOCmdBrareniaAcquisitionAPLEF((byte)_acquisition.Entrees[1].NumeroEntree, (byte)_acquisition.Entrees[0].NumeroEntree, l_intervalleMesure , _acquisition.NombreMesures);
 				}
@@ -841,7 +841,7 @@ namespace WORS232StationBrarenia
 				{
 					throw new InvalidOperationException("t_acquisition ne peut être null");
 				}						
-				ChangeAppareilEtat(E_EtatAppareil.Mesure);			
+				ChangeAppareilEtat(E_EtatAppareil.Acquisition);			
 							
 				if (this.m_CommandeAcquisition is WOCmdBrareniaCODINC)
 					{
@@ -866,7 +866,7 @@ namespace WORS232StationBrarenia
 							t_acquisition.AfficheMesure(true);
 							
 							FinAcquisition();
-							this.EtatAppareil = E_EtatAppareil.Repos;
+							this.EtatAppareil = E_EtatAppareil.OK;
 							return;
 					
 					}
@@ -892,7 +892,7 @@ namespace WORS232StationBrarenia
 							
 						} while (!this.m_SerialPort.ReadLine().Contains("BRARENIA"));
 						
-						this.EtatAppareil = E_EtatAppareil.Repos;
+						this.EtatAppareil = E_EtatAppareil.OK;
 						return;
 						}
 					else { 
@@ -905,7 +905,7 @@ namespace WORS232StationBrarenia
 					{
 						
 						WOSynchronisationFrontMateriel Synchro = t_acquisition.Synchronisation as WOSynchronisationFrontMateriel;
-						bool positif = (Synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.Montante);
+						bool positif = (Synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.Montant);
 						this.ExecuteCommandeSimple(new WOCmdBrareniaEFConfigure(Convert.ToByte(Synchro.EntreeSynchronisation.NumeroEntree), positif));
 						this.ExecuteCommandeSimple(new WOCommande("ZGOF " + Convert.ToString(Synchro.EntreeSynchronisation.NumeroEntree)));
 						
@@ -1023,16 +1023,16 @@ namespace WORS232StationBrarenia
 							{
 								System.Threading.Thread.Sleep(300);
 							}
-							string str;
-							m_ConfigurationAppareil.GetValeur("SPort_nom", out str);
+							string str = "";
+							m_ConfigurationAppareil.GetValeur("SPort_nom", ref str);
 							m_SerialPort.PortName = str;
-							m_ConfigurationAppareil.GetValeur("SPort_vitesse",out l_numeroEntree);
+							m_ConfigurationAppareil.GetValeur("SPort_vitesse", ref l_numeroEntree);
 							m_SerialPort.BaudRate= l_numeroEntree;
 
 							m_SerialPort = new WOSerialPortClass(str, l_numeroEntree);
-							m_ConfigurationAppareil.GetValeur("SPort_tempslimite", out l_numeroEntree);
+							m_ConfigurationAppareil.GetValeur("SPort_tempslimite", ref l_numeroEntree);
 							m_SerialPort.ReadTimeout = l_numeroEntree;
-							m_ConfigurationAppareil.GetValeur("SPort_newline",out str);
+							m_ConfigurationAppareil.GetValeur("SPort_newline", ref str);
 							m_SerialPort.NewLine = (str)[0];			
 							m_SerialPort.Open();
 						}
@@ -1052,8 +1052,8 @@ namespace WORS232StationBrarenia
 			{
 				// A device error leaves the acquisition in ENREGISTREMENT and the device waiting,
 				// so the data already stored is kept.
-				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.ENREGISTREMENT;
-				EtatAppareil = E_EtatAppareil.AttenteAcquisition;
+				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.RecuperationDonnees;
+				EtatAppareil = E_EtatAppareil.OK;
 				return;
 			}
 			catch (WOAcquisitionInterruptException)
@@ -1068,7 +1068,7 @@ namespace WORS232StationBrarenia
 				this.ArreteAcquisition();
 				return;
 			}
-			this.EtatAppareil = E_EtatAppareil.Repos;
+			this.EtatAppareil = E_EtatAppareil.OK;
 		}
 		public override void AcquisitionTemporelleBoucle()
 		{
@@ -1084,7 +1084,7 @@ namespace WORS232StationBrarenia
 				{
 					throw new InvalidOperationException("t_acquisition ne peut être null");
 				}
-				ChangeAppareilEtat(E_EtatAppareil.Mesure);
+				ChangeAppareilEtat(E_EtatAppareil.Acquisition);
 				this.ExecuteCommandeSimple(m_CommandeAcquisition);
 				if (attenteinter !=0)
 				{
@@ -1127,7 +1127,7 @@ namespace WORS232StationBrarenia
 					if (m_AcquisitionEnCours.Synchronisation is WOSynchronisationFrontMateriel)
 					{
 						WOSynchronisationFrontMateriel l_synchro = this.m_AcquisitionEnCours.Synchronisation as WOSynchronisationFrontMateriel;
-						bool positif = (l_synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.Montante);
+						bool positif = (l_synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.Montant);
 						this.ExecuteCommandeSimple(new WOCmdBrareniaEFConfigure(Convert.ToByte(l_synchro.EntreeSynchronisation.NumeroEntree), positif));
 						this.ExecuteCommandeSimple(new WOCommande("ZGOF " + Convert.ToString(l_synchro.EntreeSynchronisation.NumeroEntree)));
 					}
@@ -1234,16 +1234,16 @@ namespace WORS232StationBrarenia
 							{
 								System.Threading.Thread.Sleep(300);
 							}
-							string str;
-							m_ConfigurationAppareil.GetValeur("SPort_nom", out str);
+							string str = "";
+							m_ConfigurationAppareil.GetValeur("SPort_nom", ref str);
 							m_SerialPort.PortName = str;
-							m_ConfigurationAppareil.GetValeur("SPort_vitesse",out l_NumeroEntree);
+							m_ConfigurationAppareil.GetValeur("SPort_vitesse", ref l_NumeroEntree);
 							m_SerialPort.BaudRate= l_NumeroEntree ;
 							
 							m_SerialPort = new WOSerialPortClass(str, l_NumeroEntree);
-							m_ConfigurationAppareil.GetValeur("SPort_tempslimite", out l_NumeroEntree);
+							m_ConfigurationAppareil.GetValeur("SPort_tempslimite", ref l_NumeroEntree);
 							m_SerialPort.ReadTimeout = l_NumeroEntree;
-							m_ConfigurationAppareil.GetValeur("SPort_newline",out str);
+							m_ConfigurationAppareil.GetValeur("SPort_newline", ref str);
 							m_SerialPort.NewLine = (str)[0];
 						
 							m_SerialPort.Open();
@@ -1262,8 +1262,8 @@ namespace WORS232StationBrarenia
 			}
 			catch (WOAppareilInterruptException)
 			{
-				EtatAppareil = E_EtatAppareil.AttenteAcquisition;
-				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.ENREGISTREMENT;
+				EtatAppareil = E_EtatAppareil.OK;
+				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.RecuperationDonnees;
 				return;
 			}
 			catch (WOAcquisitionInterruptException)
@@ -1278,14 +1278,14 @@ namespace WORS232StationBrarenia
 				this.ArreteAcquisition();
 				return;
 			}
-			this.EtatAppareil = E_EtatAppareil.Repos;
+			this.EtatAppareil = E_EtatAppareil.OK;
 		}
 		private void FinAcquisition()
 		{
 			// The state is set to stopping before the format and block commands are sent.
 			// Afterwards the read timeout goes back to its configured value and the acquisition
 			// command is cleared.
-			this.m_EtatAppareil = E_EtatAppareil.ArretAcquisition;
+			this.m_EtatAppareil = E_EtatAppareil.Acquisition;
 			if (m_renvoieBIN)
 			{
 				this.EnvoieCommande(new WOCmdBrareniaFormatBin());
@@ -1296,9 +1296,9 @@ namespace WORS232StationBrarenia
 			}
 			this.EnvoieCommande(new WOCmdBrareniaFormat(true));
 			this.EnvoieCommande(new WOCmdBrareniaBloc(0));
-			this.ChangeAppareilEtat(E_EtatAppareil.Repos);
+			this.ChangeAppareilEtat(E_EtatAppareil.OK);
 			int i = 0;
-			this.m_ConfigurationAppareil.GetValeur("SPort_tempslimite",out i);
+			this.m_ConfigurationAppareil.GetValeur("SPort_tempslimite", ref i);
 			try
 			{
                 m_SerialPort.ReadTimeout = i;
@@ -1340,13 +1340,13 @@ namespace WORS232StationBrarenia
 			try
 			{
 				
-				int l_numeroEntree;
+				int l_numeroEntree = 0;
 				string str = m_SerialPort.PortName;
 				m_SerialPort.Close();
 				System.Threading.Thread.Sleep(700);
 				// The port is reopened at 9600 baud with the configured timeout.
 				m_SerialPort = new WOSerialPortClass(m_SerialPort.PortName, 9600);
-				this.m_ConfigurationAppareil.GetValeur("SPort_tempslimite",out l_numeroEntree);
+				this.m_ConfigurationAppareil.GetValeur("SPort_tempslimite", ref l_numeroEntree);
 				m_SerialPort.ReadTimeout = l_numeroEntree;
 				m_SerialPort.Open();			
 				System.Threading.Thread.Sleep(400);

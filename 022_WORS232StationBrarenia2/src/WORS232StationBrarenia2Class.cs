@@ -28,7 +28,7 @@ namespace WORS232StationBrarenia2
             m_ConfigurationAppareil.AjouteParametre("Station_intervalle_mini_info", "1µs reliée au secteur sinon 5 µs");
             m_ConfigurationAppareil.AjouteParametre("Station_intervalle_mini", 1);
             AcquisitionTemporellePossible = true;
-            m_TypeSynchronisation = WOAppareil.E_Synchronisation.SYNCHROMATERIELLE;
+            m_TypeSynchronisation = WOAppareil.E_Synchronisation.Materielle;
             // Minimum interval accepted for timed acquisitions.
             m_IntervalleMesureMini = 5000;
 
@@ -64,7 +64,7 @@ namespace WORS232StationBrarenia2
 
             // Detection runs only while idle, so the recognition exchange never mixes with an
             // acquisition stream.
-            if (m_EtatAppareil != WOAppareil.E_EtatAppareil.EN_ATTENTE)
+            if (m_EtatAppareil != E_EtatAppareil.OK)
                 return;
 
             ExecuteCommandeAvecRetour(commandeReco);
@@ -235,12 +235,12 @@ namespace WORS232StationBrarenia2
             }
             else
             {
-                if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOG)//entrée analogique
+                if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)//entrée analogique
                 {
                      WOCmdBrarenia2EntreeAnalogiqueImmediat commande = new  WOCmdBrarenia2EntreeAnalogiqueImmediat(this, _entree);
                      ExecuteCommandeAvecRetour(commande);
                 }
-                else if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.FRONT)//Entrée front
+                else if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)//Entrée front
                 {
                     int timeoutActuel = this.m_SerialPort.ReadTimeout;
                     // Frequency reading waits longer than the normal limit. The previous timeout
@@ -258,7 +258,7 @@ namespace WORS232StationBrarenia2
             for (int i = 0; i < Capteurs.Count; i++)
                 if (Capteurs[i] != null)
                     for (int j = 0; j < Capteurs[i].Entrees.Length; j++)
-                        if (Capteurs[i].Entrees[j].TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOG && Capteurs[i].Entrees[j].AfficheFond != null && EtatAppareil == E_EtatAppareil.EN_ATTENTE)
+                        if (Capteurs[i].Entrees[j].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique && Capteurs[i].Entrees[j].AfficheFond != null && EtatAppareil == E_EtatAppareil.OK)
                         {
                             this.ReleveMesureEntree(Capteurs[i].Entrees[j]);
                             Capteurs[i].Entrees[j].AfficheFond(Capteurs[i].Entrees[j]);
@@ -281,9 +281,9 @@ namespace WORS232StationBrarenia2
             foreach (WOEntreeCapteur entree in _acquisition.Entrees)
             {
                 {
-                    if (entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOG)
+                    if (entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
                         _nbEntreeAnalogique++;
-                    else if (entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.FRONT)
+                    else if (entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
                         if (!_entreeFront)
                             _entreeFront = true;
                         else
@@ -293,7 +293,7 @@ namespace WORS232StationBrarenia2
                         }
                 }
             }
-            if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.FRONT)
+            if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
             {
                 if (_entreeFront)
                 {
@@ -311,7 +311,7 @@ namespace WORS232StationBrarenia2
             }
 
 
-            return base.PossibleAjoutEntreeAcquisition(_entree, _acquisition, ref _msg);
+            return base.PossibleAjoutEntreeAcquisition(_entree, _acquisition, out _msg);
         }
 
         public override void CalculeCommandeAcquisitionTemporelle(WOAcquisitionTemporelle _acquisition)
@@ -354,13 +354,13 @@ namespace WORS232StationBrarenia2
                 return;
             }
             // combinaison analogique et front
-            else if (_nbEntree == 2 && (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.FRONT || _acquisition.Entrees[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.FRONT))
+            else if (_nbEntree == 2 && (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front || _acquisition.Entrees[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front))
             {
                 // acquisition entrée front/analogique
                 m_CommandeAcquisition = new WOCmdBrarenia2AcquisitionAnalogiqueETFront(this, _acquisition.Entrees, Convert.ToInt32(_acquisition.NombreMesures), _intervalle);
             }
             // acquisition entrée front
-            else if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.FRONT)
+            else if (_acquisition.Entrees[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
             {
                 m_CommandeAcquisition = new WOCmdBrarenia2EF_PEF(_acquisition.Entrees, _intervalle, _acquisition.NombreMesures);
             }
@@ -519,7 +519,7 @@ namespace WORS232StationBrarenia2
 
             // The analog and edge inputs may come in either order in ListeEntree. Each role is
             // picked by its type.
-            if (m_CommandeAcquisition.ListeEntree[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOG)
+            if (m_CommandeAcquisition.ListeEntree[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
             {
                 m_entreeAnalog = m_CommandeAcquisition.ListeEntree[0];
                 m_entreeFront = m_CommandeAcquisition.ListeEntree[1];
@@ -624,7 +624,7 @@ namespace WORS232StationBrarenia2
                 throw new InvalidOperationException("t_acquisition ne peut être null");
 
             int tempsAttente = 300;
-            this.ChangeAppareilEtat(E_EtatAppareil.EN_MESURE);
+            this.ChangeAppareilEtat(E_EtatAppareil.Acquisition);
 
             try
             {
@@ -727,7 +727,7 @@ namespace WORS232StationBrarenia2
                 if (m_AcquisitionEnCours.Synchronisation is WOSynchronisationFrontMateriel)
                 {
                     WOSynchronisationFrontMateriel _synchro = m_AcquisitionEnCours.Synchronisation as WOSynchronisationFrontMateriel;
-                    bool _front = _synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.FRONT_DESCENDANT;
+                    bool _front = _synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.Descendant;
                     this.ExecuteCommandeSimple(new WOCmdBrarenia2EFConfigure(Convert.ToByte(_synchro.EntreeSynchronisation.NumeroEntree), _front));
                     this.ExecuteCommandeSimple(new WOCmdBrarenia2AcquisitionSynchroMaterielle(Convert.ToByte(_synchro.EntreeSynchronisation.NumeroEntree)));
                     //Pour permettre le calcul du temps correctement
@@ -774,8 +774,8 @@ namespace WORS232StationBrarenia2
             }
             catch (WOAppareilInterruptException)
             {
-                m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.INTERRUPTION;
-                this.EtatAppareil = E_EtatAppareil.ERREUR;
+                m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.Interrompue;
+                this.EtatAppareil = E_EtatAppareil.Deconnecte;
                 return;
             }
             catch (WOAcquisitionInterruptException)
@@ -793,7 +793,7 @@ namespace WORS232StationBrarenia2
                 return;
             }
             // This is reached only after normal completion, since every catch returns.
-            this.m_EtatAppareil = E_EtatAppareil.EN_ATTENTE;
+            this.m_EtatAppareil = E_EtatAppareil.OK;
         }
 
         public override void AcquisitionTemporelleBoucle()
@@ -804,7 +804,7 @@ namespace WORS232StationBrarenia2
                 throw new InvalidOperationException("t_acquisition ne peut être null");
 
             int tempsAttente = 300;
-            this.ChangeAppareilEtat(E_EtatAppareil.EN_MESURE);
+            this.ChangeAppareilEtat(E_EtatAppareil.Acquisition);
 
             try
             {
@@ -883,7 +883,7 @@ namespace WORS232StationBrarenia2
                         if (m_AcquisitionEnCours.Synchronisation is WOSynchronisationFrontMateriel)
                         {
                             WOSynchronisationFrontMateriel _synchro = m_AcquisitionEnCours.Synchronisation as WOSynchronisationFrontMateriel;
-                            bool _front = _synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.FRONT_DESCENDANT;
+                            bool _front = _synchro.TypeFront == WOSynchronisation.E_TypeSynchronisation.Descendant;
                             this.ExecuteCommandeSimple(new WOCmdBrarenia2EFConfigure(Convert.ToByte(_synchro.EntreeSynchronisation.NumeroEntree), _front));
                             this.ExecuteCommandeSimple(new WOCmdBrarenia2AcquisitionSynchroMaterielle(Convert.ToByte(_synchro.EntreeSynchronisation.NumeroEntree)));
                             //Pour permettre le calcul du temps correctement
@@ -929,8 +929,8 @@ namespace WORS232StationBrarenia2
             }
             catch (WOAppareilInterruptException)
             {
-                m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.INTERRUPTION;
-                this.EtatAppareil = E_EtatAppareil.ERREUR;
+                m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.Interrompue;
+                this.EtatAppareil = E_EtatAppareil.Deconnecte;
                 return;
             }
             catch (WOAcquisitionInterruptException)
@@ -945,7 +945,7 @@ namespace WORS232StationBrarenia2
                 ArreteAcquisition();
                 return;
             }
-            this.m_EtatAppareil = E_EtatAppareil.EN_ATTENTE;
+            this.m_EtatAppareil = E_EtatAppareil.OK;
         }
 
 
@@ -1012,7 +1012,7 @@ namespace WORS232StationBrarenia2
             {
                 this.TraiteExceptionCommandeLecture(exception);
             }
-            this.m_EtatAppareil = E_EtatAppareil.EN_ATTENTE;
+            this.m_EtatAppareil = E_EtatAppareil.OK;
         }
             
 
@@ -1021,7 +1021,7 @@ namespace WORS232StationBrarenia2
 
             // A stop request outside a measurement does nothing, so FinAcquisition is never run on
             // an idle device.
-            if (m_EtatAppareil != E_EtatAppareil.EN_MESURE)
+            if (m_EtatAppareil != E_EtatAppareil.Acquisition)
                 return;
 
             // A photogate run has its own stop command and skips the generic stop byte and pause.
