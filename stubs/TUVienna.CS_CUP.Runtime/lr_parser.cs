@@ -42,10 +42,6 @@ namespace TUVienna.CS_CUP.Runtime
             return t_symbole ?? new Symbol(EOF_sym());
         }
 
-        public virtual void syntax_error(Symbol cur_token)
-        {
-        }
-
         public virtual void unrecovered_syntax_error(Symbol cur_token)
         {
             throw new Exception("Syntax error: unexpected symbol " + cur_token.sym);
@@ -143,7 +139,6 @@ namespace TUVienna.CS_CUP.Runtime
                 }
                 else
                 {
-                    syntax_error(t_courant);
                     unrecovered_syntax_error(t_courant);
                     return null;
                 }
