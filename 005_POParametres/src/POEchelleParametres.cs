@@ -96,7 +96,8 @@ namespace POParametres
         {
             Haut,
             Bas,
-            Zero
+            Zero,
+            Divisions
         }
 
         #endregion
