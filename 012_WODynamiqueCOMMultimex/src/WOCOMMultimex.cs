@@ -39,7 +39,7 @@ namespace WODynamiqueCOMMultimex
             m_ThreadDetecteStations = new System.Threading.Thread(DetecteStationsMultimex);
             m_ThreadDetecteStations.Start();
            
-            EtatAppareil = E_EtatAppareil.ConfigurationEnCours;
+            EtatAppareil = E_EtatAppareil.OK;
         }
         public override void DetecteCapteurs()
         {
@@ -200,7 +200,7 @@ namespace WODynamiqueCOMMultimex
 
                             // A station that did not reach ConfigurationEnCours during its own
                             // initialisation is dropped. It is not added or subscribed to.
-                            if (station.EtatAppareil != E_EtatAppareil.ConfigurationEnCours)
+                            if (station.EtatAppareil != E_EtatAppareil.OK)
                             {
                                 continue;
                             }
@@ -291,7 +291,7 @@ namespace WODynamiqueCOMMultimex
         {
             // Skipped while already connected, configuring or measuring, so ports in use are not
             // reopened.
-            if (EtatAppareil == E_EtatAppareil.Connecte || EtatAppareil == E_EtatAppareil.ConfigurationEnCours || EtatAppareil == E_EtatAppareil.EnMesure)
+            if (EtatAppareil == E_EtatAppareil.Detecte || EtatAppareil == E_EtatAppareil.OK || EtatAppareil == E_EtatAppareil.Acquisition)
             {
                 return;
             }
@@ -353,7 +353,7 @@ namespace WODynamiqueCOMMultimex
 
                             if (strReponse.Contains("ECAPTOO") || strReponse.Contains("MULTIM"))
                             {
-                                ChangeAppareilEtat(E_EtatAppareil.Connecte);
+                                ChangeAppareilEtat(E_EtatAppareil.Detecte);
                             }
 
                             port.Close();
@@ -468,19 +468,19 @@ namespace WODynamiqueCOMMultimex
             }
             // The parent goes back to ConfigurationEnCours only once every station is in that
             // state.
-            if (_args.m_EtatAppareil == E_EtatAppareil.ConfigurationEnCours)
+            if (_args.m_EtatAppareil == E_EtatAppareil.OK)
             {
                 bool tousok = true;
                 for (int n = 0; n < m_Stations.Count; n++)
                 {
-                    if (m_Stations[n].EtatAppareil != E_EtatAppareil.ConfigurationEnCours)
+                    if (m_Stations[n].EtatAppareil != E_EtatAppareil.OK)
                     {
                         tousok = false;
                     }
                 }
                 if (tousok)
                 {
-                    EtatAppareil = E_EtatAppareil.ConfigurationEnCours;
+                    EtatAppareil = E_EtatAppareil.OK;
                 }
                 
             }

@@ -83,7 +83,7 @@ namespace WODynamiqueCOMMultimex
 			base.InitialiseAppareil();
 
 			m_DonneesDisponibles = false;
-			this.EtatAppareil = E_EtatAppareil.PAS_ACQUISITION;
+			this.EtatAppareil = E_EtatAppareil.OK;
 
 			//on passe en format binaire
 			if(m_renvoieBIN)
@@ -132,7 +132,7 @@ namespace WODynamiqueCOMMultimex
 				}
 
 				//on passe en défaut
-				this.EtatAppareil = E_EtatAppareil.EN_DEFAUT;
+				this.EtatAppareil = E_EtatAppareil.Deconnecte;
 			}
 			
 			else if(m_DonneesDisponibles)
@@ -202,7 +202,7 @@ namespace WODynamiqueCOMMultimex
 		{
 			// Sensor detection is refused while an acquisition is running or the device is in
 			// fault.
-			if(this.EtatAppareil != E_EtatAppareil.PAS_ACQUISITION)
+			if(this.EtatAppareil != E_EtatAppareil.OK)
 			{
 				return;
 			}
@@ -279,7 +279,7 @@ namespace WODynamiqueCOMMultimex
 			}
 
 			//si l'entrée est analogique
-			else if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOGIQUE)
+			else if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
 			{
 				//on construit et envoie al commande
 				WOCmdMultimexEntreeAnalogiqueImmediat cmd = 
@@ -288,7 +288,7 @@ namespace WODynamiqueCOMMultimex
 			}
 			
 			//si l'entrée est une Entrée fréquence
-			else if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.FREQUENCE) 
+			else if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front) 
 			{
 				// The frequency reading is given a 2 s read timeout, and the previous timeout is
 				// put back afterwards.
@@ -488,9 +488,9 @@ namespace WODynamiqueCOMMultimex
 				}
 				foreach(BraveRen.WOEntreeCapteur entree in capteur.Entrees)
 				{
-					if(entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOGIQUE && entree.AfficheFond!=null)
+					if(entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique && entree.AfficheFond!=null)
 					{
-						if(m_EtatAppareil == E_EtatAppareil.PAS_ACQUISITION)
+						if(m_EtatAppareil == E_EtatAppareil.OK)
 						{
 							this.ReleveMesureEntree(entree);
 							// Live readings are taken only while no acquisition is running, and
@@ -572,7 +572,7 @@ namespace WODynamiqueCOMMultimex
 
 				//FREQUENCE
 				//on teste si l'entrée est de type fréquence
-				if(m_EntreesAcquisition[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.FREQUENCE)
+				if(m_EntreesAcquisition[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 				{
 					m_CommandeAcquisition = new WOCmdMultimexEF_PEF(
 						Convert.ToByte(m_EntreesAcquisition[0].NumeroEntree), //le numéro de l'entrée à utiliser
@@ -608,8 +608,8 @@ namespace WODynamiqueCOMMultimex
 			else if(m_EntreesAcquisition.Count == 2)
 			{
 				//FREQUENCE
-				if(m_EntreesAcquisition[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOGIQUE
-					&& m_EntreesAcquisition[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.FREQUENCE)
+				if(m_EntreesAcquisition[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique
+					&& m_EntreesAcquisition[1].TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 				{
 					//si la première entrée est Analogique
 					m_CommandeAcquisition = new WOCmdMultimexAcquisitionAPLEF(
@@ -619,9 +619,9 @@ namespace WODynamiqueCOMMultimex
 						_acquisition.NombreMesures);//le nombre de points 
 				}
 				else if(m_EntreesAcquisition[0].TypeEntree 
-					== WOEntreeCapteur.E_TypeEntree.FREQUENCE
+					== WOEntreeCapteur.E_TypeEntree.Front
 					&& m_EntreesAcquisition[1].TypeEntree 
-					== WOEntreeCapteur.E_TypeEntree.ANALOGIQUE)
+					== WOEntreeCapteur.E_TypeEntree.Analogique)
 				{
 					//si la seconde entrée est Analogique
 					m_CommandeAcquisition = new WOCmdMultimexAcquisitionAPLEF(
@@ -832,7 +832,7 @@ namespace WODynamiqueCOMMultimex
 						BraveRen.WOEntreeCapteur capteurAna = null;
 						BraveRen.WOEntreeCapteur capteurFreq = null;
 
-						if(m_EntreesAcquisition[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.ANALOGIQUE)
+						if(m_EntreesAcquisition[0].TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
 						{
 							capteurAna = m_EntreesAcquisition[0];
 							capteurFreq = m_EntreesAcquisition[1];
@@ -1016,7 +1016,7 @@ namespace WODynamiqueCOMMultimex
 
 				//changement de l'état du capteurs
 				//on lock tous les capteurs pour ne pas pouvoir acquisitionner en même temps
-				this.ChangeAppareilEtat(E_EtatAppareil.ACQUISITION);
+				this.ChangeAppareilEtat(E_EtatAppareil.Acquisition);
 
 
 				//commande multimex unique : conversion intervale double codé float en (1,3) -> 1.3 s
@@ -1110,7 +1110,7 @@ namespace WODynamiqueCOMMultimex
 						= (acquisition.Synchronisation as BraveRen.WOSynchronisationFrontMateriel);
 
 					bool typeFrontMontant = (syncMat.TypeFront == 
-						BraveRen.WOSynchronisation.E_TypeSynchronisation.FRONT_MONTANT)?true:false;
+						BraveRen.WOSynchronisation.E_TypeSynchronisation.Montant)?true:false;
 
 					//la commande de configuration de l'entree fréq
 					this.ExecuteCommandeSimple(
@@ -1286,8 +1286,8 @@ namespace WODynamiqueCOMMultimex
 			catch(WOAppareilInterruptException )
 			{
 				//on a reçu une interruption
-				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.INTERROMPU_APPAREIL;
-				EtatAppareil = E_EtatAppareil.EN_DEFAUT;
+				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.Interrompue;
+				EtatAppareil = E_EtatAppareil.Deconnecte;
 			}
 			catch(WOAcquisitionInterruptException)
 			{
@@ -1328,7 +1328,7 @@ namespace WODynamiqueCOMMultimex
 
 				//changement de l'état du capteurs
 				//on lock tous les capteurs pour ne pas pouvoir acquisitionner en même temps
-				this.ChangeAppareilEtat(E_EtatAppareil.ACQUISITION);
+				this.ChangeAppareilEtat(E_EtatAppareil.Acquisition);
 
 				//on envoie la commande
 				this.ExecuteCommandeSimple(this.m_CommandeAcquisition);
@@ -1357,7 +1357,7 @@ namespace WODynamiqueCOMMultimex
 							= (acquisition.Synchronisation as BraveRen.WOSynchronisationFrontMateriel);
 
 						bool typeFrontMontant = (syncMat.TypeFront == 
-							BraveRen.WOSynchronisation.E_TypeSynchronisation.FRONT_MONTANT)?true:false;
+							BraveRen.WOSynchronisation.E_TypeSynchronisation.Montant)?true:false;
 
 						//la commande de configuration de l'entree fréq
 						this.ExecuteCommandeSimple(
@@ -1539,8 +1539,8 @@ namespace WODynamiqueCOMMultimex
 			catch(WOAppareilInterruptException )
 			{
 				//on a reçu une interruption
-				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.INTERROMPU_APPAREIL;
-				EtatAppareil = E_EtatAppareil.EN_DEFAUT;
+				m_AcquisitionEnCours.EtatAcquisition = E_EtatAcquisition.Interrompue;
+				EtatAppareil = E_EtatAppareil.Deconnecte;
 			}
 			catch(WOAcquisitionInterruptException)
 			{
@@ -1586,7 +1586,7 @@ namespace WODynamiqueCOMMultimex
 			}
 
 			// Without a running acquisition the standard stop does nothing.
-			if(this.EtatAppareil != E_EtatAppareil.ACQUISITION)
+			if(this.EtatAppareil != E_EtatAppareil.Acquisition)
 			{
 				return;
 			}

@@ -98,7 +98,7 @@ namespace WODynamiqueCOMMuBrarenia
                                     NumeroVersion(sReponse);
                                     // The device is marked as waiting for initialisation only
                                     // after the port name and version have been stored.
-                                    EtatAppareil = E_EtatAppareil.AttenteInitialisation;
+                                    EtatAppareil = E_EtatAppareil.Detecte;
                                 }
 
                                 _port.Close();

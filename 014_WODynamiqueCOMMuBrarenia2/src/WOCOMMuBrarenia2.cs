@@ -83,7 +83,7 @@ namespace WODynamiqueCOMMuBrarenia2
                                 // Si c'est un Brarenia alors met à jour les infos
                                 SetNomPort(serialPort.PortName);
                                 NumeroVersion(strReponse);
-                                ChangeAppareilEtat(E_EtatAppareil.PRET);
+                                ChangeAppareilEtat(E_EtatAppareil.Detecte);
                             }
 
                             // Ferme le port

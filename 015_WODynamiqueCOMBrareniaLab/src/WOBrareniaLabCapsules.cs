@@ -26,7 +26,7 @@ namespace WODynamiqueCOMBrareniaLab
             m_Entrees[0].ValeurHaute = 0.25;
             m_Entrees[0].Grandeur = new WOGCourantElectrique();
             m_ValeurReconnaissance = 0x00;
-            m_TypeCapteur = E_TypeCapteur.T_Capteur_Capsule;
+            m_TypeCapteur = E_TypeCapteur.Amperemetre;
             m_TypeMesure = "Ampèremètre";
             InitialiseEntrees();
         }
@@ -55,7 +55,7 @@ namespace WODynamiqueCOMBrareniaLab
             m_Entrees[1].ValeurHaute = 1;
             m_Entrees[1].Grandeur = new WOGCourantElectrique();
             m_ValeurReconnaissance = 0x00;
-            m_TypeCapteur = E_TypeCapteur.T_Capteur_Capsule;
+            m_TypeCapteur = E_TypeCapteur.Amperemetre;
             m_TypeMesure = "Ampèremètre";
             InitialiseEntrees();
         }
@@ -70,18 +70,18 @@ namespace WODynamiqueCOMBrareniaLab
             : base(_station, "Voltmètre 6/25V", 2, _numeroConnexion)
         {
             //cree l'entree
-            m_Entrees[0] = new BraveRenCapsuleEntreeModifiable(this, WOEntreeCapteur.E_TypeEntree.T_Te_Capteur, _numeroEntree, -25, 25);
+            m_Entrees[0] = new BraveRenCapsuleEntreeModifiable(this, WOEntreeCapteur.E_TypeEntree.Analogique, _numeroEntree, -25, 25);
             m_Entrees[0].NomEntree = "EA" + m_Entrees[0].NumeroEntree;
             m_Entrees[0].Grandeur = new WOGTensionElectrique();
             m_Entrees[0].DenominationEntree = "Voltmètre 25V";
 
-            m_Entrees[1] = new BraveRenCapsuleEntreeModifiable(this, WOEntreeCapteur.E_TypeEntree.T_Te_Capteur, (byte)(_numeroEntree + 1), -6, 6);
+            m_Entrees[1] = new BraveRenCapsuleEntreeModifiable(this, WOEntreeCapteur.E_TypeEntree.Analogique, (byte)(_numeroEntree + 1), -6, 6);
             m_Entrees[1].NomEntree = "EA" + m_Entrees[1].NumeroEntree;
             m_Entrees[1].DenominationEntree = "Voltmètre 6V";
             m_Entrees[1].Grandeur = new WOGTensionElectrique();
             // Recognition value 0x50 differs from the 0x00 used by the other built-in capsules.
             m_ValeurReconnaissance = 0x50;
-            m_TypeCapteur = E_TypeCapteur.T_Capteur_Capsule;
+            m_TypeCapteur = E_TypeCapteur.Voltmetre;
             m_TypeMesure = "Voltmètre";
             InitialiseEntrees();
         }
@@ -96,12 +96,12 @@ namespace WODynamiqueCOMBrareniaLab
             : base(_station, "Voltmètre 25V", 1, _numeroConnexion)
         {
             //cree l'entree
-            m_Entrees[0] = new BraveRenCapsuleEntreeModifiable(this, WOEntreeCapteur.E_TypeEntree.T_Te_Capteur, _numeroEntree, -25, 25);
+            m_Entrees[0] = new BraveRenCapsuleEntreeModifiable(this, WOEntreeCapteur.E_TypeEntree.Analogique, _numeroEntree, -25, 25);
             m_Entrees[0].NomEntree = "EA" + m_Entrees[0].NumeroEntree;
             m_Entrees[0].Grandeur = new WOGTensionElectrique();
             m_Entrees[0].DenominationEntree = "Voltmètre 25V";
             m_ValeurReconnaissance = 0x00;
-            m_TypeCapteur = E_TypeCapteur.T_Capteur_Capsule;
+            m_TypeCapteur = E_TypeCapteur.Voltmetre;
             m_TypeMesure = "Voltmètre";
             // Called last so the base sees every input property set above.
             InitialiseEntrees();

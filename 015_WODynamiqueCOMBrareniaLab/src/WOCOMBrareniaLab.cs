@@ -129,7 +129,7 @@ namespace WODynamiqueCOMBrareniaLab
 
                                 // Marks the device as present but not reserved; ports that never
                                 // answer leave the state unchanged.
-                                EtatAppareil = E_EtatAppareil.T_EA_ExisteMaisNonReserve;
+                                EtatAppareil = E_EtatAppareil.Detecte;
                             }
 
                             PortCom.Close();

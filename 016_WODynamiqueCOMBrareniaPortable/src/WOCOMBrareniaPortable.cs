@@ -96,7 +96,7 @@ namespace WODynamiqueCOMBrareniaPortable
                             {
                                 SetNomPort(aSerialPort.PortName);
                                 NumeroVersion(aReponsePort);
-                                ChangeAppareilEtat(E_EtatAppareil.E_Present);
+                                ChangeAppareilEtat(E_EtatAppareil.Detecte);
                             }
                             aSerialPort.Close();
                         }

@@ -14,11 +14,11 @@ namespace WOLutron
 		/// </summary>
 		public WOLutronConductimetre(BraveRenStation _station): base(_station, 0x00, "Conductimètre", "Lutron", 1) {
 			// Range 0 to 20 with the milli prefix applied to the conductivity.
-			m_Entrees[0] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.TENSION, 0, 0, 20);
+			m_Entrees[0] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.Analogique, 0, 0, 20);
 			m_Entrees[0].Grandeur = new WOGConductivite();
 			m_Entrees[0].Grandeur.Prefixe = "m";
 			// Les attributs généraux du capteur
-			m_TypeCapteur = E_TypeCapteur.CONDUCTIMETRE;
+			m_TypeCapteur = E_TypeCapteur.Chimique;
 			m_TypeMesure = "Conductimetre";
 		}
 	}

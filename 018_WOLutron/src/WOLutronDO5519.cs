@@ -30,7 +30,7 @@ namespace WOLutron
 			AcquisitionTemporellePossible = true;
 			m_ConfigurationAppareil.SetValeur("Station_nombrecapteur", 2);
 			
-			EtatAppareil = E_EtatAppareil.INUTILISABLE;
+			EtatAppareil = E_EtatAppareil.AttenteConnexion;
 
 			// The slot keys must exist up front, because the frame handler and the acquisition
 			// loops index m_Capteurs[0] and m_Capteurs[1] directly.
@@ -50,11 +50,11 @@ namespace WOLutron
 			// Detection ends in DECONNECTE only when it was stopped or the port list could not be
 			// read. In that case the base initialisation is skipped and the state stays
 			// disconnected.
-			if (EtatAppareil == E_EtatAppareil.DECONNECTE) return;
+			if (EtatAppareil == E_EtatAppareil.Deconnecte) return;
 			
            	base.InitialiseAppareil();
           
-			EtatAppareil = E_EtatAppareil.UTILISABLE;
+			EtatAppareil = E_EtatAppareil.OK;
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace WOLutron
 			}
 			// Reached only when m_ArreteDetection is set, since every successful match returns
 			// earlier.
-			EtatAppareil = E_EtatAppareil.DECONNECTE;	// On ne doit jamais sortir de cette boucle
+			EtatAppareil = E_EtatAppareil.Deconnecte;	// On ne doit jamais sortir de cette boucle
 		}
 		
 		/// <summary>
@@ -147,7 +147,7 @@ namespace WOLutron
 				resultat = m_SerialPort.ReadExisting();
 			}
 			catch(Exception) {
-				EtatAppareil = E_EtatAppareil.DECONNECTE;
+				EtatAppareil = E_EtatAppareil.Deconnecte;
 				return;
 			}
 			
@@ -157,7 +157,7 @@ namespace WOLutron
 				// read. Example: last data at 10000, now 13500 gives 3.5 s, so the meter is marked
 				// disconnected.
 				if ((Environment.TickCount - m_ItSansDonnees) / 1000.0 > 3)	// Event toujours appelé, même après expiration du timeout
-					EtatAppareil = E_EtatAppareil.DECONNECTE;	// time-out
+					EtatAppareil = E_EtatAppareil.Deconnecte;	// time-out
 				return;
 			}
 			
@@ -306,7 +306,7 @@ namespace WOLutron
 			
 			 // On remet à zéro le compteur de mesures effectuées
 			m_AcquisitionEnCours.SetMesureEffectuees(this, 0);
-			EtatAppareil = E_EtatAppareil.ACQUISITION;
+			EtatAppareil = E_EtatAppareil.Acquisition;
 			
 			// On boucle jusqu'à la fin de l'acquisition
 			try {

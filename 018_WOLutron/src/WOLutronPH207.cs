@@ -29,7 +29,7 @@ namespace WOLutron
 			// Single slot 0. The sensor class is chosen from the first frame.
 			AcquisitionTemporellePossible = false;
 			m_ConfigurationAppareil.SetValeur("Station_nombrecapteur", 1);
-			EtatAppareil = E_EtatAppareil.INUTILISABLE;
+			EtatAppareil = E_EtatAppareil.AttenteConnexion;
 
 			m_Capteurs = new System.Collections.Generic.Dictionary<byte, BraveRen.BraveRenCapteurStation>();
 			m_Capteurs.Add(0, null);
@@ -44,10 +44,10 @@ namespace WOLutron
 			// On appelle le point d'entrée de base de l'initialisation
 			DetecteAppareil();
 			// Base initialisation runs only when a port was found.
-			if (EtatAppareil == E_EtatAppareil.DECONNECTE) return;
+			if (EtatAppareil == E_EtatAppareil.Deconnecte) return;
 			
             base.InitialiseAppareil();
-			EtatAppareil = E_EtatAppareil.UTILISABLE;
+			EtatAppareil = E_EtatAppareil.OK;
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace WOLutron
 				}
 			}
 			// Reached only after detection was stopped.
-			EtatAppareil = E_EtatAppareil.DECONNECTE;	// On ne doit jamais sortir de cette boucle
+			EtatAppareil = E_EtatAppareil.Deconnecte;	// On ne doit jamais sortir de cette boucle
 		}
 		
 		/// <summary>
@@ -135,7 +135,7 @@ namespace WOLutron
 				resultat = m_SerialPort.ReadExisting();
 			}
 			catch(Exception) {
-				EtatAppareil = E_EtatAppareil.DECONNECTE;
+				EtatAppareil = E_EtatAppareil.Deconnecte;
 				return;
 			}
 			
@@ -145,7 +145,7 @@ namespace WOLutron
 				// disconnected.
 				m_ItSansDonnees++;
 				if (m_ItSansDonnees > 3)
-					EtatAppareil = E_EtatAppareil.DECONNECTE;	// time-out
+					EtatAppareil = E_EtatAppareil.Deconnecte;	// time-out
 				return;
 			}
 			
@@ -211,7 +211,7 @@ namespace WOLutron
 								break;
 						}
 						// Si on est en volt, on convertit les mV en V
-						if (m_Capteurs[0].TypeCapteur == BraveRenCapteur.E_TypeCapteur.MESURE_ARBITRAIRE) {
+						if (m_Capteurs[0].TypeCapteur == BraveRenCapteur.E_TypeCapteur.Autre) {
 							// The voltmeter frame is in millivolts. Example: 1234 becomes 1.234.
 							valeur_brute /= 1e3;
 						}

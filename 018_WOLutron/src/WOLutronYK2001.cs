@@ -30,7 +30,7 @@ namespace WOLutron
 			AcquisitionTemporellePossible = false;
 			m_ConfigurationAppareil.SetValeur("Station_nombrecapteur", 1);
 			
-			EtatAppareil = E_EtatAppareil.INUTILISABLE;
+			EtatAppareil = E_EtatAppareil.AttenteConnexion;
 
 			m_Capteurs = new System.Collections.Generic.Dictionary<byte, BraveRen.BraveRenCapteurStation>();
 			m_Capteurs.Add(0, null);
@@ -45,10 +45,10 @@ namespace WOLutron
 			// On appelle le point d'entrée de base de l'initialisation
 			DetecteAppareil();
 			// Base initialisation runs only when a port was found.
-			if (EtatAppareil == E_EtatAppareil.DECONNECTE) return;
+			if (EtatAppareil == E_EtatAppareil.Deconnecte) return;
 			
             base.InitialiseAppareil();
-			EtatAppareil = E_EtatAppareil.UTILISABLE;
+			EtatAppareil = E_EtatAppareil.OK;
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace WOLutron
 				}
 			}
 			// Reached only after detection was stopped.
-			EtatAppareil = E_EtatAppareil.DECONNECTE;	// On ne doit jamais sortir de cette boucle
+			EtatAppareil = E_EtatAppareil.Deconnecte;	// On ne doit jamais sortir de cette boucle
 		}
 		
 		/// <summary>
@@ -136,7 +136,7 @@ namespace WOLutron
 				resultat = m_SerialPort.ReadExisting();
 			}
 			catch(Exception) {
-				EtatAppareil = E_EtatAppareil.DECONNECTE;
+				EtatAppareil = E_EtatAppareil.Deconnecte;
 				return;
 			}
 			
@@ -145,7 +145,7 @@ namespace WOLutron
 				// Consecutive empty reads. The fourth marks the meter disconnected.
 				m_ItSansDonnees++;
 				if (m_ItSansDonnees > 3)
-					EtatAppareil = E_EtatAppareil.DECONNECTE;	// time-out
+					EtatAppareil = E_EtatAppareil.Deconnecte;	// time-out
 				return;
 			}
 			
@@ -226,7 +226,7 @@ namespace WOLutron
 								break;
 						}
 						// Si on est en volt, on convertit les mV en V
-						if (m_Capteurs[0].TypeCapteur == BraveRenCapteur.E_TypeCapteur.MESURE_ARBITRAIRE) {
+						if (m_Capteurs[0].TypeCapteur == BraveRenCapteur.E_TypeCapteur.Autre) {
 							// Voltmeter readings arrive in millivolts and are converted to volts.
 							valeur_brute /= 1e3;
 						}
