@@ -91,12 +91,12 @@ namespace PODonnees
 
             switch (_entree.Capteur.TypeCapteur)
             {
-                case BraveRenCapteur.E_TypeCapteur.Temperature:
+                case BraveRenCapteur.E_TypeCapteur.Thermometre:
                     NomReduit = "T";
                     int indexU = POSerie.DetermineNumeroMiniGrandeur(NomReduit, BrareniaLabPresente);
                     nomRetour = NomReduit + indexU;
                     break;
-                case BraveRenCapteur.E_TypeCapteur.Tension:
+                case BraveRenCapteur.E_TypeCapteur.Voltmetre:
                     if (BrareniaLabPresente && _entree.Capteur.NomConnexion.Substring(0, 1) == "U")
                     {
                         // Inputs 10 and 11 give the suffixes 1 and 2, and inputs 14 and 15 below
@@ -117,12 +117,12 @@ namespace PODonnees
                         nomRetour = NomReduit + indexU2;
                     }
                     break;
-                case BraveRenCapteur.E_TypeCapteur.Pression:
+                case BraveRenCapteur.E_TypeCapteur.Manometre:
                     NomReduit = "P";
                     int indexP = POSerie.DetermineNumeroMiniGrandeur(NomReduit, BrareniaLabPresente);
                     nomRetour = NomReduit + indexP;
                     break;
-                case BraveRenCapteur.E_TypeCapteur.Courant:
+                case BraveRenCapteur.E_TypeCapteur.Amperemetre:
                     if (BrareniaLabPresente && _entree.Capteur.NomConnexion.Substring(0, 1) == "I")
                     {
                         if (_entree.NumeroEntree == 14 || _entree.NumeroEntree == 15)
@@ -140,7 +140,7 @@ namespace PODonnees
                         nomRetour = NomReduit + indexI;
                     }
                     break;
-                case BraveRenCapteur.E_TypeCapteur.Angle:
+                case BraveRenCapteur.E_TypeCapteur.Tachymetre:
                     NomReduit = "L";
                     int indexL = POSerie.DetermineNumeroMiniGrandeur(NomReduit, BrareniaLabPresente);
                     nomRetour = NomReduit + indexL;

@@ -9,7 +9,7 @@ namespace PODonnees
     [Serializable()]
     public class POSerieEntreeCapteurAcquisitionManuelle:POSerieEntreeCapteur
     {
-        POParametres.E_ModeAutomatique m_ModeAutomatique = E_ModeAutomatique.d_Manuel;
+        POParametres.E_ModeAutomatique m_ModeAutomatique = E_ModeAutomatique.AbsoluPlus;
 
         bool m_AcquisitionAutomatique;
 

@@ -22,7 +22,7 @@ namespace PODonnees
 
         double m_Seuil;
 
-        E_TypeSynchro m_TypeSynchro = E_TypeSynchro.d_Immediate;
+        E_TypeSynchro m_TypeSynchro = E_TypeSynchro.Aucune;
 
         WOSynchronisation.E_TypeSynchronisation m_TypeSeuil;
 

@@ -192,7 +192,7 @@ namespace POParametres
         /// <summary>
         /// Type du capteur
         /// </summary>
-        private BraveRenCapteur.E_TypeCapteur m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Inconnu;
+        private BraveRenCapteur.E_TypeCapteur m_TypeCapteur = BraveRenCapteur.E_TypeCapteur.Autre;
 
         /// <summary>
         /// Type de mesure du capteur

@@ -147,6 +147,24 @@ namespace POParametres
     }
 
     /// <summary>
+    /// Les dix dispositions des vues d'un onglet, dans l'ordre des boutons de PODlgAjouteVueDansOnglet
+    /// (images Dispo_Vues_0..9) ; POOngletParametres.DispositionVuesOnglet en garde le numéro
+    /// </summary>
+    public enum POEnumDispositionGraphes
+    {
+        E_Simple = 0,
+        E_2VDroite,
+        E_2HBas,
+        E_3VDroite,
+        E_3HBas,
+        E_4_2V2H,
+        E_4_2V1HGauche,
+        E_4_2V1HDroite,
+        E_5_4H1V,
+        E_5_4V1HBas
+    }
+
+    /// <summary>
     /// Les différents types de lissage des courbes
     /// </summary>
     public enum E_TypeLissageCourbe
