@@ -415,9 +415,9 @@ namespace Fensanix
                 else if (m_Document.Series[t_i] is POSerieTemps)
                 {
                     POSerieTemps t_serieTemps = m_Document.Series[t_i] as POSerieTemps;
-                    // Only time series synchronised as Variable or Constant depend on an input and
+                    // Only time series synchronised on a threshold or an edge depend on an input and
                     // need re-binding.
-                    if (t_serieTemps.TypeSynchro == E_TypeSynchro.Variable || t_serieTemps.TypeSynchro == E_TypeSynchro.Constant)
+                    if (t_serieTemps.TypeSynchro == E_TypeSynchro.Seuil || t_serieTemps.TypeSynchro == E_TypeSynchro.Front)
                     {
                         t_listeTemps.Add(t_serieTemps.ParametresEntree, t_serieTemps);
                         t_entrees.Add(t_serieTemps.ParametresEntree);
@@ -501,9 +501,9 @@ namespace Fensanix
             for (int t_i = 0; t_i < _args.m_Capteur.Entrees.Length; t_i++)
             { 
                 // If the removed input drove time synchronisation, the document falls back to
-                // external synchronisation.
+                // manual synchronisation.
                 if (m_Document.TempsParametres.EntreeSynchro == _args.m_Capteur.Entrees[t_i])
-                    m_Document.TempsParametres.TypeSynchro = E_TypeSynchro.Externe;
+                    m_Document.TempsParametres.TypeSynchro = E_TypeSynchro.Manuelle;
             } 
         }
 
@@ -1325,9 +1325,9 @@ namespace Fensanix
             _onglet.Controls.Clear();
             List<POGrapheAffiche> t_graphesAffiche = new List<POGrapheAffiche>();
             t_graphesAffiche = RecupereGraphesAffiche(_indexOnglet);
-            foreach (POGrapheAffiche t_grapheAffiche in t_graphesAffiche)
+            foreach (POGrapheAffiche t_grapheRetire in t_graphesAffiche)
             {
-                m_Document.Vues.Remove(t_grapheAffiche);
+                m_Document.Vues.Remove(t_grapheRetire);
             }
 
             POOngletParametres t_ongletParam = m_Document.ParametresOnglets[_indexOnglet];
@@ -2196,7 +2196,7 @@ namespace Fensanix
         private void EventEtatAcquisitionModifie(object _sender, WOEventEtatAcquisition _args)
         {
 			// Arrêt du chronomètre
-			if (_args.NouvelEtat == E_EtatAcquisition.Arretee && _sender is WOAcquisitionTemporelle)
+			if (_args.NouvelEtat == E_EtatAcquisition.Interrompue && _sender is WOAcquisitionTemporelle)
 			{
 				m_Chronometre.Stop();
 			}
@@ -2227,13 +2227,13 @@ namespace Fensanix
 			}
 
 			// Mise à jour du currentValue des séries et des valeurs mini et maxi
-			if (_args.NouvelEtat == E_EtatAcquisition.ValidAcquisition && _sender is WOAcquisitionTemporelle)
+			if (_args.NouvelEtat == E_EtatAcquisition.Validee && _sender is WOAcquisitionTemporelle)
 			{
 				m_Document.MetAJourSerieTemps(_sender as WOAcquisitionTemporelle);
 			}
 
 			// Fin de l'acquisition
-			if (_args.NouvelEtat == E_EtatAcquisition.Abandonnee || _args.NouvelEtat == E_EtatAcquisition.Terminee)
+			if (_args.NouvelEtat == E_EtatAcquisition.Interrompue || _args.NouvelEtat == E_EtatAcquisition.Finie)
 			{
 				// Only timed acquisitions are ended here. Manual ones are ended by
 				// EventBtnStartClick after their dialog closes.

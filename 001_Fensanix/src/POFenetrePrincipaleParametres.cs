@@ -5,14 +5,8 @@ using System.Windows.Forms;
 using System.Runtime.Serialization;
 
 using AlvaTec;
-using AlvaTec.Points;
-using AlvaTec.Boites;
-using RALBEREN.Furets;
-using RALBEREN.AffichageTexte;
-using RALBEREN.AffichageBase;
 
 using DaltaTec;
-using RALBEREN.Glyphes.Fabriques;
 
 using Fensanix.Controles;
 using Fensanix.Interfaces;

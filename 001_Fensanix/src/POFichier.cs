@@ -207,7 +207,7 @@ namespace Fensanix
                 else if (m_Document.Series[i] is PODonnees.POSerieTemps)
                 {
                     temp = m_Document.Series[i] as PODonnees.POSerieTemps;
-                    if (temp.TypeSynchro == E_TypeSynchro.FRONT_MONTANT || temp.TypeSynchro == E_TypeSynchro.FRONT_DESCENDANT)
+                    if (temp.TypeSynchro == E_TypeSynchro.Front || temp.TypeSynchro == E_TypeSynchro.Seuil)
                     {
                         convSynchro.Add(temp.ParametresEntree, temp);
                         entreesSouhaitees.Add(temp.ParametresEntree);

@@ -862,12 +862,12 @@ namespace Fensanix {
 
                     // Récupération de l'ordre de départ
                     WOSynchronisation synchro = new WOSynchronisationNulle();
-                    if(m_Document.TempsParametres.TypeSynchro != POParametres.E_TypeSynchro.Automatique) {
+                    if(m_Document.TempsParametres.TypeSynchro != POParametres.E_TypeSynchro.Aucune) {
                         switch(m_Document.TempsParametres.TypeSynchro) {
-                            case POParametres.E_TypeSynchro.Clavier:
+                            case POParametres.E_TypeSynchro.Manuelle:
                                 synchro = new WOSynchronisationClavier();
                                 break;
-                            case POParametres.E_TypeSynchro.Materiel:
+                            case POParametres.E_TypeSynchro.Front:
                                 synchro = new WOSynchronisationFrontMateriel(
                                     m_Document.TempsParametres.EntreeSynchro,
                                     m_Document.TempsParametres.TypeSeuil
@@ -925,25 +925,25 @@ namespace Fensanix {
                     }
                     else {
                         switch(parametres.ModeAutomatique) {
-                            case POParametres.E_ModeAutomatique.Differentielle:
+                            case POParametres.E_ModeAutomatique.AbsoluMoins:
                                 synchro = new WOSynchronisationDifferentielle(
                                     serieAbscisse.Entree, -parametres.ValeurPas, false
                                 );
                                 break;
-                            case POParametres.E_ModeAutomatique.Absolue:
+                            case POParametres.E_ModeAutomatique.AbsoluPlus:
                                 synchro = new WOSynchronisationDifferentielle(
                                     serieAbscisse.Entree, parametres.ValeurPas, false
                                 );
                                 break;
-                            case POParametres.E_ModeAutomatique.CroissantDecroissant:
+                            case POParametres.E_ModeAutomatique.AbsoluVariation:
                                 synchro = new WOSynchronisationDifferentielle(
                                     serieAbscisse.Entree, parametres.ValeurPas, true
                                 );
                                 break;
-                            case POParametres.E_ModeAutomatique.DifferentielleEnPourcentage:
+                            case POParametres.E_ModeAutomatique.PourcentMoins:
                                 synchro = new WOSynchronisationPourcentage(serieAbscisse.Entree, -parametres.ValeurPas);
                                 break;
-                            case POParametres.E_ModeAutomatique.AbsolueEnPourcentage:
+                            case POParametres.E_ModeAutomatique.PourcentPlus:
                                 synchro = new WOSynchronisationPourcentage(serieAbscisse.Entree, parametres.ValeurPas);
                                 break;
                         }

@@ -353,7 +353,7 @@ namespace Fensanix
 		/// Builds the view for a document. The series chooser is the only button at first, and
 		/// every curve button is later inserted before it.
 		/// </summary>
-		public POGrapheAffiche(PODonnees.PODocument _document, int _indexOnglet) : base(_document)
+		public POGrapheAffiche(PODocument _document, int _indexOnglet) : base(_document)
 		{
 			m_Nom="Graphique "+m_NombreGraphique.ToString();
 			TypeVue=Fensanix.Interfaces.E_TypeVue.Affichage;

@@ -5,16 +5,9 @@ using System.Windows.Forms;
 using System.Runtime.Serialization;
 
 using AlvaTec;
-using AlvaTec.Points;
-using AlvaTec.Boites;
-using RALBEREN.Furets;
-using RALBEREN.AffichageTexte;
-using RALBEREN.AffichageBase;
 
 using DaltaTec;
 using PODonnees;
-using PODonnees.AcquisitionDonnees;
-using RALBEREN.Glyphes.Fabriques;
 
 using Fensanix.Controles;
 using Fensanix.Interfaces;

@@ -401,7 +401,7 @@ namespace Fensanix.AfficheGraphe
 			m_EchelleDroite.CalculeGraduationsY ( ResolutionEcran,  m_ParametresDroite.Automatique, m_ParametresDroite.Graduation);
 			//Calcul Valeur Passage Axe X
 			m_ValeurAxeX = 0.0;
-			if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.COURANT)
+			if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.Zero)
 			{
 				if (m_EchelleGauche.GrandeurMin.Y > 0)
 				{
@@ -417,13 +417,13 @@ namespace Fensanix.AfficheGraphe
 			}
 			else
 			{
-				if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.HAUT)
+				if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.Haut)
 				{
 					m_ValeurAxeX = m_EchelleGauche.GrandeurMax.Y;
 				}
 				else
 				{
-					if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.BAS)
+					if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.Bas)
 					{
 						m_ValeurAxeX = m_EchelleGauche.GrandeurMin.Y;
 					}
@@ -610,7 +610,7 @@ namespace Fensanix.AfficheGraphe
 						double Div = Convert.ToDouble (Math.Abs(_p.Y - t1.Y + coef * _delta.Y)) / Convert.ToDouble ( Math.Abs( _p.Y - t1.Y));
 						Echelle.GrandeurMin = new DaltaTec.POPointDouble ( Echelle.GrandeurMin.X, Div * Echelle.GrandeurMin.Y );
 						Echelle.GrandeurMax = new DaltaTec.POPointDouble ( Echelle.GrandeurMax.X, Div * Echelle.GrandeurMax.Y);
-						if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.COURANT)
+						if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.Zero)
 						{
 							TranslateAutreEchelle ( Echelle == m_EchelleGauche ? m_EchelleDroite : m_EchelleGauche);
 						}
@@ -667,7 +667,7 @@ namespace Fensanix.AfficheGraphe
 							Echelle.GrandeurMax = new POPointDouble ( Echelle.GrandeurMax.X, Echelle.GrandeurMax.Y + coef * LDelta.Y);
 							Echelle.GrandeurMin = new POPointDouble ( Echelle.GrandeurMin.X, Echelle.GrandeurMin.Y + coef * LDelta.Y);
 						}
-						if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.COURANT)
+						if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.Zero)
 						{
 							TranslateAutreEchelle ( Echelle == m_EchelleGauche ? m_EchelleDroite : m_EchelleGauche);
 						}

@@ -1055,11 +1055,11 @@ namespace Fensanix.AfficheGraphe
             // switches the abscissa labels to "divisions".
             if (!(courbe.SerieAbscisse is POSerieTemps))
             {
-                courbe.ParametresGraphiques.TypeLiaison = POParametres.E_TypeLiaisonCourbe.AucuneLiaison;
-                courbe.ParametresGraphiques.TypePoint = POParametres.E_TypePointCourbe.Croix;
+                courbe.ParametresGraphiques.TypeLiaison = POParametres.E_TypeLiaisonCourbe.Aucun;
+                courbe.ParametresGraphiques.TypePoint = POParametres.E_TypePointCourbe.CroixDroite;
                 if (m_Courbes.Count == 0)
                 {
-                    m_AfficheEchelle.ParametresAbscisse.Emplacement = POEchelleParametres.E_Emplacement.divisions;
+                    m_AfficheEchelle.ParametresAbscisse.Emplacement = POEchelleParametres.E_Emplacement.Divisions;
                 }
             }
             m_Courbes.Add(courbe);
@@ -2060,7 +2060,7 @@ namespace Fensanix.AfficheGraphe
             {
                 this.m_TimerOutil.Start();
             }
-            if (m_DessinEnCours.ActionEnCours != OutilsGraphe.POBaseOutils.E_EtatActionEnCours.Aucune)
+            if (m_DessinEnCours.ActionEnCours != OutilsGraphe.POBaseOutils.E_ActionEnCours.Aucune)
             {
                 this.OnGraphiqueModifie();
             }
@@ -2192,8 +2192,8 @@ namespace Fensanix.AfficheGraphe
             Courbes.POCourbeFensanixation courbe = new Courbes.POCourbeFensanixation(m_EchelleGauche);
             POParametresGraphiquesCourbe param = POParametresGraphiquesCourbe.ObtientParametresDefaut(m_Courbes.Count + 1);
             param.EpaisseurTrait = 1;
-            param.TypePoint = POParametres.E_TypePointCourbe.AucunePoint;
-            param.TypeLiaison = POParametres.E_TypeLiaisonCourbe.LimiteeAuPoint; ;
+            param.TypePoint = POParametres.E_TypePointCourbe.Aucun;
+            param.TypeLiaison = POParametres.E_TypeLiaisonCourbe.Solide; ;
             courbe.ParametresGraphiques = param;
             courbe.SerieOrdonnee = _serie;
             courbe.SerieAbscisse = _serie.SerieAbscisse;
@@ -2208,16 +2208,16 @@ namespace Fensanix.AfficheGraphe
                 case POFensanixationParametres.E_TypeFensanixation.Affine:
                     modele = new Fensanixations.POFensanixationAffine(_serie,m_EchelleGauche);
                     break;
-                case POFensanixationParametres.E_TypeFensanixation.Carre:
+                case POFensanixationParametres.E_TypeFensanixation.Carree:
                     modele = new Fensanixations.POFensanixationCarre(_serie,m_EchelleGauche);
                     break;
-                case POFensanixationParametres.E_TypeFensanixation.ExpoCroiss:
+                case POFensanixationParametres.E_TypeFensanixation.ExpoCroissante:
                     modele = new Fensanixations.POFensanixationExpoCroissante(_serie,m_EchelleGauche);
                     break;
-                case POFensanixationParametres.E_TypeFensanixation.ExpoDecroiss:
+                case POFensanixationParametres.E_TypeFensanixation.ExpoDecroissante:
                     modele = new Fensanixations.POFensanixationExpoDecroissante(_serie,m_EchelleGauche);
                     break;
-                case POFensanixationParametres.E_TypeFensanixation.Sinusoide:
+                case POFensanixationParametres.E_TypeFensanixation.Sinus:
                     modele = new Fensanixations.POFensanixationSinus(_serie,m_EchelleGauche);
                     break;
                 case POFensanixationParametres.E_TypeFensanixation.Inverse:

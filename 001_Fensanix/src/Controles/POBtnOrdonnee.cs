@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Fensanix.Globales;
 using Fensanix.Dialogues;
 using PODonnees;
 using Fensanix.AfficheGraphe.Courbes;

@@ -1,7 +1,4 @@
-using POParametres.Options;
 using System.Windows.Forms;
-using ImageComboBoxCustomDraw;
-using Fensanix.AcquisitionVideo;
 using POIHMBaseAppareil;
 using System.Drawing;
 

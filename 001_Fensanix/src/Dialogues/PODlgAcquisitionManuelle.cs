@@ -264,7 +264,7 @@ namespace Fensanix.Dialogues
 
 		private void ArretAcquisition()
 		{
-			if(m_Acquisition.EtatAcquisition == E_EtatAcquisition.EA_ACQUISITION_EN_COURS)
+			if(m_Acquisition.EtatAcquisition == E_EtatAcquisition.EnCours)
 			{
 				// Polls every 200 ms, sleeping 1 s between tries, until no display pass is in
 				// progress.

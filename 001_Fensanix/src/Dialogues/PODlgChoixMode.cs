@@ -88,19 +88,19 @@ namespace Fensanix.Dialogues
             // With no matching mode, no radio is checked and the box keeps its designer position.
             switch (m_Parametres.ModeAutomatique)
             {
-                case E_ModeAutomatique._Decroissant:
+                case E_ModeAutomatique.AbsoluMoins:
                     m_RadioAutoMoinsAbs.Checked = true;
                     break;
-                case E_ModeAutomatique._Croissant:
+                case E_ModeAutomatique.AbsoluPlus:
                     m_RadioAutoPlusAbs.Checked = true;
                     break;
-                case E_ModeAutomatique._Variation:
+                case E_ModeAutomatique.AbsoluVariation:
                     m_RadioAutoVarieAbs.Checked = true;
                     break;
-                case E_ModeAutomatique._DecroissantPourcent:
+                case E_ModeAutomatique.PourcentMoins:
                     m_RadioAutoMoinsPourcent.Checked = true;
                     break;
-                case E_ModeAutomatique._CroissantPourcent:
+                case E_ModeAutomatique.PourcentPlus:
                     m_RadioAutoPlusPourcent.Checked = true;
                     break;
                 default:
@@ -244,15 +244,15 @@ namespace Fensanix.Dialogues
                     
                     // If no radio is checked, ModeAutomatique keeps its previous value.
                     if (m_RadioAutoMoinsAbs.Checked == true)
-                        m_Parametres.ModeAutomatique = E_ModeAutomatique._Decroissant;
+                        m_Parametres.ModeAutomatique = E_ModeAutomatique.AbsoluMoins;
                     else if (m_RadioAutoPlusAbs.Checked == true)
-                        m_Parametres.ModeAutomatique = E_ModeAutomatique._Croissant;
+                        m_Parametres.ModeAutomatique = E_ModeAutomatique.AbsoluPlus;
                     else if (m_RadioAutoVarieAbs.Checked == true)
-                        m_Parametres.ModeAutomatique = E_ModeAutomatique._Variation;
+                        m_Parametres.ModeAutomatique = E_ModeAutomatique.AbsoluVariation;
                     else if (m_RadioAutoMoinsPourcent.Checked == true)
-                        m_Parametres.ModeAutomatique = E_ModeAutomatique._DecroissantPourcent;
+                        m_Parametres.ModeAutomatique = E_ModeAutomatique.PourcentMoins;
                     else if (m_RadioAutoPlusPourcent.Checked == true)
-                        m_Parametres.ModeAutomatique = E_ModeAutomatique._CroissantPourcent;
+                        m_Parametres.ModeAutomatique = E_ModeAutomatique.PourcentPlus;
                     DialogResult = DialogResult.OK;
 
 

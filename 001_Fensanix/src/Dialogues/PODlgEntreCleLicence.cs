@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Fensanix.AfficheGraphe.OutilsVitRot;
 using Fensanix.AfficheGraphe.OutilsGraphe;
 using AlvaTec;
 namespace Fensanix.Dialogues

@@ -5,16 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using Fensanix.Dialogues;
-using PCSComposants;
-using PCSComposants.Onglets;
-using POIHM;
-using POIHM.Graph;
-using POIHM.ObjetsCarte;
-using Modeles3;
-using POCompilation;
-using POTypesBase;
-using POTypesBase.Enumere;
-using POTypesBase.Exceptions;
 
 namespace Fensanix.Dialogues
 {

@@ -435,34 +435,34 @@ namespace Fensanix.Dialogues
             // Points
             switch (_param.TypePoint)
             {
-                case E_TypePointCourbe.EN_TP_Empty:
+                case E_TypePointCourbe.Aucun:
                     // The list index must match the order of the images in m_ListePoints and the
                     // cases in EventPointIndexChanged. "Empty" is the last entry, index 6. Change
                     // all three together.
                     m_ListBoxPoints.SelectedIndex = 6;
                     break;
 
-                case E_TypePointCourbe.EN_TP_Plus:
+                case E_TypePointCourbe.CroixDroite:
                     m_ListBoxPoints.SelectedIndex = 0;
                     break;
 
-                case E_TypePointCourbe.EN_TP_Multi:
+                case E_TypePointCourbe.CroixOblique:
                     m_ListBoxPoints.SelectedIndex = 1;
                     break;
 
-                case E_TypePointCourbe.EN_TP_FCarre:
+                case E_TypePointCourbe.CarrePlein:
                     m_ListBoxPoints.SelectedIndex = 2;
                     break;
 
-                case E_TypePointCourbe.EN_TP_VCarre:
+                case E_TypePointCourbe.Carre:
                     m_ListBoxPoints.SelectedIndex = 3;
                     break;
 
-                case E_TypePointCourbe.EN_TP_FRond:
+                case E_TypePointCourbe.Disque:
                     m_ListBoxPoints.SelectedIndex = 4;
                     break;
 
-                case E_TypePointCourbe.EN_TP_VRond:
+                case E_TypePointCourbe.Cercle:
                     m_ListBoxPoints.SelectedIndex = 5;
                     break;
             }
@@ -475,29 +475,29 @@ namespace Fensanix.Dialogues
             // Liaison
             switch (_param.TypeLiaison)
             {
-                case E_TypeLiaisonCourbe.EN_TL_Empty:
+                case E_TypeLiaisonCourbe.Aucun:
                     // Same rule as for points: the index must follow the order of m_ListeTraits
                     // and EventLiaisonIndexChanged, with "Empty" last at index 5.
                     m_ListBoxLiaison.SelectedIndex = 5;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_Linear:
+                case E_TypeLiaisonCourbe.Solide:
                     m_ListBoxLiaison.SelectedIndex = 0;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_Dash:
+                case E_TypeLiaisonCourbe.Traits:
                     m_ListBoxLiaison.SelectedIndex = 1;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_Discret:
+                case E_TypeLiaisonCourbe.Points:
                     m_ListBoxLiaison.SelectedIndex = 2;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_DashDot:
+                case E_TypeLiaisonCourbe.TraitPoint:
                     m_ListBoxLiaison.SelectedIndex = 3;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_DashDotDot:
+                case E_TypeLiaisonCourbe.TraitPointPoint:
                     m_ListBoxLiaison.SelectedIndex = 4;
                     break;
             }
@@ -585,29 +585,29 @@ namespace Fensanix.Dialogues
             // Style du trait
             switch (m_Parametres.TypeLiaison)
             {
-                case E_TypeLiaisonCourbe.EN_TL_Linear:
+                case E_TypeLiaisonCourbe.Solide:
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_Dash:
+                case E_TypeLiaisonCourbe.Traits:
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_Discret:
+                case E_TypeLiaisonCourbe.Points:
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_DashDot:
+                case E_TypeLiaisonCourbe.TraitPoint:
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot;
                     break;
 
-                case E_TypeLiaisonCourbe.EN_TL_DashDotDot:
+                case E_TypeLiaisonCourbe.TraitPointPoint:
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot;
                     break;
             }
 
             // For "Empty" the pen keeps its default style and nothing is drawn.
-            if (m_Parametres.TypeLiaison != E_TypeLiaisonCourbe.EN_TL_Empty)
+            if (m_Parametres.TypeLiaison != E_TypeLiaisonCourbe.Aucun)
                 g.DrawLine(pen, pt1, pt2);
         }
 
@@ -630,34 +630,34 @@ namespace Fensanix.Dialogues
             // EN_TP_Empty has no case, so no marker is drawn.
             switch (m_Parametres.TypePoint)
             {
-                case E_TypePointCourbe.EN_TP_Plus:
+                case E_TypePointCourbe.CroixDroite:
                     pen = new Pen(brush, e);
                     g.DrawLine(pen, new Point(pt.X - 2 - e, pt.Y), new Point(pt.X + 2 + e, pt.Y));
                     g.DrawLine(pen, new Point(pt.X, pt.Y - 2 - e), new Point(pt.X, pt.Y + 2 + e));
                     break;
 
-                case E_TypePointCourbe.EN_TP_Multi:
+                case E_TypePointCourbe.CroixOblique:
                     pen = new Pen(brush, e);
                     g.DrawLine(pen, new Point(pt.X - 2 - e, pt.Y - 2 - e), new Point(pt.X + 2 + e, pt.Y + 2 + e));
                     g.DrawLine(pen, new Point(pt.X - 2 - e, pt.Y + 2 + e), new Point(pt.X + 2 + e, pt.Y - 2 - e));
                     break;
 
-                case E_TypePointCourbe.EN_TP_FRond:
+                case E_TypePointCourbe.Disque:
                     g.FillEllipse(brush, new Rectangle(new Point(pt.X - e, pt.Y - e), new Size(2*e, 2*e)));
                     break;
 
-                case E_TypePointCourbe.EN_TP_VRond:
+                case E_TypePointCourbe.Cercle:
                     // Hollow shapes always use a 1-pixel outline; the thickness only sets their
                     // size.
                     pen = new Pen(brush, 1);
                     g.DrawEllipse(pen, new Rectangle(new Point(pt.X - e, pt.Y - e), new Size(2*e, 2*e)));
                     break;
 
-                case E_TypePointCourbe.EN_TP_FCarre:
+                case E_TypePointCourbe.CarrePlein:
                     g.FillRectangle(brush, new Rectangle(new Point(pt.X - e, pt.Y - e), new Size(2*e, 2*e)));
                     break;
 
-                case E_TypePointCourbe.EN_TP_VCarre:
+                case E_TypePointCourbe.Carre:
                     pen = new Pen(brush, 1);
                     g.DrawRectangle(pen, new Rectangle(new Point(pt.X - e, pt.Y - e), new Size(2*e, 2*e)));
                     break;
@@ -671,31 +671,31 @@ namespace Fensanix.Dialogues
             switch (m_ListBoxPoints.SelectedIndex)
             {
                 case 0:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_Plus;
+                    m_Parametres.TypePoint = E_TypePointCourbe.CroixDroite;
                     break;
 
                 case 1:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_Multi;
+                    m_Parametres.TypePoint = E_TypePointCourbe.CroixOblique;
                     break;
 
                 case 2:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_FCarre;
+                    m_Parametres.TypePoint = E_TypePointCourbe.CarrePlein;
                     break;
 
                 case 3:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_VCarre;
+                    m_Parametres.TypePoint = E_TypePointCourbe.Carre;
                     break;
 
                 case 4:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_FRond;
+                    m_Parametres.TypePoint = E_TypePointCourbe.Disque;
                     break;
 
                 case 5:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_VRond;
+                    m_Parametres.TypePoint = E_TypePointCourbe.Cercle;
                     break;
 
                 case 6:
-                    m_Parametres.TypePoint = E_TypePointCourbe.EN_TP_Empty;
+                    m_Parametres.TypePoint = E_TypePointCourbe.Aucun;
                     break;
             }
             // Mise à jour
@@ -708,27 +708,27 @@ namespace Fensanix.Dialogues
             switch (m_ListBoxLiaison.SelectedIndex)
             {
                 case 0:
-                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.EN_TL_Linear;
+                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.Solide;
                     break;
 
                 case 1:
-                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.EN_TL_Dash;
+                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.Traits;
                     break;
 
                 case 2:
-                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.EN_TL_Discret;
+                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.Points;
                     break;
 
                 case 3:
-                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.EN_TL_DashDot;
+                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.TraitPoint;
                     break;
 
                 case 4:
-                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.EN_TL_DashDotDot;
+                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.TraitPointPoint;
                     break;
 
                 case 5:
-                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.EN_TL_Empty;
+                    m_Parametres.TypeLiaison = E_TypeLiaisonCourbe.Aucun;
                     break;
             }
             // Mise à jour

@@ -124,31 +124,31 @@ namespace Fensanix.Dialogues
             // leaves the combo unselected.
             switch(m_Parametres.TypeFensanixation)
             {
-                case POFensanixationParametres.E_TypeFensanixation.LINEAIRE:
+                case POFensanixationParametres.E_TypeFensanixation.Lineaire:
                     m_CmbModeles.SelectedIndex = 0;
                     break;
 
-                case POFensanixationParametres.E_TypeFensanixation.AFFINE:
+                case POFensanixationParametres.E_TypeFensanixation.Affine:
                     m_CmbModeles.SelectedIndex = 1;
                     break;
 
-                case POFensanixationParametres.E_TypeFensanixation.CARREE:
+                case POFensanixationParametres.E_TypeFensanixation.Carree:
                     m_CmbModeles.SelectedIndex = 2;
                     break;
 
-                case POFensanixationParametres.E_TypeFensanixation.EXPONENTIELLE_CROISSANTE:
+                case POFensanixationParametres.E_TypeFensanixation.ExpoCroissante:
                     m_CmbModeles.SelectedIndex = 3;
                     break;
 
-                case POFensanixationParametres.E_TypeFensanixation.EXPONENTIELLE_DECROISSANTE:
+                case POFensanixationParametres.E_TypeFensanixation.ExpoDecroissante:
                     m_CmbModeles.SelectedIndex = 4;
                     break;
 
-                case POFensanixationParametres.E_TypeFensanixation.SIN:
+                case POFensanixationParametres.E_TypeFensanixation.Sinus:
                     m_CmbModeles.SelectedIndex = 5;
                     break;
 
-                case POFensanixationParametres.E_TypeFensanixation.INVERSE:
+                case POFensanixationParametres.E_TypeFensanixation.Inverse:
                     m_CmbModeles.SelectedIndex = 6;
                     break;
 
@@ -266,31 +266,31 @@ namespace Fensanix.Dialogues
             switch (m_CmbModeles.Text)
             {
                 case " Linéaire":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.LINEAIRE;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.Lineaire;
                     break;
 
                 case " Sinus":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.SIN;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.Sinus;
                     break;
 
                 case " Carrée":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.CARREE;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.Carree;
                     break;
 
                 case " Affine":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.AFFINE;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.Affine;
                     break;
 
                 case " Exponentielle croissante":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.EXPONENTIELLE_CROISSANTE;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.ExpoCroissante;
                     break;
 
                 case " Exponentielle décroissante":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.EXPONENTIELLE_DECROISSANTE;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.ExpoDecroissante;
                     break;
 
                 case " Inverse":
-                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.INVERSE;
+                    m_Parametres.TypeFensanixation = POFensanixationParametres.E_TypeFensanixation.Inverse;
                     break;
             }
 

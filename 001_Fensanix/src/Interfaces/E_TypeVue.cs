@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using PODonnees;
 using DaltaTec;
-using Fensanix.Vues;
 using POParametres;
 using POIHMBaseAppareil;
-using Fensanix.AcquisitionVideo;
 
 namespace Fensanix.Interfaces
 {

@@ -103,6 +103,42 @@ namespace Fensanix.Properties {
             }
         }
         
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public bool MAJ_Installer {
+            get {
+                return ((bool)(this["MAJ_Installer"]));
+            }
+            set {
+                this["MAJ_Installer"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public bool MAJ_Prevenir {
+            get {
+                return ((bool)(this["MAJ_Prevenir"]));
+            }
+            set {
+                this["MAJ_Prevenir"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public bool MAJ_Chercher {
+            get {
+                return ((bool)(this["MAJ_Chercher"]));
+            }
+            set {
+                this["MAJ_Chercher"] = value;
+            }
+        }
+        
         private void SettingChangingEventHandler(object sender, global::System.Configuration.SettingChangingEventArgs e) {
         }
         

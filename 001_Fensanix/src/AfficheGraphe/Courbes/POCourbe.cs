@@ -30,11 +30,11 @@ namespace Fensanix.AfficheGraphe.Courbes
         {
             if (m_Affiche)
             {
-                if ((m_ParametresGraphiques.EpaisseurTrait != 0) && (m_ParametresGraphiques.TypeLiaison != POParametres.E_TypeLiaisonCourbe.AUCUNE))
+                if ((m_ParametresGraphiques.EpaisseurTrait != 0) && (m_ParametresGraphiques.TypeLiaison != POParametres.E_TypeLiaisonCourbe.Aucun))
                 {
                     DessineLiaison(_g);
                 }
-                if ((m_ParametresGraphiques.EpaisseurPoint != 0) && (m_ParametresGraphiques.TypePoint != POParametres.E_TypePointCourbe.AUCUN))
+                if ((m_ParametresGraphiques.EpaisseurPoint != 0) && (m_ParametresGraphiques.TypePoint != POParametres.E_TypePointCourbe.Aucun))
                 {
                     DessinePoints(_g);
                 }
@@ -103,23 +103,23 @@ namespace Fensanix.AfficheGraphe.Courbes
                 // For a link type with no case here, the pen keeps its default solid style.
                 switch (m_ParametresGraphiques.TypeLiaison)
                 {
-                    case POParametres.E_TypeLiaisonCourbe.RECTILIGNE:
+                    case POParametres.E_TypeLiaisonCourbe.Solide:
                         pen.DashStyle = DashStyle.Solid;
                         break;
 
-                    case POParametres.E_TypeLiaisonCourbe.POINTILE:
+                    case POParametres.E_TypeLiaisonCourbe.Traits:
                         pen.DashStyle = DashStyle.Dash;
                         break;
 
-                    case POParametres.E_TypeLiaisonCourbe.POINTILLE:
+                    case POParametres.E_TypeLiaisonCourbe.Points:
                         pen.DashStyle = DashStyle.Dot;
                         break;
 
-                    case POParametres.E_TypeLiaisonCourbe.TRAIT_POINTILLE:
+                    case POParametres.E_TypeLiaisonCourbe.TraitPoint:
                         pen.DashStyle = DashStyle.DashDot;
                         break;
 
-                    case POParametres.E_TypeLiaisonCourbe.TRAIT_POINTILE:
+                    case POParametres.E_TypeLiaisonCourbe.TraitPointPoint:
                         pen.DashStyle = DashStyle.DashDotDot;
                         break;
                 }
@@ -145,7 +145,7 @@ namespace Fensanix.AfficheGraphe.Courbes
             epaisseurPoint = m_ParametresGraphiques.EpaisseurPoint;
             switch (m_ParametresGraphiques.TypePoint)
             {
-                case POParametres.E_TypePointCourbe.CROIX:
+                case POParametres.E_TypePointCourbe.CroixDroite:
                 {
                     Pen pen = new Pen(brush, (float)epaisseurPoint);
                     for (int j = 0; j < m_Points.Count; j++)
@@ -158,7 +158,7 @@ namespace Fensanix.AfficheGraphe.Courbes
                     }
                     return;
                 }
-                case POParametres.E_TypePointCourbe.ETOILE:
+                case POParametres.E_TypePointCourbe.CroixOblique:
                 {
                     Pen pen = new Pen(brush, (float)epaisseurPoint);
                     for (int j = 0; j < m_Points.Count; j++)
@@ -169,7 +169,7 @@ namespace Fensanix.AfficheGraphe.Courbes
                     }
                     return;
                 }
-                case POParametres.E_TypePointCourbe.CERCLE_PLEIN:
+                case POParametres.E_TypePointCourbe.Disque:
                     for (int j = 0; j < m_Points.Count; j++)
                     {
                         point = m_Points[j];
@@ -179,7 +179,7 @@ namespace Fensanix.AfficheGraphe.Courbes
                     }
                     return;
 
-                case POParametres.E_TypePointCourbe.CERCLE:
+                case POParametres.E_TypePointCourbe.Cercle:
                     for (int j = 0; j < m_Points.Count; j++)
                     {
                         point = m_Points[j];
@@ -188,7 +188,7 @@ namespace Fensanix.AfficheGraphe.Courbes
                     }
                     return;
 
-                case POParametres.E_TypePointCourbe.CARRE_PLEIN:
+                case POParametres.E_TypePointCourbe.CarrePlein:
                     for (int j = 0; j < m_Points.Count; j++)
                     {
                         point = m_Points[j];
@@ -196,7 +196,7 @@ namespace Fensanix.AfficheGraphe.Courbes
                     }
                     return;
 
-                case POParametres.E_TypePointCourbe.CARRE:
+                case POParametres.E_TypePointCourbe.Carre:
                     for (int j = 0; j < m_Points.Count; j++)
                     {
                         point = m_Points[j];

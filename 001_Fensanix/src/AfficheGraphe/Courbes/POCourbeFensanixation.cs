@@ -79,19 +79,19 @@ namespace Fensanix.AfficheGraphe.Courbes
             // Any other link type keeps the solid default dash style.
             switch (m_ParametresGraphiques.TypeLiaison)
             {
-                case POParametres.E_TypeLiaisonCourbe.Lineaire :
+                case POParametres.E_TypeLiaisonCourbe.Solide :
                     pStylo.DashStyle = DashStyle.Solid;
                     break;
                 case POParametres.E_TypeLiaisonCourbe.Points :
                     pStylo.DashStyle = DashStyle.Dot;
                     break;
-                case POParametres.E_TypeLiaisonCourbe.Pointillee:
+                case POParametres.E_TypeLiaisonCourbe.Traits:
                     pStylo.DashStyle = DashStyle.Dash;
                     break;
-                case POParametres.E_TypeLiaisonCourbe.PointillePoints:
+                case POParametres.E_TypeLiaisonCourbe.TraitPoint:
                     pStylo.DashStyle = DashStyle.DashDot;
                     break;
-                case POParametres.E_TypeLiaisonCourbe.PointillesUnPoint:
+                case POParametres.E_TypeLiaisonCourbe.TraitPointPoint:
                     pStylo.DashStyle = DashStyle.DashDotDot;
                     break;
 

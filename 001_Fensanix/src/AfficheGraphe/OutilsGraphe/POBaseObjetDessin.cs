@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.Serialization;
 using AlvaTec;
 using Fensanix;
-using Fensanix.AfficheGraphe.OutilsVitRot;
 using Fensanix.AfficheGraphe;
 
 namespace Fensanix.AfficheGraphe.OutilsGraphe
