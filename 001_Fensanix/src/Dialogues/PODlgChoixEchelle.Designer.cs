@@ -127,14 +127,16 @@ namespace Fensanix.Dialogues
         {
             TabPage onglet = new TabPage(_titre);
             this.m_ChkAutomatique[_i] = new CheckBox();
+            this.m_ChkAutomatique[_i].Name = "m_ChkAutomatique" + _i;
             this.m_ChkAutomatique[_i].AutoSize = true;
             this.m_ChkAutomatique[_i].Location = new Point(12, 14);
             this.m_ChkAutomatique[_i].Text = "Echelle automatique";
             this.m_ChkAutomatique[_i].CheckedChanged += new System.EventHandler(this.EventAutomatiqueCheckedChanged);
-            this.m_TxtMinimum[_i] = CreeSaisie(onglet, "Minimum :", 12, 44);
-            this.m_TxtMaximum[_i] = CreeSaisie(onglet, "Maximum :", 180, 44);
-            this.m_TxtGraduation[_i] = CreeSaisie(onglet, "Graduation :", 12, 74);
+            this.m_TxtMinimum[_i] = CreeSaisie(onglet, "m_TxtMinimum" + _i, "Minimum :", 12, 44);
+            this.m_TxtMaximum[_i] = CreeSaisie(onglet, "m_TxtMaximum" + _i, "Maximum :", 180, 44);
+            this.m_TxtGraduation[_i] = CreeSaisie(onglet, "m_TxtGraduation" + _i, "Graduation :", 12, 74);
             this.m_ChkLogarithme[_i] = new CheckBox();
+            this.m_ChkLogarithme[_i].Name = "m_ChkLogarithme" + _i;
             this.m_ChkLogarithme[_i].AutoSize = true;
             this.m_ChkLogarithme[_i].Location = new Point(12, 106);
             this.m_ChkLogarithme[_i].Text = "Echelle logarithmique";
@@ -143,6 +145,7 @@ namespace Fensanix.Dialogues
             lblCouleur.Location = new Point(12, 136);
             lblCouleur.Text = "Couleur :";
             this.m_BtnCouleur[_i] = new Button();
+            this.m_BtnCouleur[_i].Name = "m_BtnCouleur" + _i;
             this.m_BtnCouleur[_i].Location = new Point(120, 131);
             this.m_BtnCouleur[_i].Size = new Size(50, 23);
             this.m_BtnCouleur[_i].Click += new System.EventHandler(this.EventBtnCouleurClick);
@@ -154,13 +157,14 @@ namespace Fensanix.Dialogues
             return onglet;
         }
 
-        private TextBox CreeSaisie(TabPage _onglet, string _libelle, int _x, int _y)
+        private TextBox CreeSaisie(TabPage _onglet, string _nom, string _libelle, int _x, int _y)
         {
             Label lbl = new Label();
             lbl.AutoSize = true;
             lbl.Location = new Point(_x, _y + 3);
             lbl.Text = _libelle;
             TextBox txt = new TextBox();
+            txt.Name = _nom;
             txt.Location = new Point(_x + 80, _y);
             txt.Size = new Size(70, 20);
             _onglet.Controls.Add(lbl);
