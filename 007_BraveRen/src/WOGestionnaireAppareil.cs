@@ -57,8 +57,8 @@ namespace BraveRen
         private string m_DetectionMateriel = "";
         private List<WOAppareil> m_AppareilsADetecter = new List<WOAppareil>();
         private bool m_ListeARecharger = false;
-        private WOAppareil m_AppareilConnecte = null;
-        private WOAppareil m_AppareilManuel = null;
+        private volatile WOAppareil m_AppareilConnecte = null;
+        private volatile WOAppareil m_AppareilManuel = null;
         private Thread m_ThreadDetection = null;
         private Thread m_ThreadVueMetre = null;
         private volatile bool m_Ferme = false;
@@ -71,7 +71,7 @@ namespace BraveRen
         private Dictionary<WOEntreeCapteur, DelegueVueMetreAffichage> m_VueMetres = new Dictionary<WOEntreeCapteur, DelegueVueMetreAffichage>();
         private int m_VuMetreRafraichissement = 40;
 
-        private WOAcquisition m_Acquisition = null;
+        private volatile WOAcquisition m_Acquisition = null;
         private volatile bool m_AcquisitionEnCours = false;
         private volatile bool m_ReconnexionAppareilDemande = false;
         #endregion
@@ -349,11 +349,10 @@ namespace BraveRen
                             }
                         }
                     }
-                    catch (WOAppareilInterruptException)
+                    catch (Exception)
                     {
-                    }
-                    catch (WOAcquisitionInterruptException)
-                    {
+                        // Un appareil perdu passe à Deconnecte (WOAppareilInterruptException) ;
+                        // toute autre erreur ne fait que sauter ce passage
                     }
                     if (passage)
                         OnFinAcquisitionFond();
