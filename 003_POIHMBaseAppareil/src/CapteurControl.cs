@@ -201,7 +201,7 @@ namespace POIHMBaseAppareil
                         m_EntreeActive = _entree;
                         // Thermocouple inputs never show the live value or the bar. Other inputs
                         // show them only when background acquisition is possible.
-                        if (m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.THERMOCOUPLE)
+                        if (m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.Thermocouple)
                         {
                                 this.m_ProgressBar.Visible = false;
                                 this.m_TextBoxValueCapteur.Visible = false;
@@ -386,7 +386,7 @@ namespace POIHMBaseAppareil
                     // Only ACTIF inputs open the "Caler à" dialog when the button is clicked.
                     // Assumes an active input exists, which SetCapteur ensures when the sensor has
                     // inputs.
-                    if (m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.ACTIF)
+                    if (m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
                     {
                         WOCalerA formCaler = new WOCalerA(m_EntreeActive);
                         formCaler.ShowDialog();
@@ -405,7 +405,7 @@ namespace POIHMBaseAppareil
                                 _e.Cancel = true;
                                 return;
                         }
-                        if (m_EntreeActive.Capteur.TypeCapteur == BraveRenCapteur.E_TypeCapteur.Codeur)
+                        if (m_EntreeActive.Capteur.TypeCapteur == BraveRenCapteur.E_TypeCapteur.Tachymetre)
                                 _e.Cancel = true;
                 }
 
@@ -428,7 +428,7 @@ namespace POIHMBaseAppareil
                 protected virtual void EventTSMEtalonnerClick(object _sender, EventArgs _e)
                 {
                         POTSMenuItemEntreeCapteur tsmEtalonnerTSM = _sender as POTSMenuItemEntreeCapteur;
-                        if (tsmEtalonnerTSM.Entree.Capteur.TypeCapteur == BraveRenCapteur.E_TypeCapteur.Analyseur03_02O2)
+                        if (tsmEtalonnerTSM.Entree.Capteur.TypeCapteur == BraveRenCapteur.E_TypeCapteur.Chimique)
                         {
                         }
                 }
@@ -441,7 +441,7 @@ namespace POIHMBaseAppareil
                 /// </summary>
                 protected virtual void SetEntreeMenuItems(WOEntreeCapteur _entree)
                 {
-                        if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.ACTIF)
+                        if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
                         {
                                 if (_entree.VuMetrePossible )
                                 {

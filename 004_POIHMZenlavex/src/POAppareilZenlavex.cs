@@ -40,14 +40,14 @@ namespace POIHMZenlavex
         {
             // Logic inputs get the front picture before the sensor type is looked at, so a logic
             // input never reaches the switch below whatever its sensor reports.
-            if (_entree.TypeEntree == BraveRen.WOEntreeCapteur.E_TypeEntree.Logique)
+            if (_entree.TypeEntree == BraveRen.WOEntreeCapteur.E_TypeEntree.Binaire)
             {
                 return Resource1.front;
             }
 
             switch (_entree.Capteur.TypeCapteur)
             {
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Tension:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Voltmetre:
                     // Ranges are matched by exact double equality with ValeurHaute, so a sensor
                     // whose upper bound differs even slightly from these constants falls through
                     // to the name test or to the base picture.
@@ -71,7 +71,7 @@ namespace POIHMZenlavex
                         return Resource1.voltmetre_rms10;
                     break;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Courant:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Amperemetre:
                     if (_entree.ValeurHaute == 5.0)
                         return Resource1.amperemetre_r5;
                     if (_entree.ValeurHaute == 0.5)
@@ -88,18 +88,18 @@ namespace POIHMZenlavex
                         return Resource1.amperemetre_rms100m;
                     break;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Acoustique:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Sonometre:
                     return Resource1.sonometre;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Optique:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Luxmetre:
                     return Resource1.luxmetre;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Ph:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.PHmetre:
                     return Resource1.pH;
 
                 case BraveRen.BraveRenCapteur.E_TypeCapteur.Signal:
                     return Resource1.micro;
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Temperature:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Thermometre:
                     if (_entree.ValeurHaute == 373.0)
                         return Resource1.thermometre_a100;
                     if (_entree.ValeurHaute == 383.0)
@@ -113,7 +113,7 @@ namespace POIHMZenlavex
 
                     break;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Pression:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Manometre:
 
                     // The name test comes before the range tests here, so a sensor with this name
                     // gets this picture whatever its ValeurHaute.
@@ -201,14 +201,14 @@ namespace POIHMZenlavex
                     }
                     break;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.Humidity:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Hygrometre:
                     return Resource1.hygrometrie;
 
                 // This sensor type shares the picture used for logic inputs.
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.TemperatureGradient:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Front:
                     return Resource1.front;
 
-                case BraveRen.BraveRenCapteur.E_TypeCapteur.DistanceGradient:
+                case BraveRen.BraveRenCapteur.E_TypeCapteur.Radar:
                     return Resource1.radar;
 
 

@@ -73,7 +73,7 @@ namespace POIHMZenlavex
 		/// <param name="_e">Parametre de l'evenement</param>
 		protected override void EventTSMEtalonnerClick(object _sender, EventArgs _e)
 		{
-			if(m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.FOURCHETTE)
+			if(m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 			{
 				// Recalibration always edits the first input of the sensor, not necessarily the
 				// active one.
@@ -91,7 +91,7 @@ namespace POIHMZenlavex
 		{
 			// Menu reset and button click do the same thing: the measured distance goes back to
 			// zero only for a slot input.
-			if(m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.FOURCHETTE)
+			if(m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 			{
 				(m_EntreeActive as WOEntreeFourchette).RAZDistance();
 			}
@@ -104,7 +104,7 @@ namespace POIHMZenlavex
 		/// <param name="_e">Parametre de levenement</param>
 		protected override void EventBtnCapteurClick(object _sender, EventArgs _e)
 		{
-			if(m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.FOURCHETTE)
+			if(m_EntreeActive.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 			{
 				(m_EntreeActive as WOEntreeFourchette).RAZDistance();
 			}

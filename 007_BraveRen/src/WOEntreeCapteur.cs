@@ -11,7 +11,7 @@ namespace BraveRen
 		/// Signature used by AfficheFond to show the background level of one input.
 		/// </summary>
 		public delegate void DelegueAfficheHandler(WOEntreeCapteur _entree);
-		public enum E_TypeEntree {Analogique, Front, Binaire, compteurMultimex};
+		public enum E_TypeEntree {Analogique, Front, Binaire, compteurMultimex, Thermocouple};
 
 		public event System.EventHandler<WOEventGrandeurArgs> GrandeurModifie; // Dit devant le gestionnaire qu'une grandeur a été modifiée
 

@@ -167,7 +167,7 @@ namespace POIHMZenlavex.Dialogs
 			// input currently stored is preselected in whichever list holds it.
 			foreach (WOEntreeCapteur eCap in POFabricationAppareilControl.Entrees)
 			{
-				if (eCap.TypeEntree == WOEntreeCapteur.E_TypeEntree.TypeAppareil)
+				if (eCap.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
 				{
 					strItem = eCap.DenominationEntree + " sur " + eCap.Capteur.NomConnexion + " en " + eCap.Grandeur.SymboleUnite;
 					comboBoxSynchroSeuilEntree.Items.Add(strItem);
@@ -180,7 +180,7 @@ namespace POIHMZenlavex.Dialogs
 					}
 				}
 
-				if (eCap.TypeEntree == WOEntreeCapteur.E_TypeEntree.TypeExterne)
+				if (eCap.TypeEntree == WOEntreeCapteur.E_TypeEntree.Front)
 				{
 					strItem = eCap.Capteur.NomCapteur + " sur " + eCap.Capteur.NomConnexion;
 					comboBoxSynchroFrontEntree.Items.Add(strItem);
