@@ -814,7 +814,6 @@ namespace WORS232StationBrarenia
 					}
 						
                     nbEntree = 0;
-					nbEntree++;
 					m_AcquisitionEnCours.SetMesureEffectuees(this, 1);
 					m_AcquisitionEnCours.AfficheMesure(true);
                     
