@@ -79,9 +79,11 @@ namespace WODynamiqueCOMMultimex
             }
             catch (WOAppareilInterruptException ex)
             {
-                // The station that broke the link is marked disconnected. Stations after it in the
-                // list are not polled in this pass.
-                ex.Appareil.EtatAppareil = E_EtatAppareil.Deconnecte;
+                // The station that broke the link is handled as disconnected, as in
+                // ReleveMesureEntree and AcquisitionFond (its state is already Deconnecte, so
+                // setting it would raise no event). Stations after it in the list are not polled in
+                // this pass.
+                EventStationChangeEtat(ex.Appareil, new WOEventAppareilEtatArgs(E_EtatAppareil.Deconnecte));
                 return;
             }
         }
