@@ -140,8 +140,10 @@ namespace Fensanix
             // - 24 - 10 = 404.
             m_SplitPrincipal.Height = ClientSize.Height - m_AppareilControl.Size.Height - m_MenuPrincipal.Height - 10;
 
-            m_TabGraphes.Width = m_SplitPrincipal.Panel1.Width - 3;
-			m_TabGraphes.Height = m_SplitPrincipal.Panel1.Height;
+            // Size rather than Width/Height: under Mono a SplitterPanel reports a width and height
+            // of 0 until the window is shown, which shrank the tabs to nothing at start.
+            m_TabGraphes.Width = m_SplitPrincipal.Panel1.Size.Width - 3;
+			m_TabGraphes.Height = m_SplitPrincipal.Panel1.Size.Height;
 
 			m_TabGraphes.ResumeLayout(false);
 			m_SplitPrincipal.ResumeLayout(false);
