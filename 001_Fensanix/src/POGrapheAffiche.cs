@@ -365,6 +365,7 @@ namespace Fensanix
 			m_BtnChoixOrdonnee.Series=m_Document.Series;
 			m_BtnChoixOrdonnee.Visible=true;
 			m_BtnChoixOrdonnee.SerieChoisie+=new EventHandler<POEventCreerBtnOrdonneeArgs>(EventSerieChoisieOrdonnee);
+			m_BtnChoixOrdonnee.SerieCreer+=new EventHandler<POEventBACreationArgs>(m_Document.EventCreationSerie);
 			m_VoiesOrdonnee.Controls.Add(m_BtnChoixOrdonnee);
 			m_BtnOrdonnees.Add(m_BtnChoixOrdonnee);
 			m_Graphe.CourbeSelectionnee+=new EventHandler(EventCourbeSelectionnee);

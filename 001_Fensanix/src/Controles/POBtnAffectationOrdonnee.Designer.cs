@@ -127,6 +127,7 @@ namespace Fensanix.Controles {
         /// </summary>
         public POBtnAffectationOrdonnee(List<POSerie> _series) {
             this.InitializeComponent();
+            this.m_Series = _series;
             this.m_Aide.SetToolTip( m_PanelAffectation, "Déposer un capteur, le clavier, une modélisation ou une voie calculée"); 
         }
         #endregion

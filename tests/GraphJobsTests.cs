@@ -1,0 +1,474 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DaltaTec;
+using Fensanix.AfficheGraphe;
+using Fensanix.Controles;
+using Fensanix.Dialogues;
+using PODonnees;
+using POParametres;
+using Xunit;
+
+namespace Fensanix.Tests
+{
+    /// <summary>
+    /// The light-mode graph jobs, driven through the window's own handlers and the dialogs they
+    /// open (shown non-modally, their OK handler called), as the window joins them.
+    /// </summary>
+    public class GraphJobsTests
+    {
+        private const BindingFlags Tous = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static object Champ(object _objet, string _nom)
+        {
+            for (Type t = _objet.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(_nom, Tous);
+                if (f != null) return f.GetValue(_objet);
+            }
+            throw new MissingFieldException(_nom);
+        }
+
+        private static void SetChamp(object _objet, string _nom, object _valeur)
+        {
+            for (Type t = _objet.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(_nom, Tous);
+                if (f != null) { f.SetValue(_objet, _valeur); return; }
+            }
+            throw new MissingFieldException(_nom);
+        }
+
+        private static object Appelle(object _objet, string _nom, params object[] _args)
+        {
+            for (Type t = _objet.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(Tous).FirstOrDefault(x => x.Name == _nom && x.GetParameters().Length == _args.Length);
+                if (m != null)
+                {
+                    try { return m.Invoke(_objet, _args); }
+                    catch (TargetInvocationException e) { throw e.InnerException; }
+                }
+            }
+            throw new MissingMethodException(_nom);
+        }
+
+        private static MouseEventArgs Souris(int _x, int _y, MouseButtons _bouton = MouseButtons.Left)
+        {
+            return new MouseEventArgs(_bouton, 1, _x, _y, 0);
+        }
+
+        /// <summary>The window as the program builds it, shown so its Load (light mode) runs.</summary>
+        private static POFenetrePrincipale Fenetre()
+        {
+            POFenetrePrincipale t_fenetre = new POFenetrePrincipale(new string[0]);
+            t_fenetre.Show();
+            Application.DoEvents();
+            return t_fenetre;
+        }
+
+        private static PODocument Document(POFenetrePrincipale _f) { return (PODocument)Champ(_f, "m_Document"); }
+        private static POGrapheAcquisition VueAcquisition(POFenetrePrincipale _f) { return (POGrapheAcquisition)Champ(_f, "m_VueAcquisition"); }
+
+        /// <summary>
+        /// A keyboard series as the abscissa target creates it after its dialog's OK
+        /// (POBtnAffectationAbscisse: new POSerieVoieClavier, then OnSerieCreer), with values.
+        /// </summary>
+        private static POSerie SerieClavier(POBoutonSerie _cible, string _nom, params double[] _valeurs)
+        {
+            POVoieClavierParametres t_param = new POVoieClavierParametres();
+            t_param.Nom = _nom;
+            POSerieVoieClavier t_serie = new POSerieVoieClavier(t_param);
+            t_serie.AjouteValeursFondamentales(_valeurs);
+            Appelle(_cible, "OnSerieCreer", t_serie, t_param);
+            return t_serie;
+        }
+
+        private static POBoutonSerie CibleAbscisse(POGrapheAcquisition _vue) { return (POBoutonSerie)Champ(_vue, "m_BtnAbscisse"); }
+        private static POBtnAffectationOrdonnee CibleOrdonnee(POGrapheAcquisition _vue)
+        {
+            return ((List<POBoutonSerie>)Champ(_vue, "m_BtnOrdonnees")).OfType<POBtnAffectationOrdonnee>().Single();
+        }
+
+        /// <summary>
+        /// PODlgParametresFensanixation as a drop target opens it (Series, new parameters), shown
+        /// non-modally; the model and name are chosen and OK clicked.
+        /// </summary>
+        private static POFensanixationParametres DialogueModele(List<POSerie> _series, int _modele, string _nom)
+        {
+            using (PODlgParametresFensanixation t_dlg = new PODlgParametresFensanixation())
+            {
+                t_dlg.Series = _series;
+                t_dlg.Parametres = new POFensanixationParametres();
+                t_dlg.Show();
+                ((ComboBox)Champ(t_dlg, "m_CmbModeles")).SelectedIndex = _modele;
+                ((TextBox)Champ(t_dlg, "textBoxSymboleGrandeur")).Text = _nom;
+                ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                return t_dlg.Parametres;
+            }
+        }
+
+        /// <summary>What the drop handlers do with the dialog's parameters after OK.</summary>
+        private static POSerieFensanixation CreeModele(POBoutonSerie _cible, POFensanixationParametres _param)
+        {
+            POSerieFensanixation t_serie = new POSerieFensanixation(_param);
+            Appelle(_cible, "OnSerieCreer", t_serie, _param);
+            return t_serie;
+        }
+
+        /// <summary>The window with x = 1..4 on the abscissa and y = 2x on the ordinate of the acquisition graph.</summary>
+        private static POFenetrePrincipale FenetreXY(out POSerie _x, out POSerie _y)
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            POGrapheAcquisition t_vue = VueAcquisition(t_f);
+            _x = SerieClavier(CibleAbscisse(t_vue), "x", 1, 2, 3, 4);
+            _y = SerieClavier(CibleOrdonnee(t_vue), "y", 2, 4, 6, 8);
+            return t_f;
+        }
+
+        private static POEchelle Echelle(POAfficheGraphe _g, string _cote = "m_EchelleGauche") { return (POEchelle)Champ(_g, _cote); }
+        private static List<Fensanix.AfficheGraphe.Courbes.POBaseCourbe> Courbes(POAfficheGraphe _g) { return (List<Fensanix.AfficheGraphe.Courbes.POBaseCourbe>)Champ(_g, "m_Courbes"); }
+        private static System.Drawing.Point Centre(System.Drawing.Rectangle _r) { return new System.Drawing.Point(_r.X + _r.Width / 2, _r.Y + _r.Height / 2); }
+
+        /// <summary>Clicking the '+' tab, as the tab control reports it to the window.</summary>
+        private static POGrapheAffiche NouvelOnglet(POFenetrePrincipale _f)
+        {
+            TabControl t_tab = (TabControl)Champ(_f, "m_TabGraphes");
+            int t_dernier = t_tab.TabCount - 1;
+            Appelle(_f, "EventTabNouveauClic", t_tab, new TabControlEventArgs(t_tab.TabPages[t_dernier], t_dernier, TabControlAction.Selected));
+            return t_tab.TabPages[t_dernier].Controls.OfType<POGrapheAffiche>().Single();
+        }
+
+        [Fact]
+        public void Modelisation_LesSeptModelesSurLeGrapheAcquisitionSuiventLAbscisse()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                PODocument t_doc = Document(t_f);
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POSerie t_x = SerieClavier(CibleAbscisse(t_vue), "x", 1, 2, 3, 4);
+                SerieClavier(CibleOrdonnee(t_vue), "y", 2, 4, 6, 8);
+                string[] t_classes = { "Lineaire", "Affine", "Carre", "ExpoCroissante", "ExpoDecroissante", "Sinus", "Inverse" };
+                for (int i = 0; i < 7; i++)
+                {
+                    POBtnAffectationOrdonnee t_cible = CibleOrdonnee(t_vue);
+                    POFensanixationParametres t_param = DialogueModele((List<POSerie>)Champ(t_cible, "m_Series"), i, "M" + i);
+                    POSerieFensanixation t_modele = CreeModele(t_cible, t_param);
+                    Assert.Contains(t_modele, t_doc.Series);
+                    Assert.Same(t_x, t_modele.SerieAbscisse);
+                    object t_outil = Champ(t_vue.Graphe, "m_DessinEnCours");
+                    Assert.Equal("POFensanixation" + t_classes[i], t_outil.GetType().Name);
+                    Assert.Equal(t_x.Valeurs.Count, t_modele.Valeurs.Count);
+                }
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Onglets_LePlusAjouteUnOngletAffichage()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                TabControl t_tab = (TabControl)Champ(t_f, "m_TabGraphes");
+                PODocument t_doc = Document(t_f);
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
+                Assert.Equal(3, t_tab.TabCount);
+                Assert.Equal(1, t_tab.SelectedIndex);
+                Assert.Contains(t_graphe, t_doc.Vues);
+                Assert.Equal(1, t_graphe.IndexOnglet);
+                Assert.Equal(t_graphe.Nom, t_tab.TabPages[1].Text);
+                Assert.Equal(t_graphe.Nom, t_doc.ParametresOnglets[1].Nom);
+                // The tab's name dialog, as a double click opens it.
+                using (PODlgChangeNomOnglet t_dlg = new PODlgChangeNomOnglet())
+                {
+                    t_dlg.NomOnglet = t_tab.TabPages[1].Name;
+                    t_dlg.Show();
+                    ((TextBox)Champ(t_dlg, "m_NomOngletTextBox")).Text = "Vitesse";
+                    ((Button)Champ(t_dlg, "m_BtnOk")).PerformClick();
+                    Assert.Equal("Vitesse", t_dlg.NomOnglet);
+                }
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void VuesDansOnglet_LesDixDispositionsPlacentUnAQuatreGraphes()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                TabControl t_tab = (TabControl)Champ(t_f, "m_TabGraphes");
+                PODocument t_doc = Document(t_f);
+                NouvelOnglet(t_f);
+                int[] t_attendus = { 1, 2, 2, 3, 3, 4, 3, 3, 4, 4 };
+                for (int d = 0; d < 10; d++)
+                {
+                    using (PODlgAjouteVueDansOnglet t_dlg = new PODlgAjouteVueDansOnglet())
+                    {
+                        t_dlg.Show();
+                        ((Button)Champ(t_dlg, "m_BtnDisposition_" + d)).PerformClick();
+                        Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                        Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, t_tab.SelectedIndex, t_dlg.Disposition, false);
+                    }
+                    List<POGrapheAffiche> t_graphes = t_doc.Vues.OfType<POGrapheAffiche>().ToList();
+                    Assert.Equal(t_attendus[d], t_graphes.Count);
+                    Assert.All(t_graphes, g => Assert.True(t_tab.SelectedTab.Contains(g)));
+                    Assert.Equal(d, t_doc.ParametresOnglets[1].DispositionVuesOnglet);
+                }
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void ChoixSerie_LeGrapheAffichageMontreLaSerieChoisie()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
+                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(t_graphe, "m_BtnChoixOrdonnee");
+                using (PODlgChoixSerie t_dlg = new PODlgChoixSerie())
+                {
+                    t_dlg.Series = t_choix.Series;
+                    t_dlg.Show();
+                    ((ComboBox)Champ(t_dlg, "m_CmbAbscisse")).SelectedItem = "x";
+                    ((ComboBox)Champ(t_dlg, "m_CmbOrdonnee")).SelectedItem = "y";
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    Appelle(t_choix, "OnSerieChoisie", t_dlg.NomAbscisse, t_dlg.NomOrdonnee);
+                }
+                var t_courbe = Courbes(t_graphe.Graphe).Single();
+                Assert.Same(t_x, t_courbe.SerieAbscisse);
+                Assert.Same(t_y, t_courbe.SerieOrdonnee);
+                Assert.Equal(2, ((List<POBoutonSerie>)Champ(t_graphe, "m_BtnOrdonnees")).Count);
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Modelisation_DeposeeSurLeChoixDUnGrapheAffichageEntreDansLeDocument()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                PODocument t_doc = Document(t_f);
+                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(NouvelOnglet(t_f), "m_BtnChoixOrdonnee");
+                POSerieFensanixation t_modele = CreeModele(t_choix, DialogueModele(t_choix.Series, 1, "m"));
+                Assert.Contains(t_modele, t_doc.Series);
+                Assert.Same(t_x, t_modele.SerieAbscisse);
+                Assert.Equal(4, t_modele.Valeurs.Count);
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void CibleOrdonnee_DonneLesSeriesDuDocumentAvantLaPremiereOrdonnee()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                SerieClavier(CibleAbscisse(t_vue), "x", 1, 2, 3);
+                // The calculated channel dialog as the ordinate target opens it: the abscissa is
+                // on its first key.
+                using (PODlgParametresCapteurCalcule t_dlg = new PODlgParametresCapteurCalcule())
+                {
+                    t_dlg.Series = (List<POSerie>)Champ(CibleOrdonnee(t_vue), "m_Series");
+                    t_dlg.Show();
+                    Assert.Equal("x", ((Button)Champ(t_dlg, "m_BtnEA0")).Text);
+                }
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Modelisation_DeplacerUnePoigneeRecalculeLaSerieModele()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POSerieFensanixation t_modele = CreeModele(CibleOrdonnee(t_vue), DialogueModele(Document(t_f).Series, 1, "m"));
+                POAfficheGraphe t_g = t_vue.Graphe;
+                var t_outil = (Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils)Champ(t_g, "m_DessinEnCours");
+                System.Drawing.Point t_poignee = ((System.Drawing.Point[])Champ(t_outil, "m_PointsEcran"))[1];
+                List<double> t_avant = new List<double>(t_modele.Valeurs);
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_poignee.X, t_poignee.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_poignee.X, t_poignee.Y - 40));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_poignee.X, t_poignee.Y - 40));
+                Assert.Equal(4, t_modele.Valeurs.Count);
+                Assert.NotEqual(t_avant, t_modele.Valeurs);
+                // The affine model now rises: its value grows with the abscissa.
+                Assert.True(t_modele.FonctionCalcul(3) > t_modele.FonctionCalcul(2));
+                // One model value per abscissa value, from the model's function.
+                for (int i = 0; i < 4; i++)
+                    Assert.Equal(t_modele.FonctionCalcul(t_x.Valeurs[i]), t_modele.Valeurs[i], 9);
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Axes_LeDialogueDesEchellesRendLesBornesLeLogEtLOrthonorme()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POAfficheGraphe t_g = VueAcquisition(t_f).Graphe;
+                POAfficheEchelle t_axes = (POAfficheEchelle)Champ(t_g, "m_AfficheEchelle");
+                using (PODlgChoixEchelle t_dlg = new PODlgChoixEchelle(t_axes.ParametresAbscisse, t_axes.ParametresGauche, t_axes.ParametresDroite))
+                {
+                    t_dlg.Show();
+                    ((CheckBox[])Champ(t_dlg, "m_ChkAutomatique"))[0].Checked = false;
+                    ((TextBox[])Champ(t_dlg, "m_TxtMinimum"))[0].Text = "0,5";
+                    ((TextBox[])Champ(t_dlg, "m_TxtMaximum"))[0].Text = "8";
+                    ((TextBox[])Champ(t_dlg, "m_TxtGraduation"))[0].Text = "1";
+                    ((CheckBox[])Champ(t_dlg, "m_ChkLogarithme"))[1].Checked = true;
+                    ((CheckBox)Champ(t_dlg, "m_ChkOrthonorme")).Checked = true;
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    Assert.True(t_dlg.TypeModifie);
+                    Assert.Equal(0.5, t_dlg.ParametresAbscisse.ValeurMinimale);
+                    Assert.Equal(8, t_dlg.ParametresAbscisse.ValeurMaximale);
+                    Assert.True(t_dlg.ParametresGauche.Logarithme);
+                    Assert.True(t_dlg.ParametresGauche.Orthonorme);
+                    // The graph's own settings are only replaced by the caller after OK.
+                    Assert.False(t_axes.ParametresGauche.Logarithme);
+                }
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Axes_AdapterEchelleCapteursOrthonormeEnvoyerADroiteLisser()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POAfficheGraphe t_g = VueAcquisition(t_f).Graphe;
+                POEchelle t_gauche = Echelle(t_g);
+                var t_courbe = Courbes(t_g).Single();
+                // Fit the scale to the selected curve.
+                t_gauche.GrandeurMin = new POPointDouble(-50, -50);
+                t_gauche.GrandeurMax = new POPointDouble(50, 50);
+                Appelle(t_g, "EventMenuOutilsAdapteEchelle", t_g, EventArgs.Empty);
+                Assert.Equal(1, t_gauche.GrandeurMin.X, 6);
+                Assert.Equal(4, t_gauche.GrandeurMax.X, 6);
+                Assert.Equal(2, t_gauche.GrandeurMin.Y, 6);
+                Assert.Equal(8, t_gauche.GrandeurMax.Y, 6);
+                // Full sensor scale: back to the bounds computed from the series.
+                t_gauche.GrandeurMax = new POPointDouble(50, 50);
+                Appelle(t_g, "EventMenuEchelleCapteurs", t_g, EventArgs.Empty);
+                Assert.True(t_gauche.GrandeurMax.X < 50 && t_gauche.GrandeurMax.Y < 50);
+                // Orthonormal on and off.
+                POAfficheEchelle t_axes = (POAfficheEchelle)Champ(t_g, "m_AfficheEchelle");
+                t_g.EventMenuEchelleOrthonorme(t_g, EventArgs.Empty);
+                Assert.True(t_axes.ParametresGauche.Orthonorme && t_gauche.Orthonorme);
+                Assert.InRange(Math.Abs(t_gauche.CoeffGrandeurVersFenetreY / t_gauche.CoeffGrandeurVersFenetreX), 0.99, 1.01);
+                t_g.EventMenuEchelleOrthonorme(t_g, EventArgs.Empty);
+                Assert.False(t_axes.ParametresGauche.Orthonorme || t_gauche.Orthonorme);
+                // Send the curve to the right scale: the right axis is shown, the left one hidden.
+                Appelle(t_g, "EventMenuOutilsEchelle", t_g, EventArgs.Empty);
+                Assert.Same(Echelle(t_g, "m_EchelleDroite"), t_courbe.Echelle);
+                Assert.True(t_axes.ParametresDroite.Afficher);
+                Assert.False(t_axes.ParametresGauche.Afficher);
+                // Smooth the curve (menu opened on it).
+                SetChamp(t_g, "m_MCObjet", Enum.Parse(Champ(t_g, "m_MCObjet").GetType(), "Courbe"));
+                Appelle(t_g, "EventMenuOutilsLisserCourbe", t_g, EventArgs.Empty);
+                Assert.True(t_courbe.ParametresGraphiques.CourbeLissee);
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Axes_LoupeZoomeEtRetourAvantZoom_GlisserUnAxeALaSouris()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POAfficheGraphe t_g = t_vue.Graphe;
+                POEchelle t_e = Echelle(t_g);
+                POPointDouble t_min = new POPointDouble(t_e.GrandeurMin.X, t_e.GrandeurMin.Y), t_max = new POPointDouble(t_e.GrandeurMax.X, t_e.GrandeurMax.Y);
+                System.Drawing.Point t_a = t_e.ConvertToFenetre(2, 3), t_b = t_e.ConvertToFenetre(3, 6);
+                Appelle(t_vue, "EventOutilLoupe", t_vue, EventArgs.Empty);
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_a.X, t_a.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_b.X, t_b.Y));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_b.X, t_b.Y));
+                Assert.Equal(2, t_e.GrandeurMin.X, 0);
+                Assert.Equal(3, t_e.GrandeurMax.X, 0);
+                Assert.Equal(3, t_e.GrandeurMin.Y, 0);
+                Assert.Equal(6, t_e.GrandeurMax.Y, 0);
+                Appelle(t_g, "EventMenuRetourZoom", t_g, EventArgs.Empty);
+                Assert.Equal(t_min.X, t_e.GrandeurMin.X);
+                Assert.Equal(t_max.Y, t_e.GrandeurMax.Y);
+                // Drag the abscissa axis with the left button: the abscissa range changes.
+                POAfficheEchelle t_axes = (POAfficheEchelle)Champ(t_g, "m_AfficheEchelle");
+                System.Drawing.Point t_p = Centre((System.Drawing.Rectangle)Champ(t_axes, "m_RectAxeX"));
+                double t_etendue = t_e.GrandeurMax.X - t_e.GrandeurMin.X;
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_p.X + 40, t_p.Y));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_p.X + 40, t_p.Y));
+                Assert.NotEqual(t_etendue, t_e.GrandeurMax.X - t_e.GrandeurMin.X, 6);
+            }
+            finally { t_f.Dispose(); }
+        }
+
+        [Fact]
+        public void Courbes_GrilleStyleDeCourbeEtTitreParLeursDialogues()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POAfficheGraphe t_g = t_vue.Graphe;
+                // Grid: the dialog edits the graph's grid settings on OK.
+                POGrilleParametres t_grille = ((POAfficheGrille)Champ(t_g, "m_Grille")).Parametres;
+                using (PODlgChoixGrille t_dlg = new PODlgChoixGrille(t_grille))
+                {
+                    t_dlg.Show();
+                    ((ComboBox)Champ(t_dlg, "m_CbStyle")).SelectedIndex = 2;
+                    ((CheckBox)Champ(t_dlg, "m_ChkRepereAbscisse")).Checked = false;
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                }
+                Assert.Equal(System.Drawing.Drawing2D.DashStyle.Dot, t_grille.StyleGrille);
+                Assert.False(t_grille.AfficheAbscisse);
+                // Curve style: the dialog works on the curve's settings, the caller keeps them on OK.
+                var t_courbe = Courbes(t_g).Single();
+                using (PODlgParametresCourbe t_dlg = new PODlgParametresCourbe())
+                {
+                    t_dlg.Parametres = t_courbe.ParametresGraphiques;
+                    t_dlg.Show();
+                    ((ListBox)Champ(t_dlg, "m_ListBoxPoints")).SelectedIndex = 4;
+                    ((Button)Champ(t_dlg, "m_ButtonOK")).PerformClick();
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    t_courbe.ParametresGraphiques = t_dlg.Parametres;
+                }
+                Assert.Equal(E_TypePointCourbe.Disque, t_courbe.ParametresGraphiques.TypePoint);
+                // Title: the dialog edits the title's settings.
+                POTitreGraphique t_titre = (POTitreGraphique)Champ(t_vue, "m_Titre");
+                using (PODlgTitreProprietes t_dlg = new PODlgTitreProprietes(t_titre.Parametres))
+                {
+                    t_dlg.Show();
+                    ((TextBox)Champ(t_dlg, "m_TexteBox")).Text = "Chute";
+                    ((CheckBox)Champ(t_dlg, "m_ChkContourLabelTitre")).Checked = true;
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                }
+                Assert.Equal("Chute", t_titre.Parametres.Texte);
+                Assert.True(t_titre.Parametres.Bordure);
+            }
+            finally { t_f.Dispose(); }
+        }
+    }
+}
