@@ -13,8 +13,8 @@ namespace WOLutron
 		/// On créé l'entrée du capteur et on lui attribue la conductivité pour unité.
 		/// </summary>
 		public WOLutronConductimetre(BraveRenStation _station): base(_station, 0x00, "Conductimètre", "Lutron", 1) {
-			// Range 0 to 20 with the milli prefix applied to the conductivity.
-			m_Entrees[0] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.Analogique, 0, 0, 20);
+			// Range 0 to 20 mS, in siemens; shown with the milli prefix.
+			m_Entrees[0] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.Analogique, 0, 0, 0.02);
 			m_Entrees[0].Grandeur = new WOGConductivite();
 			m_Entrees[0].Grandeur.Prefixe = "m";
 			// Les attributs généraux du capteur

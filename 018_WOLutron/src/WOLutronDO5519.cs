@@ -53,6 +53,8 @@ namespace WOLutron
 			if (EtatAppareil == E_EtatAppareil.Deconnecte) return;
 			
            	base.InitialiseAppareil();
+			// Le délai sans donnée part de l'ouverture du port
+			m_ItSansDonnees = Environment.TickCount;
           
 			EtatAppareil = E_EtatAppareil.OK;
 		}

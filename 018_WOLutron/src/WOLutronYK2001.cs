@@ -230,6 +230,9 @@ namespace WOLutron
 							// Voltmeter readings arrive in millivolts and are converted to volts.
 							valeur_brute /= 1e3;
 						}
+						// La conductivité arrive en mS : on la met en S
+						if (m_Capteurs[0] is WOLutronConductimetre)
+							valeur_brute /= 1e3;
 						// On met la conversion à l'unité
 						m_Capteurs[0].Entrees[0].TraiteLecture(valeur_brute);
 					}
