@@ -26,14 +26,17 @@ def mot(n):
 class Appareil:
     def __init__(self, liaison, args):
         self.l, self.args = liaison, args
-        self.code, self.p = args.capsules.get(0, (0, 0))
-        self.plages = plages(self.code, self.p) or [(0, 1)]
         self.tampon = bytearray()
         self.acq = None      # timed acquisition: dict(voies, intervalle (s), n, t_go)
         self.flux = None     # iterator of (due time, bytes) being sent
         self.suivant = None
         k, dt = (args.memoire + ':1').split(':')[:2]
         self.memoire = [valeur(args, 0, i * float(dt)) for i in range(int(k))]
+
+    # The capsule on connector 0, read live (--capsules plugs and unplugs it while running).
+    code = property(lambda self: self.args.capsules.get(0, (0, 0))[0])
+    p = property(lambda self: self.args.capsules.get(0, (0, 0))[1])
+    plages = property(lambda self: plages(self.code, self.p) or [(0, 1)])
 
     # -- what one input reads at time t (acquisition channels may be ('f', n): edges counted
     #    during the interval)

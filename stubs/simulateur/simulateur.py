@@ -12,6 +12,10 @@ Usage:
   --port    link to create (default: the first free /dev/ttyUSB<n>); printed on stdout once ready
   --capsule capsule on connector C: recognition CODE and parameter/range byte P (default 0);
             several connectors: repeat the option
+  --capsules FICHIER  capsules plugged and unplugged while running: the file holds the
+            C=CODE[:P] of every capsule now plugged (blank or whitespace separated; empty: none)
+            and is read again whenever its text changes (a missing file changes nothing);
+            it replaces the --capsule options once read
   --signal  signal of input N (the input number the program uses, NumeroEntree), in the unit the
             program shows (SI; kelvin for temperatures; Hz for counters; m for radar/fork):
               V                        constant
@@ -142,6 +146,7 @@ def main():
     p.add_argument('famille')
     p.add_argument('--port')
     p.add_argument('--capsule', action='append', default=[])
+    p.add_argument('--capsules', dest='capsules_fichier')
     p.add_argument('--signal', action='append', default=[])
     famille = p.parse_known_args()[0].famille
     module = importlib.import_module('famille_' + famille)
@@ -149,10 +154,29 @@ def main():
         module.options(p)
     args = p.parse_args()
     args.capsules = {}
-    for c in args.capsule:
-        con, code = c.split('=')
-        code = [int(x) for x in code.split(':')] + [0]
-        args.capsules[int(con)] = (code[0], code[1])
+
+    def branche(liste):
+        args.capsules.clear()
+        for c in liste:
+            con, code = c.split('=')
+            code = [int(x) for x in code.split(':')] + [0]
+            args.capsules[int(con)] = (code[0], code[1])
+    branche(args.capsule)
+    lu, relecture = None, 0
+
+    def relit_capsules():
+        """--capsules: the file's capsules replace the plugged ones when its text changed."""
+        nonlocal lu
+        try:
+            with open(args.capsules_fichier) as f:
+                texte = f.read()
+        except OSError:
+            return
+        if texte != lu:
+            lu = texte
+            branche(texte.split())
+    if args.capsules_fichier:
+        relit_capsules()
     args.signaux = {int(s.split('=')[0]): signal_de(s.split('=', 1)[1]) for s in args.signal}
 
     maitre, esclave = os.openpty()
@@ -179,6 +203,9 @@ def main():
                     octets = b''
                 if octets:
                     appareil.recoit(octets)
+            if args.capsules_fichier and liaison.temps() >= relecture:
+                relecture = liaison.temps() + 0.05
+                relit_capsules()
             appareil.tic()
             if liaison.sortie:
                 try:
