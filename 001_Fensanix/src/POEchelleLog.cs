@@ -3,6 +3,7 @@ namespace Fensanix
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Runtime.Serialization;
     using DaltaTec;
 
     /// <summary>
@@ -31,6 +32,11 @@ namespace Fensanix
         {
             // Log10 of the min (1, 1) is 0, which matches the zero defaults of the min log fields.
             this.GrandeurMin = new POPointDouble((double) 1.0, (double) 1.0);
+        }
+
+        public POEchelleLog(SerializationInfo _info, StreamingContext _context)
+            : base(_info, _context)
+        {
         }
 
         public override void CalculeGraduationsX(float _resolution, bool _automatique, double _graduation)

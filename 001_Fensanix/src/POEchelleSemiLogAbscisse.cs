@@ -4,6 +4,7 @@ using Fensanix.AfficheGraphe;
 
 using DaltaTec;
 using System.Drawing;
+using System.Runtime.Serialization;
 
 namespace Fensanix
 {
@@ -28,6 +29,11 @@ namespace Fensanix
         private double m_LogDiffGrandeurX = 1;
 
         #region méthodes
+
+        public POEchelleSemiLogAbscisse(SerializationInfo _info, StreamingContext _context)
+            : base(_info, _context)
+        {
+        }
 
         public POEchelleSemiLogAbscisse()
             : base()

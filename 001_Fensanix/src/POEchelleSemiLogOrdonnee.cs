@@ -6,6 +6,7 @@ using Fensanix.AfficheGraphe;
 
 using DaltaTec;
 using System.Drawing;
+using System.Runtime.Serialization;
 
 namespace Fensanix
 {
@@ -30,6 +31,11 @@ namespace Fensanix
         private double m_LogDiffGrandeurY = 1;
 
         #region méthodes
+
+        public POEchelleSemiLogOrdonnee(SerializationInfo _info, StreamingContext _context)
+            : base(_info, _context)
+        {
+        }
 
         public POEchelleSemiLogOrdonnee() : base()
         {

@@ -139,7 +139,7 @@ namespace Fensanix
 			try
 			{
 				// on ouvre le fichier 
-                FileStream fichierSortie = new FileStream(m_NomFichier, FileMode.OpenOrCreate);
+                FileStream fichierSortie = new FileStream(m_NomFichier, FileMode.Create);
 
 				// on enregistre la fenêtre principale
 				formatter.Serialize(fichierSortie, m_FenetreParametres);
@@ -266,7 +266,7 @@ namespace Fensanix
             try
             {
                 // on ouvre le fichier 
-                FileStream fichierSortie = new FileStream(m_NomFichier, FileMode.OpenOrCreate);
+                FileStream fichierSortie = new FileStream(m_NomFichier, FileMode.Create);
 
                 // on enregistre la fenêtre principale
                 formatter.Serialize(fichierSortie, m_FenetreParametres);

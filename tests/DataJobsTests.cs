@@ -1,0 +1,382 @@
+// Tests of the light-mode data jobs of the main program (001): files, keyboard and calculated
+// series, series management, spreadsheet, export, point-by-point acquisition. Each job runs
+// through the window's own handlers as a user starts it (a drop on a target, a menu item, a
+// button); the modal dialogs those handlers open are answered from inside their modal loop.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BraveRen;
+using Fensanix.Controles;
+using PODonnees;
+using Xunit;
+
+namespace Fensanix.Tests
+{
+    public class DataJobsTests : IDisposable
+    {
+        private readonly string m_Dossier = Path.Combine(Path.GetTempPath(), "fensanix-donnees-" + Guid.NewGuid().ToString("N"));
+
+        public DataJobsTests()
+        {
+            Directory.CreateDirectory(m_Dossier);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_Dossier, true);
+        }
+
+        #region Outils
+
+        /// <summary>
+        /// Answers the modal dialogs a handler opens. A WinForms timer ticks inside their modal
+        /// loop: each dialog gets the next answer queued for its class (none left: it is
+        /// cancelled), every message box is answered with ReponseMessage and its text kept.
+        /// </summary>
+        private sealed class Repondeur : IDisposable
+        {
+            private readonly Timer m_Timer = new Timer();
+            private readonly Dictionary<string, Queue<Action<Form>>> m_Reponses = new Dictionary<string, Queue<Action<Form>>>();
+            private readonly HashSet<Form> m_Vus = new HashSet<Form>();
+            private Form m_EnCours;
+            private int m_Ticks;
+
+            public readonly List<string> Messages = new List<string>();
+            public readonly List<string> Dialogues = new List<string>();
+            public DialogResult ReponseMessage = DialogResult.OK;
+
+            public Repondeur()
+            {
+                m_Timer.Interval = 50;
+                m_Timer.Tick += EventTick;
+                m_Timer.Start();
+            }
+
+            public Repondeur Sur(string _classe, Action<Form> _reponse)
+            {
+                if (!m_Reponses.ContainsKey(_classe))
+                    m_Reponses[_classe] = new Queue<Action<Form>>();
+                m_Reponses[_classe].Enqueue(_reponse);
+                return this;
+            }
+
+            private void EventTick(object _sender, EventArgs _args)
+            {
+                if (!Application.OpenForms.Cast<Form>().Any(f => f.Modal))
+                    m_Ticks = 0;
+                foreach (Form t_form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!t_form.Modal || !t_form.Visible || t_form.IsDisposed)
+                        continue;
+                    if (t_form.GetType().Name == "MessageBoxForm")
+                    {
+                        if (m_Vus.Add(t_form))
+                        {
+                            Messages.Add((string)Champ(t_form, "msgbox_text"));
+                            Button[] t_boutons = (Button[])Champ(t_form, "buttons");
+                            Button t_bouton = t_boutons.FirstOrDefault(b => b != null && b.DialogResult == ReponseMessage)
+                                ?? t_boutons.First(b => b != null);
+                            t_form.BeginInvoke((Action)t_bouton.PerformClick);
+                        }
+                        continue;
+                    }
+                    if (m_EnCours != null && !m_EnCours.IsDisposed && m_EnCours.Visible)
+                        continue;
+                    m_EnCours = t_form;
+                    string t_classe = t_form.GetType().Name;
+                    Dialogues.Add(t_classe);
+                    Queue<Action<Form>> t_file;
+                    Action<Form> t_reponse = (m_Reponses.TryGetValue(t_classe, out t_file) && t_file.Count > 0)
+                        ? t_file.Dequeue()
+                        : (f => f.DialogResult = DialogResult.Cancel);
+                    t_form.BeginInvoke((Action)(() => { t_reponse(t_form); m_EnCours = null; }));
+                }
+                // A dialog left open for a minute (an answer that did not close it) is ended, so
+                // the test fails instead of hanging.
+                if (++m_Ticks > 1200)
+                {
+                    foreach (Form t_form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        t_form.DialogResult = DialogResult.Abort;
+                }
+            }
+
+            public void Dispose()
+            {
+                m_Timer.Stop();
+                m_Timer.Dispose();
+            }
+        }
+
+        private static object Champ(object _objet, string _nom)
+        {
+            for (Type t_type = _objet.GetType(); t_type != null; t_type = t_type.BaseType)
+            {
+                FieldInfo t_champ = t_type.GetField(_nom, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (t_champ != null)
+                    return t_champ.GetValue(_objet);
+            }
+            throw new MissingFieldException(_objet.GetType().Name, _nom);
+        }
+
+        private static object Appelle(object _objet, string _nom, params object[] _arguments)
+        {
+            for (Type t_type = _objet.GetType(); t_type != null; t_type = t_type.BaseType)
+            {
+                MethodInfo t_methode = t_type.GetMethod(_nom, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (t_methode != null)
+                {
+                    try
+                    {
+                        return t_methode.Invoke(_objet, _arguments);
+                    }
+                    catch (TargetInvocationException t_exception)
+                    {
+                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(t_exception.InnerException).Throw();
+                    }
+                }
+            }
+            throw new MissingMethodException(_objet.GetType().Name, _nom);
+        }
+
+        private static void Texte(Form _dialogue, string _controle, string _texte)
+        {
+            ((Control)Champ(_dialogue, _controle)).Text = _texte;
+        }
+
+        private static void Clique(Form _dialogue, string _bouton)
+        {
+            ((Button)Champ(_dialogue, _bouton)).PerformClick();
+        }
+
+        /// <summary>
+        /// Drops a button of the window's tool bar ("Clavier", "VoieCalculee"...) on a target.
+        /// </summary>
+        private static void Depose(Control _cible, string _fonction)
+        {
+            DragEventArgs t_args = new DragEventArgs(new DataObject(DataFormats.Text, "Controle;" + _fonction), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            Appelle(_cible, "EventDragDrop", _cible, t_args);
+        }
+
+        /// <summary>
+        /// The keyboard channel dialog filled in and confirmed.
+        /// </summary>
+        private static Action<Form> Clavier(string _nom, string _grandeur, string _min, string _max)
+        {
+            return f =>
+            {
+                Texte(f, "m_TxtNomVoie", _nom);
+                if (_grandeur != null)
+                    ((ComboBox)Champ(f, "m_cmbTypeGrandeur")).SelectedItem = _grandeur;
+                Texte(f, "m_TxtValeurMinimum", _min);
+                Texte(f, "m_TxtValeurMaximum", _max);
+                Clique(f, "m_BtnOK");
+            };
+        }
+
+        /// <summary>
+        /// The main window as the program shows it at start (light mode: no licence key).
+        /// </summary>
+        private sealed class Fenetre : IDisposable
+        {
+            public readonly POFenetrePrincipale Principale = new POFenetrePrincipale();
+            /// <summary>
+            /// Answers every dialog of the test, so that none is left waiting.
+            /// </summary>
+            public readonly Repondeur Reponses = new Repondeur();
+
+            public Fenetre()
+            {
+                Principale.Show();
+                Application.DoEvents();
+            }
+
+            public void Dispose()
+            {
+                // Closing a modified document would ask whether to save it.
+                Document(Principale).Modifie = false;
+                Principale.Close();
+                Principale.Dispose();
+                Reponses.Dispose();
+            }
+        }
+
+        private static PODocument Document(POFenetrePrincipale _fenetre)
+        {
+            return (PODocument)Champ(_fenetre, "m_Document");
+        }
+
+        private static POGrapheAcquisition VueAcquisition(POFenetrePrincipale _fenetre)
+        {
+            return (POGrapheAcquisition)Champ(_fenetre, "m_VueAcquisition");
+        }
+
+        private static Control CibleAbscisse(POFenetrePrincipale _fenetre)
+        {
+            return (Control)Champ(VueAcquisition(_fenetre), "m_BtnAbscisse");
+        }
+
+        private static Control CibleOrdonnee(POFenetrePrincipale _fenetre)
+        {
+            List<POBoutonSerie> t_boutons = (List<POBoutonSerie>)Champ(VueAcquisition(_fenetre), "m_BtnOrdonnees");
+            return t_boutons[t_boutons.Count - 1];
+        }
+
+        private static POBoutonSerie BoutonDe(POFenetrePrincipale _fenetre, POSerie _serie)
+        {
+            List<POBoutonSerie> t_boutons = (List<POBoutonSerie>)Champ(VueAcquisition(_fenetre), "m_BtnOrdonnees");
+            return t_boutons.Single(b => b.Serie == _serie);
+        }
+
+        /// <summary>
+        /// A new document with keyboard series "x" on the abscissa and "y" on the ordinate, made
+        /// by dropping "Clavier" on both targets, and given values.
+        /// </summary>
+        private static PODocument DocumentClavier(Fenetre _principale, double[] _x, double[] _y)
+        {
+            POFenetrePrincipale t_fenetre = _principale.Principale;
+            _principale.Reponses
+                .Sur("PODlgParametresCapteurClavier", Clavier("x", "Longueur", "0", "100"))
+                .Sur("PODlgParametresCapteurClavier", Clavier("y", "Tension électrique", "-50", "50"));
+            Depose(CibleAbscisse(t_fenetre), "Clavier");
+            Depose(CibleOrdonnee(t_fenetre), "Clavier");
+            PODocument t_document = Document(t_fenetre);
+            Assert.Equal(new[] { "x", "y" }, t_document.Series.Select(s => s.Nom));
+            t_document.Series[0].AjouteValeursFondamentales(_x);
+            t_document.Series[0].AjouteValeursBrutes(_x);
+            t_document.Series[1].AjouteValeursFondamentales(_y);
+            t_document.Series[1].AjouteValeursBrutes(_y);
+            return t_document;
+        }
+
+        private string Fichier(string _nom)
+        {
+            return Path.Combine(m_Dossier, _nom);
+        }
+
+        #endregion
+
+        #region Fichiers
+
+        [Fact]
+        public void UnDocumentEnregistreEnMddSeRouvreAvecSesSeriesVuesOngletsEtReglages()
+        {
+            string t_fichier = Fichier("essai.mdd");
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0, 3.0 }, new[] { 0.5, -1.5, 4.0 });
+                t_document.Series[1].Grandeur.Prefixe = "m";
+                // A second tab with its display graph: selecting the '+' tab.
+                TabControl t_onglets = (TabControl)Champ(t_fenetre, "m_TabGraphes");
+                t_onglets.SelectedIndex = t_onglets.TabCount - 1;
+                Assert.Equal(3, t_onglets.TabCount);
+                POTitreGraphique t_titre = (POTitreGraphique)Champ(VueAcquisition(t_fenetre), "m_Titre");
+                t_titre.Parametres.Texte = "Charge du condensateur";
+
+                t_document.NomFichier = t_fichier;
+                Appelle(t_fenetre, "EventEnregistre", Champ(t_fenetre, "m_TSMEnregistrerItem"), EventArgs.Empty);
+                Assert.False(t_document.Modifie);
+
+                Appelle(t_fenetre, "EventNouveauFichier", t_fenetre, EventArgs.Empty);
+                Assert.Empty(Document(t_fenetre).Series);
+                Assert.True((bool)Appelle(t_fenetre, "OuvreFichier", false, t_fichier));
+
+                PODocument t_relu = Document(t_fenetre);
+                Assert.Equal(new[] { "x", "y" }, t_relu.Series.Select(s => s.Nom));
+                Assert.IsType<POSerieVoieClavier>(t_relu.Series[1]);
+                Assert.Equal(new[] { 0.5, -1.5, 4.0 }, t_relu.Series[1].Valeurs);
+                Assert.Equal("Tension électrique", t_relu.Series[1].Grandeur.NomGrandeur);
+                Assert.Equal("mV", t_relu.Series[1].Grandeur.SymboleUnite);
+                Assert.Same(t_relu.Series[0], t_relu.Series[1].SerieAbscisse);
+                Assert.Equal(3, t_onglets.TabCount);
+                Assert.Equal(3, t_relu.Vues.Count);
+                Assert.Equal("Charge du condensateur", ((POTitreGraphique)Champ(VueAcquisition(t_fenetre), "m_Titre")).Parametres.Texte);
+                Assert.False(t_relu.Modifie);
+            }
+        }
+
+        [Fact]
+        public void EnregistrerSurUnFichierPlusLongNeLaissePasDOctetsEnTrop()
+        {
+            string t_neuf = Fichier("neuf.mdd");
+            string t_ancien = Fichier("ancien.mdd");
+            File.WriteAllBytes(t_ancien, Enumerable.Repeat((byte)0x5A, 4 << 20).ToArray());
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 });
+                object t_enregistrer = Champ(t_fenetre, "m_TSMEnregistrerItem");
+                t_document.NomFichier = t_neuf;
+                Appelle(t_fenetre, "EventEnregistre", t_enregistrer, EventArgs.Empty);
+                t_document.NomFichier = t_ancien;
+                Appelle(t_fenetre, "EventEnregistre", t_enregistrer, EventArgs.Empty);
+            }
+            Assert.Equal(File.ReadAllBytes(t_neuf), File.ReadAllBytes(t_ancien));
+        }
+
+        /// <summary>
+        /// The axis settings of the graph's context menu make the abscissa and/or the left axis
+        /// logarithmic; the file keeps that scale.
+        /// </summary>
+        [Theory]
+        [InlineData(true, true, typeof(POEchelleLog))]
+        [InlineData(true, false, typeof(POEchelleSemiLogAbscisse))]
+        [InlineData(false, true, typeof(POEchelleSemiLogOrdonnee))]
+        public void UnGrapheAEchelleLogarithmiqueSEnregistreEtSeRouvre(bool _abscisseLog, bool _gaucheLog, Type _echelle)
+        {
+            string t_fichier = Fichier("log.mdd");
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0, 3.0 }, new[] { 1.0, 10.0, 40.0 });
+                AfficheGraphe.POAfficheGraphe t_graphe = VueAcquisition(t_fenetre).Graphe;
+                t_principale.Reponses.Sur("PODlgChoixEchelle", f =>
+                {
+                    ((CheckBox[])Champ(f, "m_ChkLogarithme"))[0].Checked = _abscisseLog;
+                    ((CheckBox[])Champ(f, "m_ChkLogarithme"))[1].Checked = _gaucheLog;
+                    Clique(f, "m_BtnOK");
+                });
+                Appelle(t_graphe, "EventMenuOutilsAxe", t_graphe, EventArgs.Empty);
+                Assert.IsType(_echelle, t_graphe.Parametres.EchelleGauche);
+
+                t_document.NomFichier = t_fichier;
+                Appelle(t_fenetre, "EventEnregistre", Champ(t_fenetre, "m_TSMEnregistrerItem"), EventArgs.Empty);
+                Assert.True((bool)Appelle(t_fenetre, "OuvreFichier", false, t_fichier));
+                Assert.Empty(t_principale.Reponses.Messages);
+                Assert.IsType(_echelle, VueAcquisition(t_fenetre).Graphe.Parametres.EchelleGauche);
+                Assert.Equal(new[] { 1.0, 10.0, 40.0 }, Document(t_fenetre).Series[1].Valeurs);
+            }
+        }
+
+        /// <summary>
+        /// Saving as a TP needs no device; opening one needs the licence, which light mode lacks.
+        /// </summary>
+        [Fact]
+        public void UnTPSEnregistreSansAppareilMaisNeSOuvrePasSansLicence()
+        {
+            string t_fichier = Fichier("tp1.mdp");
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 });
+                // Saving a document named as a TP asks whether to keep the TP.
+                t_document.NomFichier = t_fichier;
+                t_principale.Reponses.ReponseMessage = DialogResult.Yes;
+                Appelle(t_fenetre, "EventEnregistre", Champ(t_fenetre, "m_TSMEnregistrerItem"), EventArgs.Empty);
+                Assert.Equal(new[] { "Enregistrer les modifications dans le fichier TP ?" }, t_principale.Reponses.Messages);
+                Assert.True(File.Exists(t_fichier));
+                Assert.False(t_document.Modifie);
+
+                t_principale.Reponses.Messages.Clear();
+                Assert.False((bool)Appelle(t_fenetre, "OuvreFichier", true, t_fichier));
+                Assert.Equal(new[] { "Il faut activer la clé pour cette fonctionnalité" }, t_principale.Reponses.Messages);
+                Assert.Same(t_document, Document(t_fenetre));
+            }
+        }
+
+        #endregion
+    }
+}
