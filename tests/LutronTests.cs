@@ -100,17 +100,17 @@ namespace Fensanix.Tests
         // sensors its frames name; what the window shows follows the meter's display (a ramp on the
         // upper display, a constant temperature on the lower one where there is one).
         [Theory]
-        [InlineData("LUTRON PH-207", "ph207", "pH", 4.0, 0.1, 0.01, "PH")]
-        [InlineData("LUTRON PH-207", "ph207", "mV", 100.0, 20.0, 1.0, "Voltmètre")]
-        [InlineData("LUTRON YK-2001PH", "yk2001", "mS", 2.0, 0.1, 0.01, "Conductimètre")]
-        [InlineData("LUTRON DO-5519", "do5519", "pH", 6.0, 0.1, 0.1, "Oxymetre,Temperature")]
-        public void Metre_ChoisiParSonNom_EstConnecteEtSuitLeFlux(string _nom, string _modele, string _mesure,
+        [InlineData("LUTRON PH-207", "--modele ph207 --mesure pH", 4.0, 0.1, 0.01, "PH")]
+        [InlineData("LUTRON PH-207", "--modele ph207 --mesure mV", 100.0, 20.0, 1.0, "Voltmètre")]
+        [InlineData("LUTRON YK-2001PH", "--modele yk2001 --mesure mS", 2.0, 0.1, 0.01, "Conductimètre")]
+        [InlineData("LUTRON DO-5519", "--modele do5519 --oxygene dissous", 6.0, 0.1, 0.1, "Oxymetre,Temperature")]
+        public void Metre_ChoisiParSonNom_EstConnecteEtSuitLeFlux(string _nom, string _options,
             double _depart, double _pente, double _resolution, string _capteurs)
         {
             int t_debut = Environment.TickCount;
-            using (SimulateurHelper t_simulateur = new SimulateurHelper("lutron", "--modele", _modele, "--mesure", _mesure,
-                "--signal", "0=rampe:" + _depart.ToString(System.Globalization.CultureInfo.InvariantCulture) + ":" + _pente.ToString(System.Globalization.CultureInfo.InvariantCulture),
-                "--signal", "1=21.5"))
+            string t_rampe = FormattableString.Invariant($"0=rampe:{_depart}:{_pente}");
+            using (SimulateurHelper t_simulateur = new SimulateurHelper("lutron",
+                _options.Split(' ').Concat(new[] { "--signal", t_rampe, "--signal", "1=21.5" }).ToArray()))
             using (Fenetre t_fenetre = new Fenetre())
             {
                 WOGestionnaireAppareil.Instance.ChargeDLLAppareilManuel(_nom);
@@ -207,8 +207,8 @@ namespace Fensanix.Tests
         [InlineData("LUTRON DO-5519", "do5519")]
         public void Metre_QuiNEmetPlus_EstDeconnecte(string _nom, string _modele)
         {
-            const int c_Arret = 10000;
-            using (SimulateurHelper t_simulateur = new SimulateurHelper("lutron", "--modele", _modele, "--arret", "10",
+            const int c_Arret = 12000;
+            using (SimulateurHelper t_simulateur = new SimulateurHelper("lutron", "--modele", _modele, "--arret", "12",
                 "--signal", "0=7", "--signal", "1=20"))
             {
                 int t_debut = Environment.TickCount;
