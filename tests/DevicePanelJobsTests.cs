@@ -85,6 +85,63 @@ namespace Fensanix.Tests
             throw new FileNotFoundException("bin/WODynamiqueCOMMultimex.dll");
         }
 
+        /// <summary>
+        /// Answers the modal dialogs the program's own code opens: a WinForms timer ticks in their
+        /// modal loop; each dialog gets the next answer (none left: cancelled), each message box
+        /// is answered with ReponseMessage. Past a minute every modal form is aborted.
+        /// </summary>
+        private sealed class Repondeur : IDisposable
+        {
+            private readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer();
+            private readonly Queue<Action<Form>> m_Reponses;
+            private readonly HashSet<Form> m_Vus = new HashSet<Form>();
+            private readonly Stopwatch m_Chrono = Stopwatch.StartNew();
+            public readonly List<string> Vus = new List<string>();
+            public DialogResult ReponseMessage = DialogResult.OK;
+
+            public Repondeur(params Action<Form>[] _reponses)
+            {
+                m_Reponses = new Queue<Action<Form>>(_reponses);
+                m_Timer.Interval = 50;
+                m_Timer.Tick += EventTick;
+                m_Timer.Start();
+            }
+
+            private void EventTick(object _sender, EventArgs _args)
+            {
+                foreach (Form t_form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!t_form.Modal || !t_form.Visible || t_form.IsDisposed || !m_Vus.Add(t_form))
+                        continue;
+                    if (t_form.GetType().Name == "MessageBoxForm")
+                    {
+                        Vus.Add((string)Champ(t_form, "msgbox_text"));
+                        Button[] t_boutons = (Button[])Champ(t_form, "buttons");
+                        Button t_bouton = t_boutons.FirstOrDefault(b => b != null && b.DialogResult == ReponseMessage) ?? t_boutons.First(b => b != null);
+                        t_form.BeginInvoke((Action)t_bouton.PerformClick);
+                        continue;
+                    }
+                    Vus.Add(t_form.GetType().Name);
+                    Action<Form> t_reponse = m_Reponses.Count > 0 ? m_Reponses.Dequeue() : (f => f.DialogResult = DialogResult.Cancel);
+                    t_form.BeginInvoke((Action)(() => t_reponse(t_form)));
+                }
+                if (m_Chrono.ElapsedMilliseconds > c_Attente)
+                    foreach (Form t_form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                        t_form.DialogResult = DialogResult.Abort;
+            }
+
+            public void Dispose()
+            {
+                m_Timer.Stop();
+                m_Timer.Dispose();
+            }
+        }
+
+        private static void Clic(Form _form, string _bouton)
+        {
+            ((Button)Champ(_form, _bouton)).PerformClick();
+        }
+
         #endregion
 
         /// <summary>
@@ -177,6 +234,43 @@ namespace Fensanix.Tests
                 Deconnecte = _e.m_Appareil;
             }
 
+            /// <summary>
+            /// A time series on the abscissa, as the clock dropped on the abscissa target makes it:
+            /// the panel's time dialog (shown non-modally, its boxes typed in, OK), then the series.
+            /// </summary>
+            public POSerieTemps SerieTemps(long _nombre, int _intervalleMs, bool _boucle)
+            {
+                POBtnAffectationAbscisse t_cible = (POBtnAffectationAbscisse)Champ(Vue, "m_BtnAbscisse");
+                using (PODlgParametresTemps t_dlg = POFabricationAppareilControl.AppareilControl.ObtientBoiteParametresAcquisitionTemporelle(t_cible.TempsParametres ?? new POTempsParametres()))
+                {
+                    t_dlg.Show();
+                    ((CheckBox)Champ(t_dlg, "m_chkBoucle")).Checked = _boucle;
+                    ((ComboBox)Champ(t_dlg, "m_CmbBoxUnite")).SelectedItem = "ms";
+                    ((TextBox)Champ(t_dlg, "m_TxtBoxNbPoint")).Text = _nombre.ToString();
+                    ((TextBox)Champ(t_dlg, "m_TxtBoxIntervalle")).Text = _intervalleMs.ToString();
+                    Clic(t_dlg, "buttonOK");
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    POSerieTemps t_serie = new POSerieTemps(t_dlg.TpsParametres);
+                    t_serie.ImageCible = Ressource("CibleTemps");
+                    Appelle(t_cible, "OnSerieCreer", t_serie, t_dlg.TpsParametres);
+                    return t_serie;
+                }
+            }
+
+            public POBtnAffectationOrdonnee CibleOrdonnee()
+            {
+                return ((List<POBoutonSerie>)Champ(Vue, "m_BtnOrdonnees")).OfType<POBtnAffectationOrdonnee>().Single();
+            }
+
+            /// <summary>The sensor of a slot dragged onto the ordinate target: its series.</summary>
+            public POSerieEntreeCapteur SerieCapteur(int _connexion)
+            {
+                string t_glisse = (string)Appelle(Capteur(_connexion), "GetNomEntreeDragDrop");
+                POBtnAffectationOrdonnee t_cible = CibleOrdonnee();
+                t_cible.EventDragDrop(t_cible, new DragEventArgs(new DataObject(DataFormats.Text, t_glisse), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                return Document.Series.OfType<POSerieEntreeCapteur>().Last();
+            }
+
             /// <summary>The sensor control of the panel's slot, if a capsule is in it.</summary>
             public POCapteurControl Capteur(int _connexion)
             {
@@ -242,6 +336,109 @@ namespace Fensanix.Tests
                 Assert.IsType<POVoltmetreControlSimple>(t_banc.Capteur(0));
                 Assert.Equal("Voltmètre 6V", t_banc.Capteur(0).Capteur.NomCapteur);
                 Assert.Same(t_banc.Capteur(0).Capteur.Entrees[0], POFabricationAppareilControl.Entrees.Single());
+            }
+        }
+
+        [Fact]
+        public void UnCapteurGlisseSurLOrdonneeDevientUneSerieQueSonChangementDeGrandeurSupprime()
+        {
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=2.5"))
+            {
+                t_banc.SerieTemps(20, 50, false);
+                WOEntreeCapteurModifiable t_entree = (WOEntreeCapteurModifiable)t_banc.Capteur(0).Capteur.Entrees[0];
+                POSerieEntreeCapteur t_serie = t_banc.SerieCapteur(0);
+                Assert.Same(t_entree, t_serie.Entree);
+                Assert.Equal("Tension électrique", t_serie.Grandeur.NomGrandeur);
+                Assert.Same(t_banc.Document.Series.OfType<POSerieTemps>().Single(), t_serie.SerieAbscisse);
+                Assert.Contains(((List<POBoutonSerie>)Champ(t_banc.Vue, "m_BtnOrdonnees")), b => b.Serie == t_serie);
+
+                // Matériel › the voltmeter › "Changer de grandeur..." : 0..5 V becomes 0..1000 hPa
+                POTSMenuItemEntreeCapteur t_item = POFabricationAppareilControl.GetMenuItemEntree(t_entree.NomEntree).Single(i => i.Text == "Changer de grandeur...");
+                using (new Repondeur(f =>
+                {
+                    ((ComboBox)Champ(f, "m_CmbGrandeur")).SelectedItem = "Pression";
+                    ((NumericUpDown)Champ(f, "m_NumTensionBasse")).Value = 0;
+                    ((NumericUpDown)Champ(f, "m_NumTensionHaute")).Value = 5;
+                    ((NumericUpDown)Champ(f, "m_NumValeurBasse")).Value = 0;
+                    ((NumericUpDown)Champ(f, "m_NumValeurHaute")).Value = 100000;
+                    Clic(f, "m_BtnOK");
+                }))
+                    t_item.PerformClick();
+
+                Assert.DoesNotContain(t_serie, t_banc.Document.Series);
+                Assert.DoesNotContain(((List<POBoutonSerie>)Champ(t_banc.Vue, "m_BtnOrdonnees")), b => b.Serie == t_serie);
+                Assert.Equal("Pression", t_entree.Grandeur.NomGrandeur);
+                // dragged again, the input gives a pressure series
+                POSerieEntreeCapteur t_pression = t_banc.SerieCapteur(0);
+                Assert.Equal("Pression", t_pression.Grandeur.NomGrandeur);
+                Assert.True(t_pression.ParametresEntree.EntreeModifiee);
+                Assert.Equal(5, t_pression.ParametresEntree.ValeurHauteTension);
+            }
+        }
+
+        [Fact]
+        public void LAffichageDirectSuitLaLectureEtLeCalageLaDecale()
+        {
+            // Voltmètre 6 V (-6..6 V on 10 bits): 2.5 V is read as count 725, i.e. 2.496 V
+            const double c_Lecture = -6 + 12 * 725 / 1024.0;
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=2.5"))
+            {
+                t_banc.SerieTemps(20, 50, false);
+                POCapteurControl t_capteur = t_banc.Capteur(0);
+                WOEntreeCapteur t_entree = t_capteur.Capteur.Entrees[0];
+                t_banc.SerieCapteur(0);
+
+                // The sensor control's value and bar
+                TextBox t_valeur = (TextBox)Champ(t_capteur, "m_TextBoxValueCapteur");
+                Attend(() => t_valeur.Text == t_entree.Grandeur.RetourneValeurUniteString(c_Lecture), "valeur du capteur non affichée");
+                Assert.Equal(70, ((ProgressBar)Champ(t_capteur, "m_ProgressBar")).Value);
+
+                // The live cross of the acquisition graph, at the reading on the curve's scale
+                Fensanix.AfficheGraphe.POAfficheGraphe t_graphe = t_banc.Vue.Graphe;
+                System.Collections.IList t_croix = (System.Collections.IList)Champ(t_graphe, "m_PointsEnCours");
+                Attend(() => t_croix.Count == 1, "pas de croix sur le graphe d'acquisition");
+                Fensanix.AfficheGraphe.Courbes.POBaseCourbe t_courbe = ((IList<Fensanix.AfficheGraphe.Courbes.POBaseCourbe>)Champ(t_graphe, "m_Courbes"))[0];
+                Assert.InRange(t_courbe.Echelle.ConvertToGrandeur((Point)Champ(t_croix[0], "m_Point")).Y, c_Lecture - 0.1, c_Lecture + 0.1);
+
+                // Matériel › Vu-mètre: the view shows the reading, its settings set the
+                // precision and the manager's refresh period
+                List<POTSMenuItemEntreeCapteur> t_menu = POFabricationAppareilControl.GetMenuItemEntree(t_entree.NomEntree);
+                t_menu.Single(i => i.Text == "Vu-mètre").PerformClick();
+                using (RALBEREN.WOVueMetreView t_vueMetre = Application.OpenForms.OfType<RALBEREN.WOVueMetreView>().Single())
+                {
+                    Assert.True(t_vueMetre.IsOK);
+                    Attend(() => t_vueMetre.VueMetre.Valeur == Math.Round(c_Lecture, t_entree.Grandeur.Precision), "vu-mètre sans la lecture");
+                    using (new Repondeur(f =>
+                    {
+                        ((NumericUpDown)Champ(f, "m_NUDPrecision")).Value = 3;
+                        ((NumericUpDown)Champ(f, "m_NUDFluide")).Value = 200;
+                        Clic(f, "m_BtnOK");
+                    }))
+                        ((Button)Champ(t_vueMetre.VueMetre, "m_BtnReglage")).PerformClick();
+                    Assert.Equal(200, WOGestionnaireAppareil.Instance.VuMetreRafraichissement);
+                    Attend(() => t_vueMetre.VueMetre.Valeur == Math.Round(c_Lecture, 3), "précision du vu-mètre non appliquée");
+                    t_vueMetre.Close();
+                }
+                WOGestionnaireAppareil.Instance.VuMetreRafraichissement = 40;
+
+                // Matériel › Caler à 3 V: the live reading then shows 3 V; RAZ gives it back
+                using (new Repondeur(f =>
+                {
+                    ((NumericUpDown)Champ(f, "m_NumDown")).Value = 3;
+                    Clic(f, "m_BtnCaler");
+                    Clic(f, "m_BtnOK");
+                }))
+                    t_menu.Single(i => i.Text == "Caler à ...").PerformClick();
+                Attend(() => t_valeur.Text == t_entree.Grandeur.RetourneValeurUniteString(3), "lecture non calée");
+                Assert.Equal(3, t_entree.Lecture, 9);
+                using (new Repondeur(f =>
+                {
+                    Clic(f, "m_BtnRAZ");
+                    Clic(f, "m_BtnOK");
+                }))
+                    t_menu.Single(i => i.Text == "Caler à ...").PerformClick();
+                Assert.Equal(0, t_entree.Decalage);
+                Attend(() => t_valeur.Text == t_entree.Grandeur.RetourneValeurUniteString(c_Lecture), "calage non remis à zéro");
             }
         }
 

@@ -72,16 +72,8 @@ namespace RALBEREN
     /// </summary>
     public WOVueMetreCtrl ()
     {
-      InitializeComponent ();
-      MinimumSize = new Size (100, 100);
-      Paint += new PaintEventHandler (VueMetrePaint);
-      SizeChanged += new EventHandler (VueMetreCtrl_Resize);
-      // This static setting applies to every control in the process. Touching a control from a
-      // thread other than its owner raises InvalidOperationException, which is why
-      // SetValeurVueMetre queues its repaint with BeginInvoke.
-      Control.CheckForIllegalCrossThreadCalls = true;
-
-      // Only the first instance builds the tables; later instances reuse them.
+      // Only the first instance builds the tables; later instances reuse them. They are built
+      // before InitializeComponent, whose layout may already resize the control and draw.
       if (m_TableauCosinus == null) {
         m_TableauCosinus = new double[315];
         m_TableauSinus = new double[315];
@@ -90,6 +82,15 @@ namespace RALBEREN
           m_TableauSinus [i] = Math.Sin (i / 100f);
         }
       }
+
+      InitializeComponent ();
+      MinimumSize = new Size (100, 100);
+      Paint += new PaintEventHandler (VueMetrePaint);
+      SizeChanged += new EventHandler (VueMetreCtrl_Resize);
+      // This static setting applies to every control in the process. Touching a control from a
+      // thread other than its owner raises InvalidOperationException, which is why
+      // SetValeurVueMetre queues its repaint with BeginInvoke.
+      Control.CheckForIllegalCrossThreadCalls = true;
 
       // Each new value repaints the whole control, background included, and double buffering keeps
       // that from flickering.
