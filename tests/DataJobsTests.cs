@@ -251,6 +251,20 @@ namespace Fensanix.Tests
             return t_document;
         }
 
+        /// <summary>
+        /// A right click on a cell of the spreadsheet, then an item of its context menu.
+        /// </summary>
+        private static void MenuContextuel(POGrilleDonnees _grille, int _colonne, int _ligne, string _item)
+        {
+            _grille.Rows[_ligne].Cells[_colonne].ContextMenuStrip = null;
+            DataGridViewCellContextMenuStripNeededEventArgs t_args = (DataGridViewCellContextMenuStripNeededEventArgs)Activator.CreateInstance(
+                typeof(DataGridViewCellContextMenuStripNeededEventArgs), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new object[] { _colonne, _ligne }, null);
+            Appelle(_grille, "EventCtxtCellNeeded", _grille, t_args);
+            ToolStripMenuItem t_item = (ToolStripMenuItem)Champ(_grille, _item);
+            Assert.True(t_args.ContextMenuStrip.Enabled && t_item.Enabled);
+            t_item.PerformClick();
+        }
+
         private string Fichier(string _nom)
         {
             return Path.Combine(m_Dossier, _nom);
@@ -374,6 +388,275 @@ namespace Fensanix.Tests
                 Assert.False((bool)Appelle(t_fenetre, "OuvreFichier", true, t_fichier));
                 Assert.Equal(new[] { "Il faut activer la clé pour cette fonctionnalité" }, t_principale.Reponses.Messages);
                 Assert.Same(t_document, Document(t_fenetre));
+            }
+        }
+
+        #endregion
+
+        #region Séries clavier et calculées
+
+        /// <summary>
+        /// "Clavier" dropped on the abscissa and the ordinate targets makes two keyboard series;
+        /// a double-click on the ordinate button edits the series' parameters afterwards.
+        /// </summary>
+        [Fact]
+        public void UneSerieClavierSeCreeParDeposeEtSeParametreEnsuite()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new double[0], new double[0]);
+                POSerie t_y = t_document.Series[1];
+                Assert.IsType<POSerieVoieClavier>(t_y);
+                Assert.True(t_document.Series[0].AffectationAbscisse);
+                Assert.Same(t_document.Series[0], t_y.SerieAbscisse);
+                Assert.Equal("Tension électrique", t_y.Grandeur.NomGrandeur);
+                Assert.Equal(new[] { -50.0, 50.0 }, new[] { t_y.ValeurBasse, t_y.ValeurHaute });
+                Assert.True(t_document.Modifie);
+                t_document.Modifie = false;
+
+                POBoutonSerie t_bouton = BoutonDe(t_fenetre, t_y);
+                t_principale.Reponses.Sur("PODlgParametresCapteurClavier", f =>
+                {
+                    Assert.True(((TextBox)Champ(f, "m_TxtNomVoie")).ReadOnly);
+                    Texte(f, "m_TxtValeurMinimum", "0");
+                    Texte(f, "m_TxtValeurMaximum", "12");
+                    Clique(f, "m_BtnOK");
+                });
+                Appelle(t_bouton, "EventBtnAffectationDblClick", t_bouton, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+
+                Assert.Equal(new[] { 0.0, 12.0 }, new[] { t_y.ValeurBasse, t_y.ValeurHaute });
+                Assert.Equal("y", t_y.Nom);
+                Assert.True(t_document.Modifie);
+            }
+        }
+
+        /// <summary>
+        /// "VoieCalculee" dropped on the ordinate target: a formula naming an unknown series is
+        /// refused with the parser's message, a right one makes a series computed from the
+        /// others, computed again when a source value is edited in the spreadsheet.
+        /// </summary>
+        [Fact]
+        public void UneVoieCalculeeSeCalculeDepuisSesSourcesEtRefuseUneFormuleFausse()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0, 3.0 }, new[] { 0.5, 1.5, 4.0 });
+                bool t_ouvert = true;
+                t_principale.Reponses
+                    .Sur("PODlgParametresCapteurCalcule", f =>
+                    {
+                        Texte(f, "m_TxtNomVoie", "p");
+                        Texte(f, "m_TxtFormule", "2*w");
+                        Clique(f, "m_BtnOK");
+                        t_ouvert = f.Visible;
+                    })
+                    .Sur("PODlgParametresCapteurCalcule", f =>
+                    {
+                        Texte(f, "m_TxtFormule", "x*y+1");
+                        Clique(f, "m_BtnOK");
+                    });
+                Depose(CibleOrdonnee(t_fenetre), "VoieCalculee");
+
+                Assert.Equal(new[] { "La formule n'est pas correcte : w n'est pas connu." }, t_principale.Reponses.Messages);
+                Assert.True(t_ouvert);
+                POSerie t_p = t_document.Series.Single(s => s.Nom == "p");
+                Assert.IsType<POSerieVoieCalculee>(t_p);
+                Assert.Equal(new[] { 1.5, 4.0, 13.0 }, t_p.Valeurs);
+
+                // Spreadsheet, y column, measurement 1: "Modifier la valeur".
+                POGrilleDonnees t_grille = (POGrilleDonnees)Champ(t_document.Vues.OfType<POTableur>().Single(), "m_GrilleDonnees");
+                t_principale.Reponses.Sur("PODlgModifieValeur", f =>
+                {
+                    Texte(f, "m_EditValeur", "-2");
+                    Clique(f, "m_BtnOK");
+                });
+                MenuContextuel(t_grille, 1, 4, "m_CtxtModifierValeur");
+
+                Assert.Equal(new[] { 0.5, -2.0, 4.0 }, t_document.Series[1].Valeurs);
+                Assert.Equal(new[] { 1.5, -3.0, 13.0 }, t_p.Valeurs);
+            }
+        }
+
+        #endregion
+
+        #region Gestion des séries et tableur
+
+        private static void VoieCalculee(Fenetre _principale, string _nom, string _formule)
+        {
+            _principale.Reponses.Sur("PODlgParametresCapteurCalcule", f =>
+            {
+                Texte(f, "m_TxtNomVoie", _nom);
+                Texte(f, "m_TxtFormule", _formule);
+                Clique(f, "m_BtnOK");
+            });
+            Depose(CibleOrdonnee(_principale.Principale), "VoieCalculee");
+        }
+
+        private static Action<Form> NouveauNom(string _nom)
+        {
+            return f =>
+            {
+                Texte(f, "m_TxtNomSerie", _nom);
+                Clique(f, "m_BtnOK");
+            };
+        }
+
+        /// <summary>
+        /// From the ordinate button of a series: rename it (the formulas that use it follow),
+        /// change its unit, hide and show its curve, lock and unlock it, delete it (with the
+        /// calculated series over it). Renaming from the spreadsheet's title row as well.
+        /// </summary>
+        [Fact]
+        public void UneSerieSeRenommeChangeDUniteSeCacheSeVerrouilleEtSeSupprime()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0 }, new[] { 3.0, 4.0 });
+                POSerie t_y = t_document.Series[1];
+                VoieCalculee(t_principale, "p", "2*y");
+                POSerieVoieCalculee t_p = (POSerieVoieCalculee)t_document.Series[2];
+                POBoutonSerie t_bouton = BoutonDe(t_fenetre, t_y);
+
+                t_principale.Reponses.Sur("PODlgChangeNomSerie", NouveauNom("u"));
+                Appelle(t_bouton, "EventLabelNomClick", t_bouton, EventArgs.Empty);
+                Assert.Equal("u", t_y.Nom);
+                Assert.Equal("u", ((Label)Champ(t_bouton, "m_LabelNom")).Text);
+                Assert.Equal("2*u", t_p.FormuleParser);
+
+                POGrilleDonnees t_grille = (POGrilleDonnees)Champ(t_document.Vues.OfType<POTableur>().Single(), "m_GrilleDonnees");
+                t_principale.Reponses.Sur("PODlgChangeNomSerie", NouveauNom("v"));
+                MenuContextuel(t_grille, 1, 0, "m_CtxtModifierNom");
+                Assert.Equal("v", t_y.Nom);
+                Assert.Equal("v", t_grille.Rows[0].Cells[1].Value);
+
+                t_principale.Reponses.Sur("WOGrandeurProprietes", f =>
+                {
+                    ((ComboBox)Champ(f, "m_cmbPrefixe")).SelectedItem = "m";
+                    Clique(f, "m_BtnOK");
+                });
+                Appelle(t_bouton, "EventLabelUniteClick", t_bouton, EventArgs.Empty);
+                Assert.Equal("mV", t_y.Grandeur.SymboleUnite);
+                Assert.Equal("(mV)", ((Label)Champ(t_bouton, "m_LabelUnite")).Text);
+                Assert.Equal("(mV)", t_grille.Rows[2].Cells[1].Value);
+
+                AfficheGraphe.Courbes.POBaseCourbe t_courbe = ((POBtnOrdonnee)t_bouton).Courbe;
+                ((Button)Champ(t_bouton, "m_BoutonAffiche")).PerformClick();
+                Assert.False(t_courbe.Affiche);
+                ((Button)Champ(t_bouton, "m_BoutonAffiche")).PerformClick();
+                Assert.True(t_courbe.Affiche);
+
+                ((Button)Champ(t_bouton, "m_BtnCadenas")).PerformClick();
+                Assert.True(t_y.Verrouillee);
+                ((Button)Champ(t_bouton, "m_BtnCadenas")).PerformClick();
+                Assert.False(t_y.Verrouillee);
+
+                t_principale.Reponses.Messages.Clear();
+                t_principale.Reponses.ReponseMessage = DialogResult.Yes;
+                ((Button)Champ(t_bouton, "m_BoutonSupprimer")).PerformClick();
+                Assert.Equal(new[] { "Souhaitez-vous supprimer cette voie ?" }, t_principale.Reponses.Messages);
+                Assert.Equal(new[] { "x" }, t_document.Series.Select(s => s.Nom));
+                Assert.DoesNotContain("v", POSerie.NomsSeries);
+                Assert.DoesNotContain(t_bouton, (List<POBoutonSerie>)Champ(VueAcquisition(t_fenetre), "m_BtnOrdonnees"));
+            }
+        }
+
+        /// <summary>
+        /// The spreadsheet's context menu: edit a value, delete a measurement (the row goes from
+        /// every series on that abscissa), delete a column (the series goes).
+        /// </summary>
+        [Fact]
+        public void LeTableurModifieUneValeurSupprimeUneMesureEtUneColonne()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new[] { 1.0, 2.0, 3.0 }, new[] { 10.0, 20.0, 30.0 });
+                POGrilleDonnees t_grille = (POGrilleDonnees)Champ(t_document.Vues.OfType<POTableur>().Single(), "m_GrilleDonnees");
+                t_document.Modifie = false;
+
+                t_principale.Reponses.Sur("PODlgModifieValeur", f =>
+                {
+                    Assert.Equal("30", ((TextBox)Champ(f, "m_EditValeur")).Text);
+                    Texte(f, "m_EditValeur", "35,5");
+                    Clique(f, "m_BtnOK");
+                });
+                MenuContextuel(t_grille, 1, 5, "m_CtxtModifierValeur");
+                Assert.Equal(new[] { 10.0, 20.0, 35.5 }, t_document.Series[1].Valeurs);
+                Assert.Equal(35.5, t_document.Series[1].ValeursBrutes[2]);
+                Assert.True(t_document.Modifie);
+
+                t_principale.Reponses.Messages.Clear();
+                MenuContextuel(t_grille, 1, 3, "m_CtxtSupprimerMesure");
+                Assert.Equal(new[] { "Supprimer la mesure n°0 ?" }, t_principale.Reponses.Messages);
+                Assert.Equal(new[] { 2.0, 3.0 }, t_document.Series[0].Valeurs);
+                Assert.Equal(new[] { 20.0, 35.5 }, t_document.Series[1].Valeurs);
+                Assert.Equal(20.0, t_grille.Rows[3].Cells[1].Value);
+
+                MenuContextuel(t_grille, 1, 0, "m_CtxtSupprimer");
+                Assert.Equal(new[] { "x" }, t_document.Series.Select(s => s.Nom));
+                Assert.Null(t_grille.Rows[0].Cells[1].Value);
+            }
+        }
+
+        #endregion
+
+        #region Export
+
+        private static System.Configuration.ApplicationSettingsBase Preferences()
+        {
+            Type t_type = typeof(POFenetrePrincipale).Assembly.GetType("Fensanix.Properties.Settings");
+            return (System.Configuration.ApplicationSettingsBase)t_type.GetProperty("Default").GetValue(null, null);
+        }
+
+        /// <summary>
+        /// Outils › Exporter: the clipboard gets the series as tab-separated text; the export to
+        /// Regressi writes that text to a temporary file and starts the program named in the
+        /// preferences with its path; an empty path does nothing, a wrong one says so.
+        /// </summary>
+        [Fact]
+        public void LExportCopieLesSeriesDansLePressePapierOuLesPasseAuProgrammeDesPreferences()
+        {
+            string t_recu = Fichier("recu.txt");
+            string t_programme = Fichier("regressi.sh");
+            File.WriteAllText(t_programme, "#!/bin/sh\ncp \"$1\" \"" + t_recu + ".tmp\" && mv \"" + t_recu + ".tmp\" \"" + t_recu + "\"\n");
+            using (System.Diagnostics.Process t_chmod = System.Diagnostics.Process.Start("chmod", "+x \"" + t_programme + "\""))
+                t_chmod.WaitForExit();
+            System.Configuration.ApplicationSettingsBase t_preferences = Preferences();
+            object t_regressi = t_preferences["EXPORT_Regressi"];
+            object t_excel = t_preferences["EXPORT_Excel"];
+            try
+            {
+                using (Fenetre t_principale = new Fenetre())
+                {
+                    POFenetrePrincipale t_fenetre = t_principale.Principale;
+                    DocumentClavier(t_principale, new[] { 1.0, 2.0 }, new[] { 0.5, -3.0 });
+                    string t_texte = "x\ty\t\nmètre\tvolt\t\n1\t0,5\t\n2\t-3\t\n";
+
+                    t_fenetre.EventExport(Champ(t_fenetre, "m_TSMExporterPressePapier"), EventArgs.Empty);
+                    Assert.Equal(t_texte, Clipboard.GetText());
+
+                    t_preferences["EXPORT_Regressi"] = t_programme;
+                    t_fenetre.EventExport(Champ(t_fenetre, "m_TSMExportRegressi"), EventArgs.Empty);
+                    for (int t_attente = 0; t_attente < 300 && !File.Exists(t_recu); t_attente++)
+                        System.Threading.Thread.Sleep(100);
+                    Assert.Equal(t_texte, File.ReadAllText(t_recu));
+
+                    t_preferences["EXPORT_Excel"] = "";
+                    t_fenetre.EventExport(Champ(t_fenetre, "m_TSMExportExcel"), EventArgs.Empty);
+                    Assert.Empty(t_principale.Reponses.Messages);
+                    t_preferences["EXPORT_Excel"] = Fichier("absent");
+                    t_fenetre.EventExport(Champ(t_fenetre, "m_TSMExportExcel"), EventArgs.Empty);
+                    Assert.Single(t_principale.Reponses.Messages);
+                    Assert.StartsWith("Une erreur est survenue au lancement de l'application", t_principale.Reponses.Messages[0]);
+                }
+            }
+            finally
+            {
+                t_preferences["EXPORT_Regressi"] = t_regressi;
+                t_preferences["EXPORT_Excel"] = t_excel;
             }
         }
 

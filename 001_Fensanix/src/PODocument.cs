@@ -2024,6 +2024,15 @@ namespace Fensanix
             // Mise à jour des affichages
             List<POSerie> series = new List<POSerie>();
             series.Add(_args.Serie);
+            // Recalcul des séries calculées utilisant cette série
+            for (int i = 0; i < m_Series.Count; i++)
+            {
+                if (m_Series[i] is POSerieVoieCalculee && new WOParser().TrouveListe((m_Series[i] as POSerieVoieCalculee).FormuleAcquisition).Contains(_args.Serie.Nom.ToLower()))
+                {
+                    CalculeVoieCalculee(m_Series[i] as POSerieVoieCalculee);
+                    series.Add(m_Series[i]);
+                }
+            }
             for (int i = 0; i < m_Vues.Count; i++)
             {
                 m_Vues[i].MetAJourMesures(series);
