@@ -55,6 +55,9 @@ namespace Fensanix.Tests
                 m_Timer.Start();
             }
 
+            /// <summary>
+            /// Queues an answer for the dialogs of this class or of a class derived from it.
+            /// </summary>
             public Repondeur Sur(string _classe, Action<Form> _reponse)
             {
                 if (!m_Reponses.ContainsKey(_classe))
@@ -86,10 +89,11 @@ namespace Fensanix.Tests
                     if (m_EnCours != null && !m_EnCours.IsDisposed && m_EnCours.Visible)
                         continue;
                     m_EnCours = t_form;
-                    string t_classe = t_form.GetType().Name;
-                    Dialogues.Add(t_classe);
-                    Queue<Action<Form>> t_file;
-                    Action<Form> t_reponse = (m_Reponses.TryGetValue(t_classe, out t_file) && t_file.Count > 0)
+                    Dialogues.Add(t_form.GetType().Name);
+                    Queue<Action<Form>> t_file = null;
+                    for (Type t_type = t_form.GetType(); t_type != typeof(Form) && (t_file == null || t_file.Count == 0); t_type = t_type.BaseType)
+                        m_Reponses.TryGetValue(t_type.Name, out t_file);
+                    Action<Form> t_reponse = (t_file != null && t_file.Count > 0)
                         ? t_file.Dequeue()
                         : (f => f.DialogResult = DialogResult.Cancel);
                     t_form.BeginInvoke((Action)(() => { t_reponse(t_form); m_EnCours = null; }));
@@ -657,6 +661,177 @@ namespace Fensanix.Tests
             {
                 t_preferences["EXPORT_Regressi"] = t_regressi;
                 t_preferences["EXPORT_Excel"] = t_excel;
+            }
+        }
+
+        #endregion
+
+        #region Acquisition point par point
+
+        /// <summary>
+        /// The point-by-point acquisition dialog with its keyboard columns typed row by row, each
+        /// row validated, then "Valider et quitter".
+        /// </summary>
+        private static Action<Form> SaisieManuelle(params double[][] _lignes)
+        {
+            return f =>
+            {
+                DataGridView t_grille = (DataGridView)Champ(f, "m_GrilleDonnees");
+                foreach (double[] t_ligne in _lignes)
+                {
+                    for (int t_colonne = 0; t_colonne < t_ligne.Length; t_colonne++)
+                    {
+                        t_grille.CurrentCell = t_grille[t_colonne, t_grille.RowCount - 1];
+                        t_grille.BeginEdit(true);
+                        t_grille.EditingControl.Text = t_ligne[t_colonne].ToString();
+                    }
+                    Clique(f, "m_BtnValideMesure");
+                }
+                Clique(f, "m_BtnValiderQuitte");
+            };
+        }
+
+        /// <summary>
+        /// Start with a keyboard abscissa: the values typed in the point-by-point dialog go into
+        /// the document's series. A second acquisition over them asks whether to add new series
+        /// (the old ones are locked) or replace the values.
+        /// </summary>
+        [Fact]
+        public void LAcquisitionPointParPointAuClavierRemplitOuCompleteLesSeries()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = DocumentClavier(t_principale, new double[0], new double[0]);
+                VoieCalculee(t_principale, "p", "x*y");
+                Button t_start = (Button)Champ(t_fenetre, "m_BtnStart");
+
+                t_principale.Reponses.Sur("PODlgAcquisitionManuelle", SaisieManuelle(new[] { 1.0, 2.5 }, new[] { 2.0, -4.0 }));
+                t_start.PerformClick();
+                Assert.Equal(new[] { "x", "y", "p" }, t_document.Series.Select(s => s.Nom));
+                Assert.Equal(new[] { 1.0, 2.0 }, t_document.Series[0].Valeurs);
+                Assert.Equal(new[] { 2.5, -4.0 }, t_document.Series[1].Valeurs);
+                Assert.Equal(new[] { 2.5, -8.0 }, t_document.Series[2].Valeurs);
+                Assert.True(t_start.Enabled);
+
+                t_principale.Reponses
+                    .Sur("PODlgAcquisitionManuelle", SaisieManuelle(new[] { 3.0, 1.0 }))
+                    .Sur("PODlgChoixInsertionDonnees", f =>
+                    {
+                        ((RadioButton)Champ(f, "m_RadioRemplacer")).Checked = true;
+                        Clique(f, "m_BtnOK");
+                    });
+                t_start.PerformClick();
+                Assert.Equal(new[] { "x", "y", "p" }, t_document.Series.Select(s => s.Nom));
+                Assert.Equal(new[] { 3.0 }, t_document.Series[0].Valeurs);
+                Assert.Equal(new[] { 3.0 }, t_document.Series[2].Valeurs);
+
+                t_principale.Reponses
+                    .Sur("PODlgAcquisitionManuelle", SaisieManuelle(new[] { 5.0, 2.0 }))
+                    .Sur("PODlgChoixInsertionDonnees", f =>
+                    {
+                        ((RadioButton)Champ(f, "m_RadioAjouter")).Checked = true;
+                        Clique(f, "m_BtnOK");
+                    });
+                t_start.PerformClick();
+                Assert.Equal(6, t_document.Series.Count);
+                Assert.True(t_document.Series.Take(3).All(s => s.Verrouillee));
+                Assert.Equal(new[] { 3.0 }, t_document.Series[0].Valeurs);
+                Assert.Equal(new[] { 5.0 }, t_document.Series[3].Valeurs);
+                Assert.Equal(new[] { 10.0 }, t_document.Series[5].Valeurs);
+                Assert.Equal(new[] { "PODlgAcquisitionManuelle", "PODlgAcquisitionManuelle", "PODlgChoixInsertionDonnees", "PODlgAcquisitionManuelle", "PODlgChoixInsertionDonnees" },
+                    t_principale.Reponses.Dialogues.Where(d => d != "PODlgParametresCapteurClavier" && d != "PODlgParametresCapteurCalcule"));
+            }
+        }
+
+        #endregion
+
+        #region Acquisition temporelle (appareil, derrière la licence : par les classes)
+
+        /// <summary>
+        /// A station with a voltmeter capsule plugged in, as after its detection.
+        /// </summary>
+        private class StationCapsules : BraveRenStation
+        {
+            public StationCapsules() : base("Multimex", "Zenlavex", true)
+            {
+                WOCapsules.WOCapsuleVoltmetre2V t_capsule = new WOCapsules.WOCapsuleVoltmetre2V(this, 1);
+                m_Capteurs[t_capsule.NumeroConnexion] = t_capsule;
+                EtatAppareil = E_EtatAppareil.OK;
+            }
+        }
+
+        /// <summary>
+        /// A timed acquisition as the start button runs it (prepared by the acquisition graph,
+        /// begun by the document), its measurements handed over in one block as a short
+        /// acquisition does, then its end.
+        /// </summary>
+        private static bool AcquisitionTemporelle(Fenetre _principale, WOEntreeCapteur _entree, double[] _valeurs)
+        {
+            POGrapheAcquisition t_vue = VueAcquisition(_principale.Principale);
+            PODocument t_document = Document(_principale.Principale);
+            WOAcquisitionTemporelle t_acquisition = (WOAcquisitionTemporelle)t_vue.PrepareAcquisition();
+            if (!t_document.CommenceAcquisition(t_acquisition, t_vue.ObtientListeSeriesAcquisition()))
+                return false;
+            t_acquisition.MesuresAvantAffichage = 0;
+            _entree.Mesures.Valeurs.Clear();
+            _entree.Mesures.Temps.Clear();
+            for (int i = 0; i < _valeurs.Length; i++)
+            {
+                _entree.Mesures.Temps.Enqueue(i * 0.001);
+                _entree.Mesures.Valeurs.Enqueue(_valeurs[i]);
+            }
+            t_document.EventMetAJourMesures(t_acquisition, new WOEventAcquisitionAfficheMesures(new List<WOEntreeCapteur> { _entree }));
+            t_document.FinAcquisition(t_acquisition);
+            return true;
+        }
+
+        /// <summary>
+        /// Time on the abscissa, a sensor and a calculated channel over it in raw values on the
+        /// ordinate: the channel follows the acquisition. A channel written over the input
+        /// itself is computed from the input's last measurements. A new start over measured
+        /// channels asks what to do (PODlgChoixAcquisition): Cancel abandons it.
+        /// </summary>
+        [Fact]
+        public void LesVoiesCalculeesSuiventLAcquisitionTemporelleEtSesEntrees()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                POFenetrePrincipale t_fenetre = t_principale.Principale;
+                PODocument t_document = Document(t_fenetre);
+                POIHMBaseAppareil.POFabricationAppareilControl.CreeAppareilControl(new StationCapsules());
+                WOEntreeCapteur t_entree = POIHMBaseAppareil.POFabricationAppareilControl.Entrees[0];
+
+                t_principale.Reponses.Sur("PODlgParametresTemps", f =>
+                {
+                    Texte(f, "m_TxtBoxNbPoint", "4");
+                    Texte(f, "m_TxtBoxIntervalle", "1000");
+                    Clique(f, "buttonOK");
+                });
+                Depose(CibleAbscisse(t_fenetre), "Temps");
+                Depose(CibleOrdonnee(t_fenetre), "Entree;" + t_entree.NomEntree);
+                POSerie t_capteur = t_document.Series[1];
+                t_principale.Reponses.Sur("PODlgParametresCapteurCalcule", f =>
+                {
+                    Texte(f, "m_TxtNomVoie", "b");
+                    Texte(f, "m_TxtFormule", "2*" + t_capteur.Nom);
+                    ((CheckBox)Champ(f, "m_chkValeursfondamentales")).Checked = false;
+                    Clique(f, "m_BtnOK");
+                });
+                Depose(CibleOrdonnee(t_fenetre), "VoieCalculee");
+                Assert.Equal(new[] { typeof(POSerieTemps), typeof(POSerieEntreeCapteur), typeof(POSerieVoieCalculee) }, t_document.Series.Select(s => s.GetType()));
+
+                Assert.True(AcquisitionTemporelle(t_principale, t_entree, new[] { 0.5, 1.0, 1.5, 2.0 }));
+                Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0 }, t_capteur.Valeurs);
+                Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0 }, t_document.Series[2].Valeurs);
+
+                VoieCalculee(t_principale, "c", "3*" + t_entree.NomEntree);
+                Assert.Equal(new[] { 1.5, 3.0, 4.5, 6.0 }, t_document.Series.Single(s => s.Nom == "c").Valeurs);
+
+                t_principale.Reponses.Dialogues.Clear();
+                Assert.False(AcquisitionTemporelle(t_principale, t_entree, new[] { 9.0 }));
+                Assert.Equal(new[] { "PODlgChoixAcquisition" }, t_principale.Reponses.Dialogues);
+                Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0 }, t_capteur.Valeurs);
             }
         }
 

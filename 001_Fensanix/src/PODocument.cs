@@ -1648,7 +1648,7 @@ namespace Fensanix
                             Console.WriteLine(exc.Message);
                         }
 
-                        t_serieTmp.AjouteValeursFondamentales(t_serieTmp.Valeurs);
+                        t_serieTmp.AjouteValeursFondamentales(t_serieTmp.ValeursBrutes);
 
                         // Ajout d'un index de recuperation pour la création des voie calculées
                         t_serieTmp.IndexRecuperation = t_serieTmp.Valeurs.Count;
@@ -1705,6 +1705,7 @@ namespace Fensanix
                 int nbValeurs = AlvaTec.WOLexemes.GetValeursListe(testeur[0]).Count;
                 if (nbValeurs == 0)
                     return;
+                compteur = nbValeurs;
 
                 for (int i = 1; i < testeur.Count; i++)
                 {
@@ -1731,6 +1732,9 @@ namespace Fensanix
                             if (i == 0)
                             {
                                 comptEn = nbrMesure;
+                                // Without a list, the first input sets the length.
+                                if (testeur.Count == 0)
+                                    compteur = comptEn;
                             }
                             else
                             {
@@ -1738,13 +1742,11 @@ namespace Fensanix
                                     return;
                             }
 
-                            // compteur stays at 0 here, so when the formula uses any inputs this
-                            // test always returns before the values are computed.
                             if ((comptEn == 0) || (comptEn != compteur))
                                 return;
 
                             // Remplace le LexemeEntré par le nom des sérires
-                            _serie.FormuleAcquisition = _serie.FormuleAcquisition.Replace(entrCat.NomEntree.ToLower(), testeurEntree[i].ToLower());
+                            _serie.FormuleAcquisition = _serie.FormuleAcquisition.ToLower().Replace(testeurEntree[i].ToLower(), m_DicoSeriesEntrees[entrCat].Nom);
                         }
                     }
                 }
