@@ -1012,7 +1012,6 @@ namespace WORS232StationBrarenia2
             {
                 this.TraiteExceptionCommandeLecture(exception);
             }
-            this.m_EtatAppareil = E_EtatAppareil.OK;
         }
             
 
@@ -1029,6 +1028,7 @@ namespace WORS232StationBrarenia2
             {
                 this.ExecuteCommandeSimple(new WOCmdBrarenia2CODINCStop(this));
                 FinAcquisition();
+                this.m_EtatAppareil = E_EtatAppareil.OK;
                 return;
             }
 
@@ -1038,7 +1038,9 @@ namespace WORS232StationBrarenia2
             Thread.Sleep(500);
 
             FinAcquisition();
-                        
+            // A stop leaves the device idle without a state event (the acquisition reports its
+            // own interruption); a normal end announces it through base.AcquisitionTemporelle.
+            this.m_EtatAppareil = E_EtatAppareil.OK;
         }
 
     }
