@@ -260,12 +260,9 @@ namespace Fensanix.Tests
         /// </summary>
         private static void MenuContextuel(POGrilleDonnees _grille, int _colonne, int _ligne, string _item)
         {
-            _grille.Rows[_ligne].Cells[_colonne].ContextMenuStrip = null;
-            DataGridViewCellContextMenuStripNeededEventArgs t_args = (DataGridViewCellContextMenuStripNeededEventArgs)Activator.CreateInstance(
-                typeof(DataGridViewCellContextMenuStripNeededEventArgs), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new object[] { _colonne, _ligne }, null);
-            Appelle(_grille, "EventCtxtCellNeeded", _grille, t_args);
+            Appelle(_grille, "OnCellMouseDown", new DataGridViewCellMouseEventArgs(_colonne, _ligne, 5, 5, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)));
             ToolStripMenuItem t_item = (ToolStripMenuItem)Champ(_grille, _item);
-            Assert.True(t_args.ContextMenuStrip.Enabled && t_item.Enabled);
+            Assert.True(_grille.ContextMenuStrip.Enabled && t_item.Enabled);
             t_item.PerformClick();
         }
 
@@ -687,7 +684,10 @@ namespace Fensanix.Tests
                     }
                     Clique(f, "m_BtnValideMesure");
                 }
-                Clique(f, "m_BtnValiderQuitte");
+                // A click gives the button the focus first: the row being typed is left as is.
+                Button t_terminer = (Button)Champ(f, "m_BtnValiderQuitte");
+                t_terminer.Focus();
+                t_terminer.PerformClick();
             };
         }
 
@@ -741,6 +741,7 @@ namespace Fensanix.Tests
                 Assert.Equal(new[] { 10.0 }, t_document.Series[5].Valeurs);
                 Assert.Equal(new[] { "PODlgAcquisitionManuelle", "PODlgAcquisitionManuelle", "PODlgChoixInsertionDonnees", "PODlgAcquisitionManuelle", "PODlgChoixInsertionDonnees" },
                     t_principale.Reponses.Dialogues.Where(d => d != "PODlgParametresCapteurClavier" && d != "PODlgParametresCapteurCalcule"));
+                Assert.Empty(t_principale.Reponses.Messages);
             }
         }
 

@@ -68,6 +68,23 @@ namespace Fensanix.Controles
         }
 
         /// <summary>
+        /// The cell being edited is committed when the focus goes to a control that causes
+        /// validation, as the Windows grid does, and not on every leave as Mono's grid does: the
+        /// buttons that cause no validation (end or cancel a manual acquisition) leave the row
+        /// being typed unvalidated.
+        /// </summary>
+        protected override void OnLeave(EventArgs e)
+        {
+        }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            if (IsCurrentCellInEditMode && !EndEdit(System.Windows.Forms.DataGridViewDataErrorContexts.LeaveControl))
+                e.Cancel = true;
+            base.OnValidating(e);
+        }
+
+        /// <summary>
         /// Makes the given cell current and runs the grid's validation as if focus were leaving it.
         /// </summary>
         public void ValiderCellule(int _rowIndex, int _columnIndex)

@@ -137,6 +137,17 @@ namespace Fensanix.Controles
 
         }
 
+        /// <summary>
+        /// A right click on a cell asks for the cell's context menu, as the Windows grid does in
+        /// virtual mode before showing it; Mono's grid never raises CellContextMenuStripNeeded.
+        /// </summary>
+        protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs _args)
+        {
+            base.OnCellMouseDown(_args);
+            if (_args.Button == MouseButtons.Right && _args.RowIndex >= 0 && _args.ColumnIndex >= 0)
+                OnCellContextMenuStripNeeded(new DataGridViewCellContextMenuStripNeededEventArgs(_args.ColumnIndex, _args.RowIndex));
+        }
+
         // Evènement déclenché lorsque l'on clique sur une case dans le tableau
         private void EventCtxtCellNeeded(object _sender, DataGridViewCellContextMenuStripNeededEventArgs _args)
         {
