@@ -244,12 +244,22 @@ namespace Fensanix.Tests
                 using (PODlgParametresTemps t_dlg = POFabricationAppareilControl.AppareilControl.ObtientBoiteParametresAcquisitionTemporelle(t_cible.TempsParametres ?? new POTempsParametres()))
                 {
                     t_dlg.Show();
-                    ((CheckBox)Champ(t_dlg, "m_chkBoucle")).Checked = _boucle;
-                    ((ComboBox)Champ(t_dlg, "m_CmbBoxUnite")).SelectedItem = "ms";
-                    ((TextBox)Champ(t_dlg, "m_TxtBoxNbPoint")).Text = _nombre.ToString();
-                    ((TextBox)Champ(t_dlg, "m_TxtBoxIntervalle")).Text = _intervalleMs.ToString();
+                    if (_boucle)
+                    {
+                        // a loop has 200 points: its duration (s) gives the interval
+                        ((CheckBox)Champ(t_dlg, "m_chkBoucle")).Checked = true;
+                        ((TextBox)Champ(t_dlg, "m_TxtBoxDureeTotale")).Text = (199 * _intervalleMs / 1000.0).ToString();
+                    }
+                    else
+                    {
+                        ((TextBox)Champ(t_dlg, "m_TxtBoxNbPoint")).Text = _nombre.ToString();
+                        ((TextBox)Champ(t_dlg, "m_TxtBoxIntervalle")).Text = (_intervalleMs * 1000).ToString();
+                    }
                     Clic(t_dlg, "buttonOK");
                     Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    Assert.Equal(_intervalleMs * 1000000L, t_dlg.TpsParametres.IntervalleAcquisition);
+                    Assert.Equal(_nombre, t_dlg.TpsParametres.NombreMesures);
+                    Assert.Equal(_boucle, t_dlg.TpsParametres.AcquisitionEnBoucle);
                     POSerieTemps t_serie = new POSerieTemps(t_dlg.TpsParametres);
                     t_serie.ImageCible = Ressource("CibleTemps");
                     Appelle(t_cible, "OnSerieCreer", t_serie, t_dlg.TpsParametres);
@@ -271,6 +281,61 @@ namespace Fensanix.Tests
                 return Document.Series.OfType<POSerieEntreeCapteur>().Last();
             }
 
+            /// <summary>
+            /// A calculated channel dropped on the ordinate target: its dialog (non-modal, the
+            /// name and formula typed, OK), then the series.
+            /// </summary>
+            public POSerieVoieCalculee SerieCalculee(string _nom, string _formule)
+            {
+                using (PODlgParametresCapteurCalcule t_dlg = new PODlgParametresCapteurCalcule())
+                {
+                    t_dlg.Series = Document.Series;
+                    t_dlg.Show();
+                    ((TextBox)Champ(t_dlg, "m_TxtFormule")).Text = _formule;
+                    ((TextBox)Champ(t_dlg, "m_TxtNomVoie")).Text = _nom;
+                    ((TextBox)Champ(t_dlg, "m_TxtValeurMinimum")).Text = "-20";
+                    ((TextBox)Champ(t_dlg, "m_TxtValeurMaximum")).Text = "20";
+                    Clic(t_dlg, "m_BtnOK");
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    POSerieVoieCalculee t_serie = new POSerieVoieCalculee(t_dlg.Parametres);
+                    t_serie.ImageCible = Ressource("CibleCalcule");
+                    Appelle(CibleOrdonnee(), "OnSerieCreer", t_serie, t_dlg.Parametres);
+                    return t_serie;
+                }
+            }
+
+            public readonly List<E_EtatAcquisition> Etats = new List<E_EtatAcquisition>();
+
+            /// <summary>
+            /// The start button (EventBtnStartClick) for a timed acquisition: prepared by the
+            /// acquisition graph, begun by the document, run by the manager; its states handled
+            /// as EventEtatAcquisitionModifie handles them.
+            /// </summary>
+            public WOAcquisitionTemporelle DemarreAcquisition()
+            {
+                WOAcquisitionTemporelle t_acquisition = (WOAcquisitionTemporelle)Vue.PrepareAcquisition();
+                Assert.True(Document.CommenceAcquisition(t_acquisition, Vue.ObtientListeSeriesAcquisition()));
+                t_acquisition.EtatModifie += (s, e) =>
+                {
+                    if (e.NouvelEtat == E_EtatAcquisition.Validee)
+                        Document.MetAJourSerieTemps(t_acquisition);
+                    if (e.NouvelEtat == E_EtatAcquisition.Interrompue || e.NouvelEtat == E_EtatAcquisition.Finie)
+                        Document.FinAcquisition(t_acquisition);
+                    lock (Etats)
+                        Etats.Add(e.NouvelEtat);
+                };
+                t_acquisition.AcquisitionNonValidee += (s, e) => { throw new InvalidOperationException(e.Message); };
+                t_acquisition.AfficheMesures += Document.EventMetAJourMesures;
+                WOGestionnaireAppareil.Instance.ExecuteAcquisition(t_acquisition);
+                return t_acquisition;
+            }
+
+            public bool Etat(E_EtatAcquisition _etat)
+            {
+                lock (Etats)
+                    return Etats.Contains(_etat);
+            }
+
             /// <summary>The sensor control of the panel's slot, if a capsule is in it.</summary>
             public POCapteurControl Capteur(int _connexion)
             {
@@ -282,17 +347,27 @@ namespace Fensanix.Tests
                 return t_ctrl != null && t_ctrl.Capteur != null ? t_ctrl : null;
             }
 
+            /// <summary>
+            /// The station is unplugged first, while this thread keeps handling the messages the
+            /// manager's threads wait for, so that the background loop ends on the lost station
+            /// (closing the manager does not wait for it); then the manager is closed, and the
+            /// light mode's registry (no connected device) is given back to the next tests.
+            /// </summary>
             public void Dispose()
             {
+                if (Simulateur != null)
+                    Simulateur.Dispose();
+                for (Stopwatch t_chrono = Stopwatch.StartNew(); Appareil != null && Deconnecte != Appareil && t_chrono.ElapsedMilliseconds < c_Attente; Thread.Sleep(20))
+                    Application.DoEvents();
                 WOGestionnaireAppareil.Instance.AppareilDetecte -= EventAppareilDetecte;
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
-                // The manager's threads may be waiting for this thread: it keeps handling messages.
+                WOGestionnaireAppareil.Instance.FinAcquisitionFond -= Vue.Graphe.EventFinAcquisitionFond;
                 Thread t_ferme = new Thread(WOGestionnaireAppareil.Instance.FermeGestionnaire);
                 t_ferme.Start();
                 while (!t_ferme.Join(20))
                     Application.DoEvents();
-                if (Simulateur != null)
-                    Simulateur.Dispose();
+                foreach (string t_champ in new[] { "m_AppareilConnecte", "m_AppareilControl" })
+                    typeof(POFabricationAppareilControl).GetField(t_champ, Tous).SetValue(null, null);
                 Fenetre.Dispose();
                 File.Delete(FichierCapsules);
             }
@@ -322,9 +397,13 @@ namespace Fensanix.Tests
                 Assert.NotNull(t_parametres.ImageCapteurControl);
                 Assert.NotNull(t_parametres.ImageCible);
 
-                // The Matériel menu items of the input
-                Assert.Equal(new[] { "Vu-mètre", "Caler à ...", "Etalonner" },
-                    POFabricationAppareilControl.GetMenuItemEntree(t_entree.NomEntree).Select(i => i.Text));
+                // The Matériel menu items of the input; its vu-meter opened and closed
+                List<POTSMenuItemEntreeCapteur> t_menu = POFabricationAppareilControl.GetMenuItemEntree(t_entree.NomEntree);
+                Assert.Equal(new[] { "Vu-mètre", "Caler à ...", "Etalonner" }, t_menu.Select(i => i.Text));
+                Assert.All(t_menu, i => Assert.Same(t_entree, i.Entree));
+                t_menu[0].PerformClick();
+                using (Form t_vueMetre = Application.OpenForms.OfType<RALBEREN.WOVueMetreView>().Single())
+                    t_vueMetre.Close();
 
                 // Unplugged, the slot is emptied; another capsule plugged gets its own control
                 t_banc.Capsules("");
@@ -439,6 +518,66 @@ namespace Fensanix.Tests
                     t_menu.Single(i => i.Text == "Caler à ...").PerformClick();
                 Assert.Equal(0, t_entree.Decalage);
                 Attend(() => t_valeur.Text == t_entree.Grandeur.RetourneValeurUniteString(c_Lecture), "calage non remis à zéro");
+            }
+        }
+
+        /// <summary>The simulator's ramp -5 V + 2 V/s read every _dt s from the start (times
+        /// _facteur), within a count of the 6 V voltmeter.</summary>
+        private static void VerifieRampe(IList<double> _temps, IList<double> _valeurs, int _nombre, double _dt, double _facteur)
+        {
+            Assert.Equal(_nombre, _temps.Count);
+            Assert.Equal(_nombre, _valeurs.Count);
+            for (int t_k = 0; t_k < _nombre; t_k++)
+            {
+                Assert.Equal(t_k * _dt, _temps[t_k], 9);
+                Assert.InRange(_valeurs[t_k], _facteur * (-5 + 2 * _dt * t_k) - 12 / 1024.0 * Math.Abs(_facteur), _facteur * (-5 + 2 * _dt * t_k) + 12 / 1024.0 * Math.Abs(_facteur));
+            }
+        }
+
+        [Fact]
+        public void LAcquisitionTemporelleRemplitLesSeriesDuGrapheEtLaVoieCalculeeLesSuit()
+        {
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=rampe:-5:2"))
+            {
+                POSerieTemps t_temps = t_banc.SerieTemps(30, 50, false);
+                POSerieEntreeCapteur t_tension = t_banc.SerieCapteur(0);
+                POSerieVoieCalculee t_double = t_banc.SerieCalculee("D", "2*" + t_tension.Nom);
+
+                t_banc.DemarreAcquisition();
+                Attend(() => t_banc.Etat(E_EtatAcquisition.Finie), "acquisition non finie");
+                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "le gestionnaire reste en acquisition");
+
+                Assert.Equal(new[] { E_EtatAcquisition.Validee, E_EtatAcquisition.EnCours, E_EtatAcquisition.Finie }, t_banc.Etats.ToArray());
+                VerifieRampe(t_temps.Valeurs, t_tension.Valeurs, 30, 0.05, 1);
+                VerifieRampe(t_temps.Valeurs, t_double.Valeurs, 30, 0.05, 2);
+            }
+        }
+
+        [Fact]
+        public void LAcquisitionEnBoucleRepartAZeroJusquALArret()
+        {
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=rampe:-5:2"))
+            {
+                POSerieTemps t_temps = t_banc.SerieTemps(200, 10, true);
+                POSerieEntreeCapteur t_tension = t_banc.SerieCapteur(0);
+
+                WOAcquisitionTemporelle t_acquisition = t_banc.DemarreAcquisition();
+                int t_passages = 0;
+                t_acquisition.NouvelleAcquisition += (s, e) => Interlocked.Increment(ref t_passages);
+                int t_plusGrand = 0;
+                Attend(() => { t_plusGrand = Math.Max(t_plusGrand, t_tension.Valeurs.Count); return t_passages >= 2; }, "la boucle ne repart pas");
+                Assert.InRange(t_plusGrand, 50, 200);
+                Attend(() => t_tension.Valeurs.Count < t_plusGrand, "séries non remises à zéro au passage suivant");
+                Assert.False(t_banc.Etat(E_EtatAcquisition.Finie));
+                Assert.True(WOGestionnaireAppareil.Instance.AcquisitionEnCours);
+
+                // Stop (the start button during an acquisition): the loop ends after its pass
+                WOGestionnaireAppareil.Instance.ArreteAcquisition();
+                Attend(() => t_banc.Etat(E_EtatAcquisition.Finie), "boucle non arrêtée");
+                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "le gestionnaire reste en acquisition");
+                Attend(() => t_banc.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
+                // each pass started the series again: they hold the last pass, the ramp from its start
+                VerifieRampe(t_temps.Valeurs, t_tension.Valeurs, 200, 0.01, 1);
             }
         }
 

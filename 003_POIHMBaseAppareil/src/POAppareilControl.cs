@@ -263,9 +263,10 @@ namespace POIHMBaseAppareil
                     t_control.Parent = this;
                     // ajout du handle, dialog force cette action sur la fenêtre principale
                     t_control.CreateControl();
+                    // Only connection 0 is flagged Premier (on the control's thread, as its
+                    // handle now belongs to it).
+                    t_control.Premier = (_numero == 0) ? true : false;
                 }, (int)t_BraveRenCapteurStation.NumeroConnexion);
-                // Only connection 0 is flagged Premier.
-                t_control.Premier = (t_BraveRenCapteurStation.NumeroConnexion == 0) ? true : false;
             }
             this.InvokeIfNeeded((POAction)delegate()
             {
