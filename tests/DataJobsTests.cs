@@ -796,43 +796,52 @@ namespace Fensanix.Tests
         [Fact]
         public void LesVoiesCalculeesSuiventLAcquisitionTemporelleEtSesEntrees()
         {
-            using (Fenetre t_principale = new Fenetre())
+            try
             {
-                POFenetrePrincipale t_fenetre = t_principale.Principale;
-                PODocument t_document = Document(t_fenetre);
-                POIHMBaseAppareil.POFabricationAppareilControl.CreeAppareilControl(new StationCapsules());
-                WOEntreeCapteur t_entree = POIHMBaseAppareil.POFabricationAppareilControl.Entrees[0];
-
-                t_principale.Reponses.Sur("PODlgParametresTemps", f =>
+                using (Fenetre t_principale = new Fenetre())
                 {
-                    Texte(f, "m_TxtBoxNbPoint", "4");
-                    Texte(f, "m_TxtBoxIntervalle", "1000");
-                    Clique(f, "buttonOK");
-                });
-                Depose(CibleAbscisse(t_fenetre), "Temps");
-                Depose(CibleOrdonnee(t_fenetre), "Entree;" + t_entree.NomEntree);
-                POSerie t_capteur = t_document.Series[1];
-                t_principale.Reponses.Sur("PODlgParametresCapteurCalcule", f =>
-                {
-                    Texte(f, "m_TxtNomVoie", "b");
-                    Texte(f, "m_TxtFormule", "2*" + t_capteur.Nom);
-                    ((CheckBox)Champ(f, "m_chkValeursfondamentales")).Checked = false;
-                    Clique(f, "m_BtnOK");
-                });
-                Depose(CibleOrdonnee(t_fenetre), "VoieCalculee");
-                Assert.Equal(new[] { typeof(POSerieTemps), typeof(POSerieEntreeCapteur), typeof(POSerieVoieCalculee) }, t_document.Series.Select(s => s.GetType()));
+                    POFenetrePrincipale t_fenetre = t_principale.Principale;
+                    PODocument t_document = Document(t_fenetre);
+                    POIHMBaseAppareil.POFabricationAppareilControl.CreeAppareilControl(new StationCapsules());
+                    WOEntreeCapteur t_entree = POIHMBaseAppareil.POFabricationAppareilControl.Entrees[0];
 
-                Assert.True(AcquisitionTemporelle(t_principale, t_entree, new[] { 0.5, 1.0, 1.5, 2.0 }));
-                Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0 }, t_capteur.Valeurs);
-                Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0 }, t_document.Series[2].Valeurs);
+                    t_principale.Reponses.Sur("PODlgParametresTemps", f =>
+                    {
+                        Texte(f, "m_TxtBoxNbPoint", "4");
+                        Texte(f, "m_TxtBoxIntervalle", "1000");
+                        Clique(f, "buttonOK");
+                    });
+                    Depose(CibleAbscisse(t_fenetre), "Temps");
+                    Depose(CibleOrdonnee(t_fenetre), "Entree;" + t_entree.NomEntree);
+                    POSerie t_capteur = t_document.Series[1];
+                    t_principale.Reponses.Sur("PODlgParametresCapteurCalcule", f =>
+                    {
+                        Texte(f, "m_TxtNomVoie", "b");
+                        Texte(f, "m_TxtFormule", "2*" + t_capteur.Nom);
+                        ((CheckBox)Champ(f, "m_chkValeursfondamentales")).Checked = false;
+                        Clique(f, "m_BtnOK");
+                    });
+                    Depose(CibleOrdonnee(t_fenetre), "VoieCalculee");
+                    Assert.Equal(new[] { typeof(POSerieTemps), typeof(POSerieEntreeCapteur), typeof(POSerieVoieCalculee) }, t_document.Series.Select(s => s.GetType()));
 
-                VoieCalculee(t_principale, "c", "3*" + t_entree.NomEntree);
-                Assert.Equal(new[] { 1.5, 3.0, 4.5, 6.0 }, t_document.Series.Single(s => s.Nom == "c").Valeurs);
+                    Assert.True(AcquisitionTemporelle(t_principale, t_entree, new[] { 0.5, 1.0, 1.5, 2.0 }));
+                    Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0 }, t_capteur.Valeurs);
+                    Assert.Equal(new[] { 1.0, 2.0, 3.0, 4.0 }, t_document.Series[2].Valeurs);
 
-                t_principale.Reponses.Dialogues.Clear();
-                Assert.False(AcquisitionTemporelle(t_principale, t_entree, new[] { 9.0 }));
-                Assert.Equal(new[] { "PODlgChoixAcquisition" }, t_principale.Reponses.Dialogues);
-                Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0 }, t_capteur.Valeurs);
+                    VoieCalculee(t_principale, "c", "3*" + t_entree.NomEntree);
+                    Assert.Equal(new[] { 1.5, 3.0, 4.5, 6.0 }, t_document.Series.Single(s => s.Nom == "c").Valeurs);
+
+                    t_principale.Reponses.Dialogues.Clear();
+                    Assert.False(AcquisitionTemporelle(t_principale, t_entree, new[] { 9.0 }));
+                    Assert.Equal(new[] { "PODlgChoixAcquisition" }, t_principale.Reponses.Dialogues);
+                    Assert.Equal(new[] { 0.5, 1.0, 1.5, 2.0 }, t_capteur.Valeurs);
+                }
+            }
+            finally
+            {
+                // The station is unplugged for the tests that follow.
+                foreach (string t_champ in new[] { "m_AppareilConnecte", "m_AppareilControl" })
+                    typeof(POIHMBaseAppareil.POFabricationAppareilControl).GetField(t_champ, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             }
         }
 
