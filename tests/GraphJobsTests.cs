@@ -64,9 +64,17 @@ namespace Fensanix.Tests
         private static POFenetrePrincipale Fenetre()
         {
             POFenetrePrincipale t_fenetre = new POFenetrePrincipale(new string[0]);
+            // Closing a modified document would ask whether to save it: a test never answers.
+            t_fenetre.Closing -= (System.ComponentModel.CancelEventHandler)Delegate.CreateDelegate(typeof(System.ComponentModel.CancelEventHandler), t_fenetre, "EventClosing");
             t_fenetre.Show();
             Application.DoEvents();
             return t_fenetre;
+        }
+
+        private static void Ferme(POFenetrePrincipale _f)
+        {
+            _f.Close();
+            _f.Dispose();
         }
 
         private static PODocument Document(POFenetrePrincipale _f) { return (PODocument)Champ(_f, "m_Document"); }
@@ -131,6 +139,7 @@ namespace Fensanix.Tests
 
         private static POEchelle Echelle(POAfficheGraphe _g, string _cote = "m_EchelleGauche") { return (POEchelle)Champ(_g, _cote); }
         private static List<Fensanix.AfficheGraphe.Courbes.POBaseCourbe> Courbes(POAfficheGraphe _g) { return (List<Fensanix.AfficheGraphe.Courbes.POBaseCourbe>)Champ(_g, "m_Courbes"); }
+        private static POPointDouble[] Points(object _outil) { return (POPointDouble[])Champ(_outil, "m_Points"); }
         private static System.Drawing.Point Centre(System.Drawing.Rectangle _r) { return new System.Drawing.Point(_r.X + _r.Width / 2, _r.Y + _r.Height / 2); }
 
         /// <summary>Clicking the '+' tab, as the tab control reports it to the window.</summary>
@@ -165,7 +174,7 @@ namespace Fensanix.Tests
                     Assert.Equal(t_x.Valeurs.Count, t_modele.Valeurs.Count);
                 }
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -193,7 +202,7 @@ namespace Fensanix.Tests
                     Assert.Equal("Vitesse", t_dlg.NomOnglet);
                 }
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -221,7 +230,7 @@ namespace Fensanix.Tests
                     Assert.Equal(d, t_doc.ParametresOnglets[1].DispositionVuesOnglet);
                 }
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -248,7 +257,7 @@ namespace Fensanix.Tests
                 Assert.Same(t_y, t_courbe.SerieOrdonnee);
                 Assert.Equal(2, ((List<POBoutonSerie>)Champ(t_graphe, "m_BtnOrdonnees")).Count);
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -265,7 +274,7 @@ namespace Fensanix.Tests
                 Assert.Same(t_x, t_modele.SerieAbscisse);
                 Assert.Equal(4, t_modele.Valeurs.Count);
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -285,7 +294,7 @@ namespace Fensanix.Tests
                     Assert.Equal("x", ((Button)Champ(t_dlg, "m_BtnEA0")).Text);
                 }
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -312,7 +321,7 @@ namespace Fensanix.Tests
                 for (int i = 0; i < 4; i++)
                     Assert.Equal(t_modele.FonctionCalcul(t_x.Valeurs[i]), t_modele.Valeurs[i], 9);
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -344,7 +353,7 @@ namespace Fensanix.Tests
                     Assert.False(t_axes.ParametresGauche.Logarithme);
                 }
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -386,7 +395,7 @@ namespace Fensanix.Tests
                 Appelle(t_g, "EventMenuOutilsLisserCourbe", t_g, EventArgs.Empty);
                 Assert.True(t_courbe.ParametresGraphiques.CourbeLissee);
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -421,7 +430,7 @@ namespace Fensanix.Tests
                 Appelle(t_g, "EventMouseUp", t_g, Souris(t_p.X + 40, t_p.Y));
                 Assert.NotEqual(t_etendue, t_e.GrandeurMax.X - t_e.GrandeurMin.X, 6);
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
         }
 
         [Fact]
@@ -468,7 +477,293 @@ namespace Fensanix.Tests
                 Assert.Equal("Chute", t_titre.Parametres.Texte);
                 Assert.True(t_titre.Parametres.Bordure);
             }
-            finally { t_f.Dispose(); }
+            finally { Ferme(t_f); }
+        }
+
+        /// <summary>
+        /// What the axis handler does after its dialog's OK with a log ordinate: the left or right
+        /// scale is replaced by a semi-log one and every curve and the axes follow it.
+        /// </summary>
+        private static void EchelleLogOrdonnee(POAfficheGraphe _g, bool _gauche)
+        {
+            string t_nom = _gauche ? "m_EchelleGauche" : "m_EchelleDroite";
+            POEchelle t_ancienne = Echelle(_g, t_nom), t_nouvelle = new POEchelleSemiLogOrdonnee();
+            t_nouvelle.EstAGauche = _gauche;
+            SetChamp(_g, t_nom, t_nouvelle);
+            foreach (var c in Courbes(_g)) if (c.Echelle == t_ancienne) c.Echelle = t_nouvelle;
+            POAfficheEchelle t_axes = (POAfficheEchelle)Champ(_g, "m_AfficheEchelle");
+            POAfficheGrille t_grille = (POAfficheGrille)Champ(_g, "m_Grille");
+            if (_gauche) { t_axes.EchelleGauche = t_nouvelle; t_grille.EchelleGauche = t_nouvelle; t_axes.ParametresGauche.Logarithme = true; }
+            else { t_axes.EchelleDroite = t_nouvelle; t_grille.EchelleDroite = t_nouvelle; t_axes.ParametresDroite.Logarithme = true; t_axes.ParametresDroite.Afficher = true; }
+            _g.SetMinMaxEchelle((List<POSerie>)Champ(_g, "m_Series"), false);
+            Appelle(_g, "EventResize", _g, null);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void Axes_UneOrdonneeLogSurAbscisseClavierSeDessine(bool _gauche)
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POAfficheGraphe t_g = VueAcquisition(t_f).Graphe;
+                // A keyboard abscissa puts the abscissa axis "in divisions", at no value of its own.
+                Assert.Equal(POEchelleParametres.E_Emplacement.Divisions, ((POAfficheEchelle)Champ(t_g, "m_AfficheEchelle")).ParametresAbscisse.Emplacement);
+                EchelleLogOrdonnee(t_g, _gauche);
+                using (var t_image = new System.Drawing.Bitmap(t_g.Width, t_g.Height))
+                using (var t_dessin = System.Drawing.Graphics.FromImage(t_image))
+                    t_g.EventPaint(t_g, new PaintEventArgs(t_dessin, new System.Drawing.Rectangle(0, 0, t_g.Width, t_g.Height)));
+            }
+            finally { Ferme(t_f); }
+        }
+
+        [Fact]
+        public void Outils_ChaqueOutilSePoseSurLeGraphe_ProprietesEtSuppression()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POAfficheGraphe t_g = t_vue.Graphe;
+                var t_dessins = (List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins");
+                System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(2, 4), t_q = Echelle(t_g).ConvertToFenetre(3, 6);
+                // Reticle, follower and tangent follow the mouse without being kept.
+                foreach (string t_outil in new[] { "ReticuleLibre", "Suiveur", "Tangente" })
+                {
+                    Appelle(t_vue, t_outil == "Suiveur" ? "EventOutilSuiveur" : "EventOutil" + t_outil, t_vue, EventArgs.Empty);
+                    Appelle(t_g, "EventMouseMove", t_g, Souris(t_p.X, t_p.Y, MouseButtons.None));
+                    Assert.Equal("POOutil" + t_outil, Champ(t_g, "m_DessinEnCours").GetType().Name);
+                    Assert.Empty(t_dessins);
+                }
+                // The double tangent is kept at once; the others on a click on the graph.
+                Appelle(t_vue, "EventOutilDoubleTangente", t_vue, EventArgs.Empty);
+                Assert.IsType<Fensanix.AfficheGraphe.OutilsGraphe.POOutilDoubleTangente>(t_dessins.Last());
+                string[,] t_poses = { { "EventOutilEtiquette", "POOutilEtiquette" }, { "EventOutilBulle", "POOutilBulle" }, { "EventOutilRepere", "POOutilRepere" }, { "EventOutilDroite", "POOutilDistance" }, { "EventOutilDistance", "POOutilDistance" } };
+                for (int i = 0; i < t_poses.GetLength(0); i++)
+                {
+                    int t_avant = t_dessins.Count;
+                    Appelle(t_vue, t_poses[i, 0], t_vue, EventArgs.Empty);
+                    Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
+                    Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
+                    Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
+                    Assert.Equal(t_avant + 1, t_dessins.Count);
+                    Assert.Equal(t_poses[i, 1], t_dessins.Last().GetType().Name);
+                }
+                // The distance was dragged from (2;4) to (3;6): its ends are that far apart.
+                Assert.Equal(1, Math.Abs(Points(t_dessins.Last())[1].X - Points(t_dessins.Last())[0].X), 1);
+                Assert.Equal(2, Math.Abs(Points(t_dessins.Last())[1].Y - Points(t_dessins.Last())[0].Y), 1);
+                // Properties dialog of a label, as its double click opens it.
+                using (var t_dlg = new Fensanix.AfficheGraphe.OutilsGraphe.PODlgProprietes())
+                {
+                    t_dlg.PeutChangerLigne = false;
+                    t_dlg.Texte = "Point A";
+                    t_dlg.Show();
+                    ((TextBox)Champ(t_dlg, "m_TexteBox")).Text = "Point B";
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                    Assert.Equal("Point B", t_dlg.Texte);
+                }
+                // Delete from the context menu opened on a tool.
+                var t_etiquette = t_dessins.OfType<Fensanix.AfficheGraphe.OutilsGraphe.POOutilEtiquette>().First();
+                SetChamp(t_g, "m_DessinEnCours", t_etiquette);
+                SetChamp(t_g, "m_MCObjet", Enum.Parse(Champ(t_g, "m_MCObjet").GetType(), "Dessin"));
+                Appelle(t_g, "EventMenuOutilsSupprimer", t_g, EventArgs.Empty);
+                Assert.DoesNotContain(t_etiquette, t_dessins);
+            }
+            finally { Ferme(t_f); }
+        }
+
+        [Fact]
+        public void ImageDeFond_OuvrirReglerMesurerSupprimer()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            string t_fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GraphJobs" + Guid.NewGuid().ToString("N") + ".png");
+            try
+            {
+                using (var t_bmp = new System.Drawing.Bitmap(120, 80)) t_bmp.Save(t_fichier, System.Drawing.Imaging.ImageFormat.Png);
+                POAfficheGraphe t_g = VueAcquisition(t_f).Graphe;
+                // The image button after its file dialog's OK: the window hands the file to the graph.
+                ((Delegate)Champ(t_f, "ImageChargee")).DynamicInvoke(t_f, new BraveRen.WOEventStringArgs(t_fichier));
+                Assert.NotNull(t_g.ImageFond);
+                PODlgRegleImageFond t_dlg = Application.OpenForms.OfType<PODlgRegleImageFond>().Single();
+                Appelle(t_dlg, "EventImgRognage", t_dlg, EventArgs.Empty);
+                Assert.Equal(Fensanix.AfficheGraphe.OutilsGraphe.POImageFond.E_Commande.Rognage, t_g.ImageFond.Commande);
+                Appelle(t_dlg, "EventImgRetour", t_dlg, EventArgs.Empty);
+                Assert.Equal(Fensanix.AfficheGraphe.OutilsGraphe.POImageFond.E_Commande.Aucune, t_g.ImageFond.Commande);
+                Appelle(t_dlg, "EventImgDimension", t_dlg, EventArgs.Empty);
+                Assert.Equal(Fensanix.AfficheGraphe.OutilsGraphe.POImageFond.E_Commande.Dimension, t_g.ImageFond.Commande);
+                ((TrackBar)Champ(t_dlg, "m_TrckTransparence")).Value = 40;
+                Assert.Equal(40, t_g.ImageFond.Transparence);
+                Appelle(t_dlg, "EventImgIndependanteEchelle", t_dlg, EventArgs.Empty);
+                Assert.Equal(Fensanix.AfficheGraphe.OutilsGraphe.POImageFond.E_TypeEchelle.ImageFixe, t_g.ImageFond.TypeEchelle);
+                Appelle(t_dlg, "EventImgFixeeEchelle", t_dlg, EventArgs.Empty);
+                Assert.Equal(Fensanix.AfficheGraphe.OutilsGraphe.POImageFond.E_TypeEchelle.DependEchelle, t_g.ImageFond.TypeEchelle);
+                Appelle(t_dlg, "EventImgValide", t_dlg, EventArgs.Empty);
+                Assert.False(t_g.ImageFond.Selectionne);
+                // Measure on it: a distance placed over the picture reads the graph's values.
+                System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(1, 3), t_q = Echelle(t_g).ConvertToFenetre(4, 7);
+                Appelle(VueAcquisition(t_f), "EventOutilDistance", VueAcquisition(t_f), EventArgs.Empty);
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
+                var t_distance = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Last();
+                Assert.Equal(3, Math.Abs(Points(t_distance)[1].X - Points(t_distance)[0].X), 1);
+                Assert.Equal(4, Math.Abs(Points(t_distance)[1].Y - Points(t_distance)[0].Y), 1);
+                // Delete it from the adjustment window the image button reopens.
+                t_g.EventMenuOutilsReglageImage(t_f, EventArgs.Empty);
+                t_dlg = Application.OpenForms.OfType<PODlgRegleImageFond>().Single();
+                Appelle(t_dlg, "EventImgSupprimer", t_dlg, EventArgs.Empty);
+                Assert.Null(t_g.ImageFond);
+                t_dlg.Close();
+            }
+            finally
+            {
+                Ferme(t_f);
+                System.IO.File.Delete(t_fichier);
+            }
+        }
+
+        /// <summary>Prints through the window's own page handler into a preview, as Aperçu does; returns the page count.</summary>
+        private static int Imprime(POFenetrePrincipale _f)
+        {
+            Appelle(_f, "ConfigureImpression");
+            System.Drawing.Printing.PrintDocument t_doc = (System.Drawing.Printing.PrintDocument)Champ(_f, "m_ConfImpression");
+            System.Drawing.Printing.PreviewPrintController t_apercu = new System.Drawing.Printing.PreviewPrintController();
+            t_doc.PrintController = t_apercu;
+            t_doc.Print();
+            return t_apercu.GetPreviewPageInfo().Length;
+        }
+
+        [Fact]
+        public void Impression_OngletGraphiquesOuDonnees()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                NouvelOnglet(t_f);
+                POImpressionParametres t_param = Document(t_f).ParametresImpression;
+                Assert.Equal(1, Imprime(t_f));
+                t_param.ImpressionOngletCourant = false;
+                t_param.ImpressionGraphique = true;
+                // One page per graph: the acquisition graph and the display graph.
+                Assert.Equal(2, Imprime(t_f));
+                t_param.ImpressionGraphique = false;
+                t_param.ImpressionDonnees = true;
+                Assert.Equal(1, Imprime(t_f));
+            }
+            finally { Ferme(t_f); }
+        }
+
+        [Fact]
+        public void MiseEnPage_MontreEtRendLesParametresDuDocument()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                POImpressionParametres t_param = (POImpressionParametres)Document(t_f).ParametresImpression.Clone();
+                t_param.Paysage = false;
+                t_param.ImpressionOngletCourant = false;
+                t_param.ImpressionGraphique = true;
+                t_param.NumerotationPage = true;
+                using (PODlgMiseEnPage t_dlg = new PODlgMiseEnPage((System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression"), t_param))
+                {
+                    t_dlg.Show();
+                    Assert.True(((RadioButton)Champ(t_dlg, "m_radioPortrait")).Checked);
+                    Assert.True(((RadioButton)Champ(t_dlg, "m_radioImpressionGraphiques")).Checked);
+                    Assert.True(((CheckBox)Champ(t_dlg, "m_checkNumeroPage")).Checked);
+                    ((RadioButton)Champ(t_dlg, "m_radioImpressionDonnees")).Checked = true;
+                    ((Button)Champ(t_dlg, "m_btnOK")).PerformClick();
+                    Assert.True(t_dlg.Parametres.ImpressionDonnees);
+                    Assert.False(t_dlg.Parametres.Paysage);
+                }
+            }
+            finally { Ferme(t_f); }
+        }
+
+        /// <summary>The program's settings (Properties.Settings.Default, internal).</summary>
+        private static object Reglages()
+        {
+            return typeof(POFenetrePrincipale).Assembly.GetType("Fensanix.Properties.Settings").GetProperty("Default").GetValue(null);
+        }
+
+        private static object Reglage(string _nom) { return Reglages().GetType().GetProperty(_nom).GetValue(Reglages()); }
+        private static void Regle(string _nom, object _valeur) { Reglages().GetType().GetProperty(_nom).SetValue(Reglages(), _valeur); }
+
+        [Fact]
+        public void Preferences_CheminsEtAppareilsADetecterDansLesReglages()
+        {
+            object t_regressi = Reglage("EXPORT_Regressi"), t_detection = Reglage("Detection_Materiel");
+            // A device plug-in beside the program (the dialog lists WODynamiqueCOM*.dll there).
+            string t_nom = "Essai" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string t_dll = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WODynamiqueCOM" + t_nom + ".dll");
+            System.CodeDom.Compiler.CompilerParameters t_options = new System.CodeDom.Compiler.CompilerParameters();
+            t_options.OutputAssembly = t_dll;
+            t_options.ReferencedAssemblies.Add(typeof(BraveRen.WOAppareil).Assembly.Location);
+            t_options.ReferencedAssemblies.Add("System.dll");
+            using (Microsoft.CSharp.CSharpCodeProvider t_compilateur = new Microsoft.CSharp.CSharpCodeProvider())
+                Assert.False(t_compilateur.CompileAssemblyFromSource(t_options, "namespace WODynamiqueCOM" + t_nom + " { public class WOCOM" + t_nom +
+                    " : BraveRen.WOAppareil { public WOCOM" + t_nom + "() : base(\"" + t_nom + "\", \"Atelier\", false) {} } }").Errors.HasErrors);
+            // Listing a plug-in makes it the device factory's current one: put the factory back after.
+            Type t_fabrique = typeof(POIHMBaseAppareil.POFabricationAppareilControl);
+            object t_connecte = t_fabrique.GetField("m_AppareilConnecte", Tous).GetValue(null), t_controle = t_fabrique.GetField("m_AppareilControl", Tous).GetValue(null);
+            try
+            {
+                using (PODlgPreference t_dlg = new PODlgPreference())
+                {
+                    t_dlg.Show();
+                    DataGridView t_grille = (DataGridView)Champ(t_dlg, "m_DataGrid");
+                    DataGridViewRow t_ligne = t_grille.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[2].Value == t_nom);
+                    Assert.Equal("Atelier", t_ligne.Cells[3].Value);
+                    Assert.Equal(true, t_ligne.Cells[0].Value);
+                    t_ligne.Cells[0].Value = false;
+                    ((TextBox)Champ(t_dlg, "m_EditRegressi")).Text = "/opt/regressi";
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                    Assert.Equal("/opt/regressi", Reglage("EXPORT_Regressi"));
+                    Assert.Contains(t_nom + "=False", ((string)Reglage("Detection_Materiel")).Split(';'));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(t_dll);
+                t_fabrique.GetField("m_AppareilConnecte", Tous).SetValue(null, t_connecte);
+                t_fabrique.GetField("m_AppareilControl", Tous).SetValue(null, t_controle);
+                Regle("EXPORT_Regressi", t_regressi);
+                Regle("Detection_Materiel", t_detection);
+                Appelle(Reglages(), "Save");
+            }
+        }
+
+        [Fact]
+        public void APropos_ModeLight_LaCleSaisieNEstPasAcceptee()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                Assert.False((bool)Champ(t_f, "m_LicencePresente"));
+                using (PODlgAPropos t_dlg = new PODlgAPropos((bool)Champ(t_f, "m_LicencePresente"), t_f.numeroVersion()))
+                {
+                    t_dlg.Show();
+                    Assert.Equal("Fensanix Light", ((Label)Champ(t_dlg, "m_LblNom")).Text);
+                }
+                using (PODlgEntreCleLicence t_dlg = new PODlgEntreCleLicence())
+                {
+                    t_dlg.Show();
+                    for (int i = 1; i <= 4; i++)
+                        ((TextBox)Champ(t_dlg, "TextBoxGrp" + i)).Text = "ABCD" + i;
+                    ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    Assert.Equal(20, t_dlg.Cle.Length);
+                    // What the licence handler then checks: the key typed is not valid.
+                    object t_cle = Activator.CreateInstance(typeof(POFenetrePrincipale).Assembly.GetType("Fensanix.POLicenceCode"), true);
+                    Appelle(t_cle, "SetUserKey", t_dlg.Cle);
+                    Assert.False((bool)Appelle(t_cle, "IsUserKeyValid", "<licence-passphrase>"));
+                }
+            }
+            finally { Ferme(t_f); }
         }
     }
 }

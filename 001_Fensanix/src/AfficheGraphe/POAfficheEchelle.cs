@@ -328,8 +328,9 @@ namespace Fensanix.AfficheGraphe
 				Brosse = new SolidBrush (m_ParametresDroite.Couleur);
 				Crayon = new Pen ( Brosse, 2);	   
 				Crayon2 = new Pen ( Brosse, 1.5f);					
-				// Only the X pixel is used here, so the Y value passed has no effect.
-				Point1 = m_EchelleDroite.ConvertToFenetre (m_ValeurAxeYDroite, 0);
+				// Only the X pixel is used here; the right scale's own minimum keeps a log right
+				// scale finite.
+				Point1 = m_EchelleDroite.ConvertToFenetre (m_ValeurAxeYDroite, m_EchelleDroite.GrandeurMin.Y);
 				_g.DrawLine (Crayon, new Point (Point1.X, Y), new Point (Point1.X , m_EchelleGauche.FenetreOrigine.Y));
 				_g.DrawLine (Crayon, new Point (Point1.X, Y), new Point (Point1.X - DemiLongueurTrait - 2, Y + DemiLongueurTrait + 2));
 				_g.DrawLine (Crayon, new Point (Point1.X, Y), new Point (Point1.X  + DemiLongueurTrait + 2, Y + DemiLongueurTrait + 2));
@@ -430,6 +431,13 @@ namespace Fensanix.AfficheGraphe
 				}
 			}
 
+			// A log ordinate has no zero: there the abscissa axis crosses at the lowest value, as
+			// the vertical axis does for a log abscissa below.
+			if ((m_EchelleGauche is POEchelleSemiLogOrdonnee || m_EchelleGauche is POEchelleLog) && m_ValeurAxeX <= 0)
+			{
+				m_ValeurAxeX = m_EchelleGauche.GrandeurMin.Y;
+			}
+
 			//Calcul Valeur Passage Axe Y
 			if (m_EchelleGauche is POEchelleSemiLogAbscisse || m_EchelleGauche is POEchelleLog)
 			{
@@ -491,7 +499,8 @@ namespace Fensanix.AfficheGraphe
 			m_RectFlecheAxeGauche= new Rectangle( PointZone.X -5, m_EchelleGauche.FenetreOrigine.Y - m_EchelleGauche.FenetreSize.Height , 10,20);
 
 			//Calcul Zone Axe Y Droite
-			PointZone = m_EchelleDroite.ConvertToFenetre (m_ValeurAxeYDroite, m_ValeurAxeX );
+			// Only X is read here; the right scale's own minimum keeps a log right scale finite.
+			PointZone = m_EchelleDroite.ConvertToFenetre (m_ValeurAxeYDroite, m_EchelleDroite.GrandeurMin.Y );
 			m_RectAxeYDroite = new Rectangle ( PointZone.X - TAILLE_DETECTION_AXES, m_EchelleDroite.FenetreOrigine.Y - m_EchelleGauche.FenetreSize.Height, 2 * TAILLE_DETECTION_AXES, m_EchelleDroite.FenetreSize.Height);
 
 			//Calcul Zone Extremité Axe Droite

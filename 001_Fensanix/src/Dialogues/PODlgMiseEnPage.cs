@@ -27,12 +27,13 @@ namespace Fensanix.Dialogues
 
             InitializeComponent();
             m_PrintDocument = _PrintDocument;
-            m_Parametres = new POImpressionParametres();
+            m_Parametres = _parametres;
 
             // The printer's paper sizes are copied once, so the list does not follow later changes
             // to the printer settings.
             m_PapersSize = new PaperSize[ m_PrintDocument.PrinterSettings.PaperSizes.Count ];
-            m_PrintDocument.PrinterSettings.PaperSizes.CopyTo( m_PapersSize, 0 );
+            // Through ICollection: Mono's PaperSizeCollection.CopyTo(PaperSize[], int) is not implemented.
+            ( ( System.Collections.ICollection )m_PrintDocument.PrinterSettings.PaperSizes ).CopyTo( m_PapersSize, 0 );
         }
 
         #endregion
