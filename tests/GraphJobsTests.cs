@@ -491,6 +491,7 @@ namespace Fensanix.Tests
             t_nouvelle.EstAGauche = _gauche;
             SetChamp(_g, t_nom, t_nouvelle);
             foreach (var c in Courbes(_g)) if (c.Echelle == t_ancienne) c.Echelle = t_nouvelle;
+            foreach (var d in (List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(_g, "m_Dessins")) if (d.Echelle == t_ancienne) d.Echelle = t_nouvelle;
             POAfficheEchelle t_axes = (POAfficheEchelle)Champ(_g, "m_AfficheEchelle");
             POAfficheGrille t_grille = (POAfficheGrille)Champ(_g, "m_Grille");
             if (_gauche) { t_axes.EchelleGauche = t_nouvelle; t_grille.EchelleGauche = t_nouvelle; t_axes.ParametresGauche.Logarithme = true; }
@@ -502,13 +503,15 @@ namespace Fensanix.Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void Axes_UneOrdonneeLogSurAbscisseClavierSeDessine(bool _gauche)
+        public void Axes_UneOrdonneeLogSurAbscisseClavierAvecModeleSeDessine(bool _gauche)
         {
             POSerie t_x, t_y;
             POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
             try
             {
                 POAfficheGraphe t_g = VueAcquisition(t_f).Graphe;
+                // With a model on the graph (its range bounds are placed on the scale too).
+                CreeModele(CibleOrdonnee(VueAcquisition(t_f)), DialogueModele(Document(t_f).Series, 1, "m"));
                 // A keyboard abscissa puts the abscissa axis "in divisions", at no value of its own.
                 Assert.Equal(POEchelleParametres.E_Emplacement.Divisions, ((POAfficheEchelle)Champ(t_g, "m_AfficheEchelle")).ParametresAbscisse.Emplacement);
                 EchelleLogOrdonnee(t_g, _gauche);

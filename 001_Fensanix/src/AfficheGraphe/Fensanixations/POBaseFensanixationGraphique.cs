@@ -447,10 +447,10 @@ namespace Fensanix.AfficheGraphe.Fensanixations
 		{
 			base.ChangeCoordonneesEcran();
 
-			// Only X is converted. The bounds are vertical lines, so the Y passed in has no effect
-			// on the result.
-			this.m_XDepartEcran = this.m_Echelle.ConvertToFenetre(new POPointDouble(m_XDepart ,0)).X;
-			this.m_XFinEcran	= this.m_Echelle.ConvertToFenetre(new POPointDouble(m_XFin ,0)).X;
+			// Only X is converted. The bounds are vertical lines; the scale's own minimum as Y keeps
+			// a log ordinate finite.
+			this.m_XDepartEcran = this.m_Echelle.ConvertToFenetre(new POPointDouble(m_XDepart ,m_Echelle.GrandeurMin.Y)).X;
+			this.m_XFinEcran	= this.m_Echelle.ConvertToFenetre(new POPointDouble(m_XFin ,m_Echelle.GrandeurMin.Y)).X;
 
 			m_Etiquette.ChangeCoordonneesEcran();
 			if (m_Courbe != null)
