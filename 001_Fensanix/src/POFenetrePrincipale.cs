@@ -938,7 +938,9 @@ namespace Fensanix
                 m_DlgImpression.AllowSelection = false;
                 m_DlgImpression.AllowSomePages = false;
                 
-                m_DlgImpression.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.CurrentPage;
+                // Mono's PrinterSettings refuses PrintRange.CurrentPage; the page handler prints the
+                // same pages whatever the range, so the dialog opens on all pages.
+                m_DlgImpression.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.AllPages;
                 if (m_DlgImpression.ShowDialog() == DialogResult.OK)
                 {
                     ConfigureImpression();
