@@ -159,6 +159,12 @@ namespace Fensanix.Tests
             public volatile POAppareilControl Panneau;
             public volatile WOAppareil Appareil;
             public volatile WOAppareil Deconnecte;
+            public volatile List<WODonneesImport> Donnees;
+            public volatile bool Effacees;
+            /// <summary>The answer to "Déconnexion de la station volontaire ?" is No.</summary>
+            public volatile bool ReconnexionVoulue;
+            public volatile bool ReconnexionDemandee;
+            public POAppareilParametres ParametresAppareil;
 
             public Banc(string _capsules, params string[] _signaux)
             {
@@ -175,6 +181,7 @@ namespace Fensanix.Tests
                 {
                     WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
                     WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
+                    WOGestionnaireAppareil.Instance.DemandeReconnexionAppareil += EventDemandeReconnexionAppareil;
                     Branche(_capsules, _signaux);
                     WOGestionnaireAppareil.Instance.Initialise(Bin(), c_Detection);
                     Attend(() => Capteur(0) != null, "station ou capsule non détectée");
@@ -191,6 +198,22 @@ namespace Fensanix.Tests
             {
                 Capsules(_capsules);
                 Simulateur = new SimulateurHelper("multimex", new[] { "--capsules", FichierCapsules }.Concat(_signaux).ToArray());
+            }
+
+            /// <summary>Unplugs the station and waits for the manager to lose it.</summary>
+            public void Debranche()
+            {
+                WOAppareil t_appareil = Appareil;
+                Simulateur.Dispose();
+                Attend(() => Deconnecte == t_appareil, "station débranchée non perdue");
+            }
+
+            /// <summary>Plugs the station in again and waits for its panel and capsule.</summary>
+            public void Rebranche(string _capsules, params string[] _signaux)
+            {
+                WOAppareil t_ancien = Appareil;
+                Branche(_capsules, _signaux);
+                Attend(() => Appareil != t_ancien && Capteur(0) != null, "station rebranchée non détectée");
             }
 
             /// <summary>Plugs/unplugs capsules on the running station ("0=80", or "" for none).</summary>
@@ -220,6 +243,9 @@ namespace Fensanix.Tests
                     Panneau.BringToFront();
                     Panneau.Show();
                 }, _e.m_Appareil);
+                // EventDonneesDisponibles/EventDonneesEffacees: the station's memory is offered
+                _e.m_Appareil.DonneesDisponibles += (s, a) => Donnees = a.Donnees;
+                _e.m_Appareil.DonneesEffacees += (s, a) => Effacees = true;
                 // EventRetireCapteur: the series of a removed sensor are locked
                 ((BraveRenStation)_e.m_Appareil).EventCapteurRetire += (s, a) =>
                 {
@@ -229,9 +255,24 @@ namespace Fensanix.Tests
                 Appareil = _e.m_Appareil;
             }
 
+            // As POFenetrePrincipale.EventAppareilDeconnecte: the device's parameters and pictures
+            // are kept for its reconnection, the panel empties, and "No" asks for reconnection.
             private void EventAppareilDeconnecte(object _sender, WOEventGestionnaireDetectionArgs _e)
             {
+                ParametresAppareil = new POAppareilParametres(POFabricationAppareilControl.AppareilConnecte);
+                ParametresAppareil.AppareilConnecte = POFabricationAppareilControl.AppareilControl.GetImageAppareil();
+                ParametresAppareil.AppareilDeconnecte = POFabricationAppareilControl.AppareilControl.GetImageAppareilAbsent();
+                if (ReconnexionVoulue)
+                {
+                    Panneau.AppareilDeconnecte();
+                    WOGestionnaireAppareil.Instance.ReconnexionAppareilDemande = true;
+                }
                 Deconnecte = _e.m_Appareil;
+            }
+
+            private void EventDemandeReconnexionAppareil(object _sender, EventArgs _e)
+            {
+                ReconnexionDemandee = true;
             }
 
             /// <summary>
@@ -304,6 +345,44 @@ namespace Fensanix.Tests
                 }
             }
 
+            /// <summary>A drop on a target: its handler, whose modal dialogs are answered.</summary>
+            public void Depose(Control _cible, string _glisse, params Action<Form>[] _reponses)
+            {
+                using (new Repondeur(_reponses))
+                    Appelle(_cible, "EventDragDrop", _cible, new DragEventArgs(new DataObject(DataFormats.Text, _glisse), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            }
+
+            /// <summary>The sensor of a slot dropped on the abscissa target, its mode chosen in PODlgChoixMode.</summary>
+            public POSerieEntreeCapteurAcquisitionManuelle AbscisseCapteur(int _connexion, Action<Form> _mode)
+            {
+                Depose((Control)Champ(Vue, "m_BtnAbscisse"), (string)Appelle(Capteur(_connexion), "GetNomEntreeDragDrop"), _mode);
+                return (POSerieEntreeCapteurAcquisitionManuelle)Document.Series.Single(s => s.AffectationAbscisse);
+            }
+
+            /// <summary>
+            /// The start button (EventBtnStartClick) for a point-by-point acquisition: its dialog
+            /// shown non-modally (its Load runs the acquisition), _saisie done in it, "Terminer"
+            /// clicked; once the acquisition has ended, the document takes the rows and ends it.
+            /// </summary>
+            public void AcquisitionManuelle(Action<PODlgAcquisitionManuelle> _saisie)
+            {
+                WOAcquisitionManuelle t_acquisition = (WOAcquisitionManuelle)Vue.PrepareAcquisition();
+                Assert.True(Document.CommenceAcquisition(t_acquisition, Vue.ObtientListeSeriesAcquisition()));
+                using (PODlgAcquisitionManuelle t_dlg = new PODlgAcquisitionManuelle(t_acquisition, Document.SeriesAcquisition))
+                {
+                    t_dlg.MetAJourAffichageAcquisition += Document.MetAJourVuesPourMesures;
+                    t_dlg.Show();
+                    _saisie(t_dlg);
+                    Button t_terminer = (Button)Champ(t_dlg, "m_BtnValiderQuitte");
+                    t_terminer.Focus();
+                    t_terminer.PerformClick();
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition point par point non arrêtée");
+                }
+                Document.InsereAcquisitionManuelle();
+                Document.FinAcquisition(t_acquisition);
+            }
+
             public readonly List<E_EtatAcquisition> Etats = new List<E_EtatAcquisition>();
 
             /// <summary>
@@ -355,12 +434,14 @@ namespace Fensanix.Tests
             /// </summary>
             public void Dispose()
             {
+                ReconnexionVoulue = false;
                 if (Simulateur != null)
                     Simulateur.Dispose();
                 for (Stopwatch t_chrono = Stopwatch.StartNew(); Appareil != null && Deconnecte != Appareil && t_chrono.ElapsedMilliseconds < c_Attente; Thread.Sleep(20))
                     Application.DoEvents();
                 WOGestionnaireAppareil.Instance.AppareilDetecte -= EventAppareilDetecte;
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
+                WOGestionnaireAppareil.Instance.DemandeReconnexionAppareil -= EventDemandeReconnexionAppareil;
                 WOGestionnaireAppareil.Instance.FinAcquisitionFond -= Vue.Graphe.EventFinAcquisitionFond;
                 Thread t_ferme = new Thread(WOGestionnaireAppareil.Instance.FermeGestionnaire);
                 t_ferme.Start();
@@ -578,6 +659,232 @@ namespace Fensanix.Tests
                 Attend(() => t_banc.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
                 // each pass started the series again: they hold the last pass, the ramp from its start
                 VerifieRampe(t_temps.Valeurs, t_tension.Valeurs, 200, 0.01, 1);
+            }
+        }
+
+        /// <summary>The grid rows of the point-by-point dialog once the row being acquired is recorded.</summary>
+        private static int Lignes(PODlgAcquisitionManuelle _dlg)
+        {
+            return ((DataGridView)Champ(_dlg, "m_GrilleDonnees")).RowCount;
+        }
+
+        [Fact]
+        public void LAcquisitionPointParPointAuClavierReleveLeCapteurEnAbscisseAChaqueValidation()
+        {
+            const double c_Lecture = -6 + 12 * 725 / 1024.0;
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=2.5"))
+            {
+                // The sensor on the abscissa, keyboard synchronisation (no automatic mode)
+                POSerieEntreeCapteurAcquisitionManuelle t_abscisse = t_banc.AbscisseCapteur(0, f =>
+                {
+                    ((CheckBox)Champ(f, "m_CheckAcquisitionAuto")).Checked = false;
+                    Clic(f, "m_BtnOK");
+                });
+                Assert.False(((POAcquisitionManuelleParametres)t_abscisse.Parametres).AcquisitionAutomatique);
+                Assert.Same(t_banc.Capteur(0).Capteur.Entrees[0], t_abscisse.Entree);
+                // a keyboard channel on the ordinate
+                t_banc.Depose(t_banc.CibleOrdonnee(), "Controle;Clavier", f =>
+                {
+                    ((TextBox)Champ(f, "m_TxtNomVoie")).Text = "m";
+                    ((TextBox)Champ(f, "m_TxtValeurMinimum")).Text = "0";
+                    ((TextBox)Champ(f, "m_TxtValeurMaximum")).Text = "10";
+                    Clic(f, "m_BtnOK");
+                });
+                POSerieVoieClavier t_clavier = t_banc.Document.Series.OfType<POSerieVoieClavier>().Single();
+
+                t_banc.AcquisitionManuelle(t_dlg =>
+                {
+                    DataGridView t_grille = (DataGridView)Champ(t_dlg, "m_GrilleDonnees");
+                    foreach (double t_masse in new[] { 1.5, 3 })
+                    {
+                        int t_lignes = Lignes(t_dlg);
+                        t_grille.CurrentCell = t_grille[1, t_lignes - 1];
+                        t_grille.BeginEdit(true);
+                        t_grille.EditingControl.Text = t_masse.ToString();
+                        Clic(t_dlg, "m_BtnValideMesure");
+                        Attend(() => Lignes(t_dlg) == t_lignes + 1, "ligne non enregistrée à la validation");
+                    }
+                });
+
+                Assert.Equal(new[] { 1.5, 3 }, t_clavier.Valeurs);
+                Assert.Equal(2, t_abscisse.Valeurs.Count);
+                Assert.All(t_abscisse.Valeurs, v => Assert.Equal(c_Lecture, v, 9));
+            }
+        }
+
+        [Fact]
+        public void LAcquisitionPointParPointAutomatiqueReleveAChaquePasDuCapteur()
+        {
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=rampe:-5:1"))
+            {
+                // The sensor on the abscissa, a point each time it has risen by 0.5 V
+                POSerieEntreeCapteurAcquisitionManuelle t_abscisse = t_banc.AbscisseCapteur(0, f =>
+                {
+                    ((CheckBox)Champ(f, "m_CheckAcquisitionAuto")).Checked = true;
+                    ((RadioButton)Champ(f, "m_RadioAutoPlusAbs")).Checked = true;
+                    ((TextBox)Champ(f, "m_TextValeur")).Text = (0.5).ToString();
+                    Clic(f, "m_BtnOK");
+                });
+                POAcquisitionManuelleParametres t_mode = (POAcquisitionManuelleParametres)t_abscisse.Parametres;
+                Assert.True(t_mode.AcquisitionAutomatique);
+                Assert.Equal(E_ModeAutomatique.AbsoluPlus, t_mode.ModeAutomatique);
+                Assert.Equal(0.5, t_mode.ValeurPas, 9);
+                POSerieVoieCalculee t_double = t_banc.SerieCalculee("D", "2*" + t_abscisse.Nom);
+
+                t_banc.AcquisitionManuelle(t_dlg => Attend(() => Lignes(t_dlg) >= 4, "pas de relevé automatique"));
+
+                int t_nombre = t_abscisse.Valeurs.Count;
+                Assert.InRange(t_nombre, 3, 20);
+                Assert.Equal(t_nombre, t_double.Valeurs.Count);
+                for (int t_i = 0; t_i < t_nombre; t_i++)
+                {
+                    if (t_i > 0)
+                        Assert.InRange(t_abscisse.Valeurs[t_i] - t_abscisse.Valeurs[t_i - 1], 0.5 - 12 / 1024.0, 0.5 + 0.2);
+                    Assert.Equal(2 * t_abscisse.Valeurs[t_i], t_double.Valeurs[t_i], 6);
+                }
+            }
+        }
+
+        [Fact]
+        public void LaMemoireDeLaStationSImporteDansLeDocument()
+        {
+            // 6 records of the Voltmètre 6V capsule: -5 V + 1 V/s, one a second
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=rampe:-5:1", "--memoire", "6:1"))
+            {
+                Attend(() => t_banc.Donnees != null, "mémoire de la station non proposée");
+
+                // Accepted (EventDonneesDisponibles): the import dialog, where a keyboard channel
+                // is added as the abscissa of the station's series, then Importer
+                using (new Repondeur(f =>
+                {
+                    Clic(f, "m_BtnAjoutClavier");
+                    Clic(f, "m_BtnImporter");
+                }, f =>
+                {
+                    ((TextBox)Champ(f, "m_TxtNomVoie")).Text = "n";
+                    ((TextBox)Champ(f, "m_TxtValeurMinimum")).Text = "0";
+                    ((TextBox)Champ(f, "m_TxtValeurMaximum")).Text = "10";
+                    Clic(f, "m_BtnOK");
+                }))
+                    t_banc.Document.ImporterDonnees(t_banc.Donnees);
+
+                POSerieEntreeCapteur t_tension = t_banc.Document.Series.OfType<POSerieEntreeCapteur>().Single();
+                POSerieVoieClavier t_n = t_banc.Document.Series.OfType<POSerieVoieClavier>().Single();
+                Assert.Equal("Voltmètre 6V", t_tension.ParametresEntree.CapteurParametres.NomCapteur);
+                Assert.Equal(6, t_tension.Valeurs.Count);
+                for (int t_i = 0; t_i < 6; t_i++)
+                    Assert.InRange(t_tension.Valeurs[t_i], -5 + t_i - 12 / 1023.0, -5 + t_i + 12 / 1023.0);
+                Assert.Same(t_n, t_tension.SerieAbscisse);
+                Assert.Equal(6, t_n.Valeurs.Count);
+                Assert.True(t_tension.Verrouillee);
+                Assert.Contains(((List<POBoutonSerie>)Champ(t_banc.Vue, "m_BtnOrdonnees")), b => b.Serie == t_tension);
+
+                // "Supprimer les données contenues dans la station ?" Yes
+                t_banc.Appareil.EffacerDonnees();
+                Assert.True(t_banc.Effacees);
+            }
+        }
+
+        [Fact]
+        public void LaStationDebrancheeSeReconnecteEtSesSeriesLaRetrouvent()
+        {
+            using (Banc t_banc = new Banc("0=80", "--signal", "0=2.5"))
+            {
+                t_banc.SerieTemps(10, 50, false);
+                POSerieEntreeCapteur t_tension = t_banc.SerieCapteur(0);
+                WOEntreeCapteur t_avant = t_tension.Entree;
+
+                // Unplugged, not on purpose: the series is locked, the panel emptied, and the
+                // reconnection is asked for
+                t_banc.ReconnexionVoulue = true;
+                t_banc.Debranche();
+                Attend(() => t_banc.ReconnexionDemandee, "reconnexion non demandée");
+                Assert.True(t_tension.Verrouillee);
+                Assert.Null(t_tension.Entree);
+                Assert.Null(t_banc.Capteur(0));
+                Assert.Equal("Multimex", t_banc.ParametresAppareil.NomAppareil);
+
+                // EventDemandeReconnexionAppareil: PODlgConnexionTP waits for the same station
+                // and capsule (shown non-modally)
+                POEntreeParametres[] t_entrees = t_banc.Document.Series.OfType<POSerieEntreeCapteur>().Select(e => e.ParametresEntree).ToArray();
+                using (PODlgConnexionTP t_dlg = new PODlgConnexionTP(t_banc.ParametresAppareil, t_entrees))
+                {
+                    t_dlg.ReconnexionAppareil = true;
+                    t_dlg.Show();
+                    Button t_valider = (Button)Champ(t_dlg, "m_ButtonValider");
+                    Assert.False(t_valider.Enabled);
+                    Assert.False(t_dlg.ConfigurationOK);
+
+                    t_banc.Rebranche("0=80", "--signal", "0=1");
+                    Attend(() => t_valider.Enabled, "reconnexion non validable");
+                    Assert.Equal("Vous pouvez continuer les acquisitions", ((Label)Champ(t_dlg, "m_LabelNotification")).Text);
+                    t_valider.PerformClick();
+                    Assert.Equal(DialogResult.OK, t_dlg.DialogResult);
+                    Assert.True(t_dlg.ConfigurationOK);
+                }
+                // the series takes the reconnected input; its padlock unlocks it
+                t_tension.Entree = t_entrees[0].Entree;
+                WOEntreeCapteur t_apres = t_banc.Capteur(0).Capteur.Entrees[0];
+                Assert.Same(t_apres, t_tension.Entree);
+                Assert.NotSame(t_avant, t_apres);
+                ((Button)Champ(((List<POBoutonSerie>)Champ(t_banc.Vue, "m_BtnOrdonnees")).Single(b => b.Serie == t_tension), "m_BtnCadenas")).PerformClick();
+                Assert.False(t_tension.Verrouillee);
+
+                // and is acquired from the reconnected station (1 V: count 597)
+                t_banc.DemarreAcquisition();
+                Attend(() => t_banc.Etat(E_EtatAcquisition.Finie), "acquisition non finie");
+                Assert.Equal(10, t_tension.Valeurs.Count);
+                Assert.All(t_tension.Valeurs, v => Assert.Equal(-6 + 12 * 597 / 1024.0, v, 9));
+            }
+        }
+
+        [Fact]
+        public void UnTPEnregistreAvecLaStationSeRelitAvecElleRebranchee()
+        {
+            string t_chemin = Path.Combine(Path.GetTempPath(), "DevicePanelJobs" + Guid.NewGuid().ToString("N") + ".mdp");
+            Type t_fichier = typeof(PODocument).Assembly.GetType("Fensanix.POFichier");
+            try
+            {
+                using (Banc t_banc = new Banc("0=80", "--signal", "0=2.5"))
+                {
+                    t_banc.SerieTemps(10, 50, false);
+                    t_banc.SerieCapteur(0);
+
+                    // Saved as EnregistreDonnees(true) saves a .mdp: the document, the window's
+                    // parameters and the connected device's parameters and pictures
+                    object t_tp = Activator.CreateInstance(t_fichier, Tous, null, new object[] { t_chemin }, null);
+                    t_fichier.GetProperty("Document").SetValue(t_tp, t_banc.Document, null);
+                    t_fichier.GetProperty("FenetreParametres").SetValue(t_tp, Activator.CreateInstance(typeof(PODocument).Assembly.GetType("Fensanix.POFenetrePrincipaleParametres"), true), null);
+                    POAppareilParametres t_appareil = new POAppareilParametres(POFabricationAppareilControl.AppareilConnecte);
+                    t_appareil.AppareilConnecte = POFabricationAppareilControl.AppareilControl.GetImageAppareil();
+                    t_appareil.AppareilDeconnecte = POFabricationAppareilControl.AppareilControl.GetImageAppareilAbsent();
+                    t_fichier.GetProperty("AppareilParametres").SetValue(t_tp, t_appareil, null);
+                    Assert.True((bool)Appelle(t_tp, "EnregistreFichierTP"));
+
+                    // The station unplugged and plugged in again, the TP is read back (LitFichierTP):
+                    // PODlgConnexionTP finds it and its capsule, and is validated
+                    t_banc.Debranche();
+                    t_banc.Rebranche("0=80", "--signal", "0=2.5");
+                    object t_lu = Activator.CreateInstance(t_fichier, Tous, null, new object[] { t_chemin }, null);
+                    Repondeur t_reponses;
+                    using (t_reponses = new Repondeur(f => Clic(f, "m_ButtonValider")))
+                        Assert.True((bool)Appelle(t_lu, "LitFichierTP"));
+                    Assert.Equal(new[] { "PODlgConnexionTP" }, t_reponses.Vus);
+
+                    PODocument t_document = (PODocument)t_fichier.GetProperty("Document").GetValue(t_lu, null);
+                    t_document.MetAJourApresLecture();
+                    Assert.Equal("Multimex", ((POAppareilParametres)t_fichier.GetProperty("AppareilParametres").GetValue(t_lu, null)).NomAppareil);
+                    POSerieEntreeCapteur t_tension = t_document.Series.OfType<POSerieEntreeCapteur>().Single();
+                    Assert.Same(t_banc.Capteur(0).Capteur.Entrees[0], t_tension.Entree);
+                    POSerieTemps t_temps = t_document.Series.OfType<POSerieTemps>().Single();
+                    Assert.Same(t_temps, t_tension.SerieAbscisse);
+                    Assert.Equal(10, ((POTempsParametres)t_temps.Parametres).NombreMesures);
+                    Assert.Equal(50000000, ((POTempsParametres)t_temps.Parametres).IntervalleAcquisition);
+                }
+            }
+            finally
+            {
+                File.Delete(t_chemin);
             }
         }
 

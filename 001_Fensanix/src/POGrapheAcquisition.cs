@@ -951,7 +951,8 @@ namespace Fensanix {
 
                     // Préparation de l'acquisition mesure
                     WOAcquisitionManuelle acquisition = new WOAcquisitionManuelle(synchro); ;
-                    acquisition.Entrees.Add(serieAbscisse.Entree);
+                    // Added with its device, which the acquisition validates and runs.
+                    acquisition.AjouteEntreeCapteur(serieAbscisse.Entree);
 
                     for(int i = 0; i < m_BtnOrdonnees.Count - 1; ++i) {
                         if(m_BtnOrdonnees[i].Serie.SerieAbscisse != serieAbscisse) continue;

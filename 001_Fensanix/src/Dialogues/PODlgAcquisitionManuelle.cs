@@ -266,11 +266,11 @@ namespace Fensanix.Dialogues
 		{
 			if(m_Acquisition.EtatAcquisition == E_EtatAcquisition.EnCours)
 			{
-				// Polls every 200 ms, sleeping 1 s between tries, until no display pass is in
-				// progress.
+				// Polls every 200 ms until no display pass is in progress. A display pass waits for
+				// this window's thread (InvokeIfNeeded), so its messages are handled between tries.
 				while(!m_FinAffichage.WaitOne(200, true))
 				{
-					System.Threading.Thread.Sleep(1000);
+					Application.DoEvents();
 				}
 				WOGestionnaireAppareil.Instance.ArreteAcquisition();
 			}
