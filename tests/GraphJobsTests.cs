@@ -699,7 +699,8 @@ namespace Fensanix.Tests
         [Fact]
         public void Preferences_CheminsEtAppareilsADetecterDansLesReglages()
         {
-            object t_regressi = Reglage("EXPORT_Regressi"), t_detection = Reglage("Detection_Materiel");
+            string[] t_noms = { "EXPORT_Regressi", "EXPORT_OpenOffice", "EXPORT_Excel", "Detection_Materiel" };
+            object[] t_avant = t_noms.Select(Reglage).ToArray();
             // A device plug-in beside the program (the dialog lists WODynamiqueCOM*.dll there).
             string t_nom = "Essai" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string t_dll = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WODynamiqueCOM" + t_nom + ".dll");
@@ -726,6 +727,9 @@ namespace Fensanix.Tests
                     ((TextBox)Champ(t_dlg, "m_EditRegressi")).Text = "/opt/regressi";
                     ((Button)Champ(t_dlg, "m_BtnOK")).PerformClick();
                     Assert.Equal("/opt/regressi", Reglage("EXPORT_Regressi"));
+                    // Saved: read back from the settings file.
+                    Appelle(Reglages(), "Reload");
+                    Assert.Equal("/opt/regressi", Reglage("EXPORT_Regressi"));
                     Assert.Contains(t_nom + "=False", ((string)Reglage("Detection_Materiel")).Split(';'));
                 }
             }
@@ -734,8 +738,8 @@ namespace Fensanix.Tests
                 System.IO.File.Delete(t_dll);
                 t_fabrique.GetField("m_AppareilConnecte", Tous).SetValue(null, t_connecte);
                 t_fabrique.GetField("m_AppareilControl", Tous).SetValue(null, t_controle);
-                Regle("EXPORT_Regressi", t_regressi);
-                Regle("Detection_Materiel", t_detection);
+                for (int i = 0; i < t_noms.Length; i++)
+                    Regle(t_noms[i], t_avant[i]);
                 Appelle(Reglages(), "Save");
             }
         }
