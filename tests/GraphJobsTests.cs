@@ -772,5 +772,39 @@ namespace Fensanix.Tests
             }
             finally { Ferme(t_f); }
         }
+
+        [Fact]
+        public void Titre_LeTexteEncadreSeDessineCommeAuDemarrageDuProgramme()
+        {
+            // Program.Main turns compatible text rendering off before any window is made.
+            Application.SetCompatibleTextRenderingDefault(false);
+            try
+            {
+                using (Form t_form = new Form())
+                {
+                    POTitreGraphique t_titre = new POTitreGraphique();
+                    t_titre.Parametres.Texte = "Chute libre";
+                    t_titre.Parametres.Bordure = true;
+                    t_titre.Parametres.CouleurTexte = System.Drawing.Color.Black;
+                    t_titre.Parametres.CouleurFond = System.Drawing.Color.White;
+                    t_titre.MetAJour();
+                    t_form.Controls.Add(t_titre);
+                    t_form.Show();
+                    Application.DoEvents();
+                    // Dark pixels inside the border, away from its one-pixel frame: the text.
+                    int t_sombres = 0;
+                    Label t_texte = (Label)Champ(t_titre, "m_Label");
+                    using (var t_image = new System.Drawing.Bitmap(t_texte.Width, t_texte.Height))
+                    {
+                        t_texte.DrawToBitmap(t_image, new System.Drawing.Rectangle(0, 0, t_texte.Width, t_texte.Height));
+                        for (int x = 3; x < t_image.Width - 3; x++)
+                            for (int y = 3; y < t_image.Height - 3; y++)
+                                if (t_image.GetPixel(x, y).GetBrightness() < 0.5f) t_sombres++;
+                    }
+                    Assert.True(t_sombres > 20, "texte du titre absent");
+                }
+            }
+            finally { Application.SetCompatibleTextRenderingDefault(true); }
+        }
     }
 }

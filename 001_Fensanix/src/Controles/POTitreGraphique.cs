@@ -57,6 +57,8 @@ namespace Fensanix.Controles
             : base()
         {
             InitializeComponent();
+            // Mono's text renderer draws no text in a bordered label, so the title is drawn with GDI+.
+            m_Label.UseCompatibleTextRendering = true;
         }
 
         #endregion
