@@ -629,7 +629,10 @@ namespace Fensanix.Tests
             }
         }
 
-        /// <summary>Prints through the window's own page handler into a preview, as Aperçu does; returns the page count.</summary>
+        /// <summary>
+        /// Prints through the window's own page handler into a preview, as Aperçu does; returns the
+        /// page count. Mono takes the page settings from CUPS, so a print queue must exist.
+        /// </summary>
         private static int Imprime(POFenetrePrincipale _f)
         {
             Appelle(_f, "ConfigureImpression");
