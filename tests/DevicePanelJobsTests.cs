@@ -872,6 +872,9 @@ namespace Fensanix.Tests
                     Assert.Equal(new[] { "PODlgConnexionTP" }, t_reponses.Vus);
 
                     PODocument t_document = (PODocument)t_fichier.GetProperty("Document").GetValue(t_lu, null);
+                    // Its acquisition graph follows the background readings; it is shown in no
+                    // window here, so it stops following them after the test.
+                    WOGestionnaireAppareil.Instance.FinAcquisitionFond -= ((POGrapheAcquisition)t_document.Vues[0]).Graphe.EventFinAcquisitionFond;
                     t_document.MetAJourApresLecture();
                     Assert.Equal("Multimex", ((POAppareilParametres)t_fichier.GetProperty("AppareilParametres").GetValue(t_lu, null)).NomAppareil);
                     POSerieEntreeCapteur t_tension = t_document.Series.OfType<POSerieEntreeCapteur>().Single();
