@@ -88,7 +88,7 @@ namespace Fensanix.Tests
         /// <summary>
         /// Answers the modal dialogs the program's own code opens: a WinForms timer ticks in their
         /// modal loop; each dialog gets the next answer (none left: cancelled), each message box
-        /// is answered with ReponseMessage. Past a minute every modal form is aborted.
+        /// is answered OK (its text kept). Past a minute every modal form is aborted.
         /// </summary>
         private sealed class Repondeur : IDisposable
         {
@@ -97,7 +97,6 @@ namespace Fensanix.Tests
             private readonly HashSet<Form> m_Vus = new HashSet<Form>();
             private readonly Stopwatch m_Chrono = Stopwatch.StartNew();
             public readonly List<string> Vus = new List<string>();
-            public DialogResult ReponseMessage = DialogResult.OK;
 
             public Repondeur(params Action<Form>[] _reponses)
             {
@@ -117,7 +116,7 @@ namespace Fensanix.Tests
                     {
                         Vus.Add((string)Champ(t_form, "msgbox_text"));
                         Button[] t_boutons = (Button[])Champ(t_form, "buttons");
-                        Button t_bouton = t_boutons.FirstOrDefault(b => b != null && b.DialogResult == ReponseMessage) ?? t_boutons.First(b => b != null);
+                        Button t_bouton = t_boutons.FirstOrDefault(b => b != null && b.DialogResult == DialogResult.OK) ?? t_boutons.First(b => b != null);
                         t_form.BeginInvoke((Action)t_bouton.PerformClick);
                         continue;
                     }
