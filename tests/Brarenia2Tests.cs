@@ -39,7 +39,7 @@ namespace Fensanix.Tests
                 {
                     WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
                     WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
-                    WOGestionnaireAppareil.Instance.Initialise(Bin(), c_Detection + (_modele == "mu" ? "BrareniaLab=False" : "MuBrarenia2=False"));
+                    WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_Detection + (_modele == "mu" ? "BrareniaLab=False" : "MuBrarenia2=False"));
                     Assert.True(Detecte.WaitOne(c_Attente), "station non détectée");
                     Assert.Equal(s_Noms[_modele], Appareil.NomAppareil);
                 }
@@ -73,23 +73,6 @@ namespace Fensanix.Tests
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
                 WOGestionnaireAppareil.Instance.FermeGestionnaire();
                 Simulateur.Dispose();
-            }
-        }
-
-        private static string Bin()
-        {
-            for (DirectoryInfo t_rep = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); t_rep != null; t_rep = t_rep.Parent)
-                if (File.Exists(Path.Combine(t_rep.FullName, "bin", "WODynamiqueCOMMuBrarenia2.dll")))
-                    return Path.Combine(t_rep.FullName, "bin");
-            throw new FileNotFoundException("bin/WODynamiqueCOMMuBrarenia2.dll");
-        }
-
-        private static void Attend(Func<bool> _condition, string _message)
-        {
-            for (int t_i = 0; !_condition(); t_i++)
-            {
-                Assert.True(t_i < c_Attente / 50, _message);
-                Thread.Sleep(50);
             }
         }
 
@@ -213,7 +196,7 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 WOEntreeCapteur[] t_entrees = _entrees.Select(t_station.Entree).ToArray();
                 Acquisition(t_entrees, _nombre, _intervalleNs, null, t_etats);
-                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
                 lock (t_etats)
                     Assert.Equal(new[] { E_EtatAcquisition.Validee, E_EtatAcquisition.EnCours, E_EtatAcquisition.Finie }, t_etats.ToArray());
                 for (int t_i = 0; t_i < t_entrees.Length; t_i++)
@@ -236,7 +219,7 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 // trigger on the second input of the list, at 1 V
                 Acquisition(new[] { t_entree0, t_entree1 }, 20, 10000000, new WOSynchronisationSeuil(t_entree1, _sens, 1.0), t_etats);
-                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
                 lock (t_etats)
                     Assert.Equal(E_EtatAcquisition.Finie, t_etats.Last());
                 double[] t_valeurs0 = t_entree0.Mesures.Valeurs.ToArray(), t_valeurs1 = t_entree1.Mesures.Valeurs.ToArray();
@@ -280,10 +263,10 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 WOEntreeCapteur t_entree = t_station.Entree(0);
                 Acquisition(new[] { t_entree }, 600, 50000000, null, t_etats);
-                Attend(() => t_entree.Mesures.Valeurs.Count >= 20, "aucune mesure reçue");
+                SimulateurHelper.Attend(() => t_entree.Mesures.Valeurs.Count >= 20, "aucune mesure reçue");
                 WOGestionnaireAppareil.Instance.ArreteAcquisition();
-                Attend(() => { lock (t_etats) return t_etats.Contains(E_EtatAcquisition.Interrompue); }, "acquisition non interrompue");
-                Attend(() => t_station.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
+                SimulateurHelper.Attend(() => { lock (t_etats) return t_etats.Contains(E_EtatAcquisition.Interrompue); }, "acquisition non interrompue");
+                SimulateurHelper.Attend(() => t_station.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
 
                 int t_nombre = t_entree.Mesures.Valeurs.Count;
                 Assert.InRange(t_nombre, 20, 599);
@@ -291,7 +274,7 @@ namespace Fensanix.Tests
                 Assert.False(WOGestionnaireAppareil.Instance.AcquisitionEnCours);
                 // the station is back in step: a new acquisition records the signal again
                 Acquisition(new[] { t_entree }, 10, 50000000, null, new List<E_EtatAcquisition>());
-                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie après l'arrêt");
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie après l'arrêt");
                 VerifieRampe(t_entree, 10, 0.05, -5, 0.2);
             }
         }

@@ -40,7 +40,7 @@ namespace Fensanix.Tests
                 {
                     WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
                     WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
-                    WOGestionnaireAppareil.Instance.Initialise(Bin(), c_Detection);
+                    WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_Detection);
                     Assert.True(Detecte.WaitOne(c_Attente), "station non détectée");
                     Assert.Equal(s_Noms[_modele], Appareil.NomAppareil);
                 }
@@ -74,23 +74,6 @@ namespace Fensanix.Tests
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
                 WOGestionnaireAppareil.Instance.FermeGestionnaire();
                 Simulateur.Dispose();
-            }
-        }
-
-        private static string Bin()
-        {
-            for (DirectoryInfo t_rep = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); t_rep != null; t_rep = t_rep.Parent)
-                if (File.Exists(Path.Combine(t_rep.FullName, "bin", "WODynamiqueCOMMuBrarenia.dll")))
-                    return Path.Combine(t_rep.FullName, "bin");
-            throw new FileNotFoundException("bin/WODynamiqueCOMMuBrarenia.dll");
-        }
-
-        private static void Attend(Func<bool> _condition, string _message)
-        {
-            for (int t_i = 0; !_condition(); t_i++)
-            {
-                Assert.True(t_i < c_Attente / 50, _message);
-                Thread.Sleep(50);
             }
         }
 
@@ -200,7 +183,7 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 WOEntreeCapteur[] t_entrees = _entrees.Select(t_station.Entree).ToArray();
                 Acquisition(t_entrees, _nombre, _intervalleNs, t_etats);
-                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
                 lock (t_etats)
                     Assert.Equal("Validee EnCours Finie", string.Join(" ", t_etats));
                 foreach (WOEntreeCapteur t_entree in t_entrees)
@@ -218,10 +201,10 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 WOEntreeCapteur t_entree = t_station.Entree(0);
                 Acquisition(new[] { t_entree }, 600, 50000000, t_etats);
-                Attend(() => t_entree.Mesures.Valeurs.Count >= 20, "aucune mesure reçue");
+                SimulateurHelper.Attend(() => t_entree.Mesures.Valeurs.Count >= 20, "aucune mesure reçue");
                 WOGestionnaireAppareil.Instance.ArreteAcquisition();
-                Attend(() => { lock (t_etats) return t_etats.Contains(E_EtatAcquisition.Interrompue); }, "acquisition non interrompue");
-                Attend(() => t_station.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
+                SimulateurHelper.Attend(() => { lock (t_etats) return t_etats.Contains(E_EtatAcquisition.Interrompue); }, "acquisition non interrompue");
+                SimulateurHelper.Attend(() => t_station.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
 
                 int t_nombre = t_entree.Mesures.Valeurs.Count;
                 Assert.InRange(t_nombre, 20, 599);
@@ -229,7 +212,7 @@ namespace Fensanix.Tests
                 Assert.False(WOGestionnaireAppareil.Instance.AcquisitionEnCours);
                 // the station is back in step: a new acquisition records the signal again
                 Acquisition(new[] { t_entree }, 10, 50000000, new List<E_EtatAcquisition>());
-                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie après l'arrêt");
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie après l'arrêt");
                 VerifieRampe(t_entree, 10, 0.05, -5, 0, 0.2);
             }
         }

@@ -77,14 +77,6 @@ namespace Fensanix.Tests
             }
         }
 
-        private static string Bin()
-        {
-            for (DirectoryInfo t_rep = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); t_rep != null; t_rep = t_rep.Parent)
-                if (File.Exists(Path.Combine(t_rep.FullName, "bin", "WODynamiqueCOMMultimex.dll")))
-                    return Path.Combine(t_rep.FullName, "bin");
-            throw new FileNotFoundException("bin/WODynamiqueCOMMultimex.dll");
-        }
-
         /// <summary>
         /// Answers the modal dialogs the program's own code opens: a WinForms timer ticks in their
         /// modal loop; each dialog gets the next answer (none left: cancelled), each message box
@@ -182,7 +174,7 @@ namespace Fensanix.Tests
                     WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
                     WOGestionnaireAppareil.Instance.DemandeReconnexionAppareil += EventDemandeReconnexionAppareil;
                     Branche(_capsules, _signaux);
-                    WOGestionnaireAppareil.Instance.Initialise(Bin(), c_Detection);
+                    WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_Detection);
                     Attend(() => Capteur(0) != null, "station ou capsule non détectée");
                 }
                 catch

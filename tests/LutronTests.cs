@@ -29,15 +29,7 @@ namespace Fensanix.Tests
             {
                 WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
-                WOGestionnaireAppareil.Instance.Initialise(RepertoireBin(), c_SansPlugin);
-            }
-
-            private static string RepertoireBin()
-            {
-                for (DirectoryInfo t_rep = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); t_rep != null; t_rep = t_rep.Parent)
-                    if (File.Exists(Path.Combine(t_rep.FullName, "bin", "WOLutron.dll")))
-                        return Path.Combine(t_rep.FullName, "bin");
-                throw new FileNotFoundException("bin/WOLutron.dll");
+                WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_SansPlugin);
             }
 
             private void EventAppareilDetecte(object _sender, WOEventGestionnaireDetectionArgs _args)

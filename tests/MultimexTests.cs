@@ -39,7 +39,7 @@ namespace Fensanix.Tests
                 {
                     WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
                     WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
-                    WOGestionnaireAppareil.Instance.Initialise(Bin(), c_Detection);
+                    WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_Detection);
                     Assert.True(Capsule.WaitOne(c_Attente), "capsule non détectée");
                 }
                 catch
@@ -70,23 +70,6 @@ namespace Fensanix.Tests
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
                 WOGestionnaireAppareil.Instance.FermeGestionnaire();
                 Simulateur.Dispose();
-            }
-        }
-
-        private static string Bin()
-        {
-            for (DirectoryInfo t_rep = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); t_rep != null; t_rep = t_rep.Parent)
-                if (File.Exists(Path.Combine(t_rep.FullName, "bin", "WODynamiqueCOMMultimex.dll")))
-                    return Path.Combine(t_rep.FullName, "bin");
-            throw new FileNotFoundException("bin/WODynamiqueCOMMultimex.dll");
-        }
-
-        private static void Attend(Func<bool> _condition, string _message)
-        {
-            for (int t_i = 0; !_condition(); t_i++)
-            {
-                Assert.True(t_i < c_Attente / 50, _message);
-                Thread.Sleep(50);
             }
         }
 
@@ -163,7 +146,7 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 WOEntreeCapteur t_entree = t_station.Capteur.Entrees[0];
                 Acquisition(t_entree, 30, 50000000, t_etats);
-                Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
                 lock (t_etats)
                     Assert.Equal(new[] { E_EtatAcquisition.Validee, E_EtatAcquisition.EnCours, E_EtatAcquisition.Finie }, t_etats.ToArray());
                 VerifieRampe(t_entree, 30);
@@ -178,10 +161,10 @@ namespace Fensanix.Tests
                 List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
                 WOEntreeCapteur t_entree = t_station.Capteur.Entrees[0];
                 WOAcquisitionTemporelle t_acquisition = Acquisition(t_entree, 600, 50000000, t_etats);
-                Attend(() => t_entree.Mesures.Valeurs.Count >= 20, "aucune mesure reçue");
+                SimulateurHelper.Attend(() => t_entree.Mesures.Valeurs.Count >= 20, "aucune mesure reçue");
                 WOGestionnaireAppareil.Instance.ArreteAcquisition();
-                Attend(() => { lock (t_etats) return t_etats.Contains(E_EtatAcquisition.Interrompue); }, "acquisition non interrompue");
-                Attend(() => t_entree.Capteur.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
+                SimulateurHelper.Attend(() => { lock (t_etats) return t_etats.Contains(E_EtatAcquisition.Interrompue); }, "acquisition non interrompue");
+                SimulateurHelper.Attend(() => t_entree.Capteur.Appareil.EtatAppareil == E_EtatAppareil.OK, "station non rendue");
 
                 int t_nombre = t_entree.Mesures.Valeurs.Count;
                 Assert.InRange(t_nombre, 20, 599);

@@ -77,6 +77,22 @@ namespace Fensanix.Tests
             throw new FileNotFoundException("stubs/simulateur/simulateur.py");
         }
 
+        /// <summary>The folder where every part is built, the device plug-ins among them (bin/ at the root).</summary>
+        public static string Bin()
+        {
+            return Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Dossier())), "bin");
+        }
+
+        /// <summary>Waits up to a minute for the condition; fails with the message after that.</summary>
+        public static void Attend(Func<bool> _condition, string _message)
+        {
+            for (int t_i = 0; !_condition(); t_i++)
+            {
+                Assert.True(t_i < 60000 / 50, _message);
+                Thread.Sleep(50);
+            }
+        }
+
         /// <summary>Unplugs the device: the simulator ends and its link disappears.</summary>
         public void Dispose()
         {
