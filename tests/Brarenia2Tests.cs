@@ -24,56 +24,10 @@ namespace Fensanix.Tests
         };
 
         /// <summary>A station plugged in (the simulator) and connected by the manager.</summary>
-        private sealed class Station : IDisposable
+        private sealed class Station : StationBrarenia
         {
-            public SimulateurHelper Simulateur;
-            public BraveRenStation Appareil;
-            public WOAppareil Deconnecte;
-            public ManualResetEvent Detecte = new ManualResetEvent(false);
-            public ManualResetEvent Perdu = new ManualResetEvent(false);
-
             public Station(string _modele, params string[] _arguments)
-            {
-                Simulateur = new SimulateurHelper("brarenia2", new[] { "--modele", _modele }.Concat(_arguments).ToArray());
-                try
-                {
-                    WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
-                    WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
-                    WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_Detection + (_modele == "mu" ? "BrareniaLab=False" : "MuBrarenia2=False"));
-                    Assert.True(Detecte.WaitOne(c_Attente), "station non détectée");
-                    Assert.Equal(s_Noms[_modele], Appareil.NomAppareil);
-                }
-                catch
-                {
-                    Dispose();
-                    throw;
-                }
-            }
-
-            private void EventAppareilDetecte(object _sender, WOEventGestionnaireDetectionArgs _e)
-            {
-                Appareil = (BraveRenStation)_e.m_Appareil;
-                Detecte.Set();
-            }
-
-            private void EventAppareilDeconnecte(object _sender, WOEventGestionnaireDetectionArgs _e)
-            {
-                Deconnecte = _e.m_Appareil;
-                Perdu.Set();
-            }
-
-            public WOEntreeCapteur Entree(int _numero)
-            {
-                return Appareil.Capteurs.Where(c => c != null).SelectMany(c => c.Entrees).Single(e => e.NumeroEntree == _numero);
-            }
-
-            public void Dispose()
-            {
-                WOGestionnaireAppareil.Instance.AppareilDetecte -= EventAppareilDetecte;
-                WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
-                WOGestionnaireAppareil.Instance.FermeGestionnaire();
-                Simulateur.Dispose();
-            }
+                : base("brarenia2", c_Detection + (_modele == "mu" ? "BrareniaLab=False" : "MuBrarenia2=False"), s_Noms[_modele], _modele, _arguments) { }
         }
 
         /// <summary>The value v as the station reads it: the nearest of the 4096 counts of the input's range.</summary>

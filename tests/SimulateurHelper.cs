@@ -5,9 +5,11 @@
 // (see the README), or Mono's SerialPort cannot open the pseudo-terminal.
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
+using BraveRen;
 using Xunit;
 
 namespace Fensanix.Tests
@@ -111,6 +113,61 @@ namespace Fensanix.Tests
             }
             m_Process.Dispose();
             m_Process = null;
+        }
+    }
+
+    /// <summary>A Brarenia station plugged in (the simulator of the family, as model modele) and
+    /// connected by the manager as the main window connects it; detection lists the plug-ins left
+    /// out, nom the plug-in expected to take the station.</summary>
+    public class StationBrarenia : IDisposable
+    {
+        public SimulateurHelper Simulateur;
+        public BraveRenStation Appareil;
+        public WOAppareil Deconnecte;
+        public ManualResetEvent Detecte = new ManualResetEvent(false);
+        public ManualResetEvent Perdu = new ManualResetEvent(false);
+
+        public StationBrarenia(string _famille, string _detection, string _nom, string _modele, string[] _arguments)
+        {
+            Simulateur = new SimulateurHelper(_famille, new[] { "--modele", _modele }.Concat(_arguments).ToArray());
+            try
+            {
+                WOGestionnaireAppareil.Instance.AppareilDetecte += EventAppareilDetecte;
+                WOGestionnaireAppareil.Instance.AppareilDeconnecte += EventAppareilDeconnecte;
+                WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), _detection);
+                Assert.True(Detecte.WaitOne(60000), "station non détectée");
+                Assert.Equal(_nom, Appareil.NomAppareil);
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        private void EventAppareilDetecte(object _sender, WOEventGestionnaireDetectionArgs _e)
+        {
+            Appareil = (BraveRenStation)_e.m_Appareil;
+            Detecte.Set();
+        }
+
+        private void EventAppareilDeconnecte(object _sender, WOEventGestionnaireDetectionArgs _e)
+        {
+            Deconnecte = _e.m_Appareil;
+            Perdu.Set();
+        }
+
+        public WOEntreeCapteur Entree(int _numero)
+        {
+            return Appareil.Capteurs.Where(c => c != null).SelectMany(c => c.Entrees).Single(e => e.NumeroEntree == _numero);
+        }
+
+        public void Dispose()
+        {
+            WOGestionnaireAppareil.Instance.AppareilDetecte -= EventAppareilDetecte;
+            WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
+            WOGestionnaireAppareil.Instance.FermeGestionnaire();
+            Simulateur.Dispose();
         }
     }
 }
