@@ -36,7 +36,7 @@ namespace Fensanix.Tests
         /// loop: each dialog gets the next answer queued for its class (none left: it is
         /// cancelled), every message box is answered with ReponseMessage and its text kept.
         /// </summary>
-        private sealed class Repondeur : IDisposable
+        internal sealed class Repondeur : IDisposable
         {
             private readonly Timer m_Timer = new Timer();
             private readonly Dictionary<string, Queue<Action<Form>>> m_Reponses = new Dictionary<string, Queue<Action<Form>>>();

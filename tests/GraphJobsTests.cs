@@ -558,6 +558,14 @@ namespace Fensanix.Tests
                 // The distance was dragged from (2;4) to (3;6): its ends are that far apart.
                 Assert.Equal(1, Math.Abs(Points(t_dessins.Last())[1].X - Points(t_dessins.Last())[0].X), 1);
                 Assert.Equal(2, Math.Abs(Points(t_dessins.Last())[1].Y - Points(t_dessins.Last())[0].Y), 1);
+                // Copy: the graph goes to the clipboard as a picture, then a message box tells so.
+                Clipboard.Clear();
+                using (var t_repondeur = new DataJobsTests.Repondeur())
+                {
+                    Appelle(t_vue, "EventOutilCopier", t_vue, EventArgs.Empty);
+                    Assert.Equal(new[] { "Graphe copié dans le presse-papiers." }, t_repondeur.Messages);
+                }
+                Assert.True(Clipboard.ContainsImage());
                 // Properties dialog of a label, as its double click opens it.
                 using (var t_dlg = new Fensanix.AfficheGraphe.OutilsGraphe.PODlgProprietes())
                 {
