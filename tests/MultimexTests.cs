@@ -179,7 +179,7 @@ namespace Fensanix.Tests
         [Fact]
         public void MemoireDeLaStationImporteeEtEffacee()
         {
-            // 6 records of the Température 100°C capsule: 280 K + 5 K/s, one a second
+            // 6 records of the Température 100°C capsule: 280 K + 5 K/s, one a second, kept in °C
             using (Station t_station = new Station("--capsule", "0=179", "--signal", "0=rampe:280:5", "--memoire", "6:1"))
             {
                 Assert.True(t_station.Memoire.WaitOne(c_Attente), "DonneesDisponibles non déclenché");
@@ -190,7 +190,7 @@ namespace Fensanix.Tests
                     Assert.Equal("Température 100°C", t_serie.Entree.Capteur.NomCapteur);
                     Assert.Equal(6, t_serie.Valeurs.Count);
                     for (int t_i = 0; t_i < 6; t_i++)
-                        Assert.InRange(t_serie.Valeurs[t_i], 280 + 5 * t_i - 0.1, 280 + 5 * t_i + 0.1);
+                        Assert.InRange(t_serie.Valeurs[t_i], 7 + 5 * t_i - 0.1, 7 + 5 * t_i + 0.1);
                 }
 
                 t_station.Appareil.EffacerDonnees();

@@ -5,13 +5,21 @@ simulateur.py as 012_WODynamiqueCOMMultimex and 009_WOCommandeMultimex speak to 
 asks for the identification line. Analog words are the 10-bit count << 6, little-endian; counters
 (frequency, edges) are plain LE16 counts. Options:
   --ident TEXT         identification line (default MULTIMEX-2.05)
-  --memoire K[:DT]     K records in the station's memory (ZMEMO), the signal of input 0 every DT s
+  --memoire K[:DT]     K records in the station's memory (ZMEMO), the signal of input 0 every DT s,
+                       kept in the unit the capsule shows (°C, mA, hPa...)
 """
 import struct
 
 from simulateur import code_brut, plages, valeur
 
 BAUD = 9600
+
+# The memory keeps input 0 in the unit its capsule shows (the program takes the records as shown
+# values): the SI value times the unit and prefix factor, less 273 in degrees Celsius; key (code, p).
+AFFICHAGE = {(35, 0): 7.5006376e-4, (42, 0): 1e3, (48, 0): 1e-2, (59, 0): 1e3, (96, 0): 1e3,
+             (111, 0): 1e3, (121, 0): 1e3, (121, 1): 57.29577951, (134, 0): 1e3, (141, 0): 1e3,
+             (141, 1): 1e-3, (163, 1): 1e3, (206, 0): 1e-2, (213, 0): 1e-2, (239, 0): 1e3}
+CELSIUS = {(54, 1), (130, 1), (163, 0), (169, 0), (179, 0)}
 
 
 def options(p):
@@ -166,9 +174,11 @@ class Appareil:
     def zmemo(self):
         """[count LE16] then 13-byte records: range, code, input, max and min as integer part and
         fractional digits (LE16 each, negatives in two's complement), then count/1023 << 6."""
-        vb, vh = self.plages[0]
+        cle = (self.code, self.p)
+        affiche = lambda v: round((v - 273 * (cle in CELSIUS)) * AFFICHAGE.get(cle, 1), 6)
+        vb, vh = (affiche(b) for b in self.plages[0])
         sortie = bytearray(struct.pack('<H', len(self.memoire)))
-        for v in self.memoire:
+        for v in map(affiche, self.memoire):
             sortie += bytes([self.p, self.code, 0])
             for borne in (vh, vb):
                 ent = int(borne)
