@@ -87,22 +87,7 @@ namespace Fensanix.Tests
                 Assert.Equal(Lu(t_volt, 2.5), t_volt.Lecture, 9);
                 Assert.Equal(Lu(t_autre, _valeurAutre), t_autre.Lecture, 9);
 
-                List<double> t_fond = new List<double>();
-                ManualResetEvent t_fin = new ManualResetEvent(false);
-                EventHandler t_finFond = (s, e) => { lock (t_fond) if (t_fond.Count > 0) t_fin.Set(); };
-                WOGestionnaireAppareil.Instance.FinAcquisitionFond += t_finFond;
-                try
-                {
-                    t_autre.AfficheFond = e => { lock (t_fond) t_fond.Add(e.Lecture); };
-                    Assert.True(t_fin.WaitOne(c_Attente), "pas de FinAcquisitionFond après une lecture de fond");
-                }
-                finally
-                {
-                    WOGestionnaireAppareil.Instance.FinAcquisitionFond -= t_finFond;
-                    t_autre.AfficheFond = null;
-                }
-                lock (t_fond)
-                    Assert.All(t_fond, v => Assert.Equal(Lu(t_autre, _valeurAutre), v, 9));
+                Assert.All(SimulateurHelper.LecturesDeFond(t_autre), v => Assert.Equal(Lu(t_autre, _valeurAutre), v, 9));
             }
         }
 

@@ -66,22 +66,7 @@ namespace Fensanix.Tests
                 Assert.Equal(-6 + 12 * 725 / 1024.0, t_volt.Lecture, 6);
                 Assert.Equal(-2 + 4 * 896 / 1024.0, t_force.Lecture, 6);
 
-                List<double> t_fond = new List<double>();
-                ManualResetEvent t_fin = new ManualResetEvent(false);
-                EventHandler t_finFond = (s, e) => { lock (t_fond) if (t_fond.Count > 0) t_fin.Set(); };
-                WOGestionnaireAppareil.Instance.FinAcquisitionFond += t_finFond;
-                try
-                {
-                    t_volt.AfficheFond = e => { lock (t_fond) t_fond.Add(e.Lecture); };
-                    Assert.True(t_fin.WaitOne(c_Attente), "pas de FinAcquisitionFond après une lecture de fond");
-                }
-                finally
-                {
-                    WOGestionnaireAppareil.Instance.FinAcquisitionFond -= t_finFond;
-                    t_volt.AfficheFond = null;
-                }
-                lock (t_fond)
-                    Assert.All(t_fond, v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
+                Assert.All(SimulateurHelper.LecturesDeFond(t_volt), v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
             }
         }
 

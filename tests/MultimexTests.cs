@@ -96,22 +96,7 @@ namespace Fensanix.Tests
                 t_station.Appareil.ReleveMesureEntree(t_entree);
                 Assert.Equal(-6 + 12 * 725 / 1024.0, t_entree.Lecture, 6);
 
-                List<double> t_fond = new List<double>();
-                ManualResetEvent t_fin = new ManualResetEvent(false);
-                EventHandler t_finFond = (s, e) => { lock (t_fond) if (t_fond.Count > 0) t_fin.Set(); };
-                WOGestionnaireAppareil.Instance.FinAcquisitionFond += t_finFond;
-                try
-                {
-                    t_entree.AfficheFond = e => { lock (t_fond) t_fond.Add(e.Lecture); };
-                    Assert.True(t_fin.WaitOne(c_Attente), "pas de FinAcquisitionFond après une lecture de fond");
-                }
-                finally
-                {
-                    WOGestionnaireAppareil.Instance.FinAcquisitionFond -= t_finFond;
-                    t_entree.AfficheFond = null;
-                }
-                lock (t_fond)
-                    Assert.All(t_fond, v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
+                Assert.All(SimulateurHelper.LecturesDeFond(t_entree), v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
             }
         }
 

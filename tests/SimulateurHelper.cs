@@ -4,6 +4,7 @@
 // unplugged) and cleans up. The test process must have stubs/simulateur/ioctl_pty.so in LD_PRELOAD
 // (see the README), or Mono's SerialPort cannot open the pseudo-terminal.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.IO;
@@ -93,6 +94,28 @@ namespace Fensanix.Tests
                 Assert.True(t_i < 60000 / 50, _message);
                 Thread.Sleep(50);
             }
+        }
+
+        /// <summary>The background readings of the input, as the device panel shows them: collected
+        /// until the manager ends a background pass that gave at least one (fails after a minute).</summary>
+        public static List<double> LecturesDeFond(WOEntreeCapteur _entree)
+        {
+            List<double> t_fond = new List<double>();
+            ManualResetEvent t_fin = new ManualResetEvent(false);
+            EventHandler t_finFond = (s, e) => { lock (t_fond) if (t_fond.Count > 0) t_fin.Set(); };
+            WOGestionnaireAppareil.Instance.FinAcquisitionFond += t_finFond;
+            try
+            {
+                _entree.AfficheFond = e => { lock (t_fond) t_fond.Add(e.Lecture); };
+                Assert.True(t_fin.WaitOne(60000), "pas de FinAcquisitionFond après une lecture de fond");
+            }
+            finally
+            {
+                WOGestionnaireAppareil.Instance.FinAcquisitionFond -= t_finFond;
+                _entree.AfficheFond = null;
+            }
+            lock (t_fond)
+                return new List<double>(t_fond);
         }
 
         /// <summary>Unplugs the device: the simulator ends and its link disappears.</summary>
