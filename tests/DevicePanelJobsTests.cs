@@ -337,10 +337,14 @@ namespace Fensanix.Tests
             }
 
             /// <summary>A drop on a target: its handler, whose modal dialogs are answered.</summary>
-            public void Depose(Control _cible, string _glisse, params Action<Form>[] _reponses)
+            /// <returns>The dialogs and messages seen.</returns>
+            public List<string> Depose(Control _cible, string _glisse, params Action<Form>[] _reponses)
             {
-                using (new Repondeur(_reponses))
+                using (Repondeur t_repondeur = new Repondeur(_reponses))
+                {
                     Appelle(_cible, "EventDragDrop", _cible, new DragEventArgs(new DataObject(DataFormats.Text, _glisse), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                    return t_repondeur.Vus;
+                }
             }
 
             /// <summary>The sensor of a slot dropped on the abscissa target, its mode chosen in PODlgChoixMode.</summary>
@@ -706,16 +710,25 @@ namespace Fensanix.Tests
         [Fact]
         public void LAcquisitionPointParPointAutomatiqueReleveAChaquePasDuCapteur()
         {
-            using (Banc t_banc = new Banc("0=80", "--signal", "0=rampe:-5:1"))
+            using (Banc t_banc = new Banc("0=179", "--signal", "0=rampe:290:1"))
             {
-                // The sensor on the abscissa, a point each time it has risen by 0.5 V
-                POSerieEntreeCapteurAcquisitionManuelle t_abscisse = t_banc.AbscisseCapteur(0, f =>
+                // The thermometer on the abscissa, a point each time it has risen by 0.5 °C; the
+                // step is a difference: 1 K shows as 1 °C, and the limit, half of 0-100 °C, as 50 °C
+                string t_pasParDefaut = null;
+                List<string> t_vus = t_banc.Depose((Control)Champ(t_banc.Vue, "m_BtnAbscisse"), (string)Appelle(t_banc.Capteur(0), "GetNomEntreeDragDrop"), f =>
                 {
+                    TextBox t_pas = (TextBox)Champ(f, "m_TextValeur");
+                    t_pasParDefaut = t_pas.Text;
                     ((CheckBox)Champ(f, "m_CheckAcquisitionAuto")).Checked = true;
                     ((RadioButton)Champ(f, "m_RadioAutoPlusAbs")).Checked = true;
-                    ((TextBox)Champ(f, "m_TextValeur")).Text = (0.5).ToString();
+                    t_pas.Text = "60";
+                    Clic(f, "m_BtnOK");
+                    t_pas.Text = (0.5).ToString();
                     Clic(f, "m_BtnOK");
                 });
+                Assert.Equal("1", t_pasParDefaut);
+                Assert.Contains("La valeur ne peut être supérieure à 50,00°C", t_vus);
+                POSerieEntreeCapteurAcquisitionManuelle t_abscisse = (POSerieEntreeCapteurAcquisitionManuelle)t_banc.Document.Series.Single(s => s.AffectationAbscisse);
                 POAcquisitionManuelleParametres t_mode = (POAcquisitionManuelleParametres)t_abscisse.Parametres;
                 Assert.True(t_mode.AcquisitionAutomatique);
                 Assert.Equal(E_ModeAutomatique.AbsoluPlus, t_mode.ModeAutomatique);
@@ -730,7 +743,7 @@ namespace Fensanix.Tests
                 for (int t_i = 0; t_i < t_nombre; t_i++)
                 {
                     if (t_i > 0)
-                        Assert.InRange(t_abscisse.Valeurs[t_i] - t_abscisse.Valeurs[t_i - 1], 0.5 - 12 / 1024.0, 0.5 + 0.2);
+                        Assert.InRange(t_abscisse.Valeurs[t_i] - t_abscisse.Valeurs[t_i - 1], 0.5 - 100 / 1024.0, 0.5 + 0.2);
                     Assert.Equal(2 * t_abscisse.Valeurs[t_i], t_double.Valeurs[t_i], 6);
                 }
             }

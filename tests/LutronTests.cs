@@ -90,14 +90,15 @@ namespace Fensanix.Tests
 
         // Each meter, chosen by its combo text, is found on the simulator's port and connected with the
         // sensors its frames name; what the window shows follows the meter's display (a ramp on the
-        // upper display, a constant temperature on the lower one where there is one).
+        // upper display, a constant temperature on the lower one where there is one), in its unit.
         [Theory]
-        [InlineData("LUTRON PH-207", "--modele ph207 --mesure pH", 4.0, 0.1, 0.01, "PH")]
-        [InlineData("LUTRON PH-207", "--modele ph207 --mesure mV", 100.0, 20.0, 1.0, "Voltmètre")]
-        [InlineData("LUTRON YK-2001PH", "--modele yk2001 --mesure mS", 2.0, 0.1, 0.01, "Conductimètre")]
-        [InlineData("LUTRON DO-5519", "--modele do5519 --oxygene dissous", 6.0, 0.1, 0.1, "Oxymetre,Temperature")]
+        [InlineData("LUTRON PH-207", "--modele ph207 --mesure pH", 4.0, 0.1, 0.01, "PH", "")]
+        [InlineData("LUTRON PH-207", "--modele ph207 --mesure mV", 100.0, 20.0, 1.0, "Voltmètre", "mV")]
+        [InlineData("LUTRON YK-2001PH", "--modele yk2001 --mesure mS", 2.0, 0.1, 0.01, "Conductimètre", "mS")]
+        [InlineData("LUTRON DO-5519", "--modele do5519 --oxygene dissous", 6.0, 0.1, 0.1, "Oxymetre,Temperature", "mg/L")]
+        [InlineData("LUTRON DO-5519", "--modele do5519 --oxygene air", 20.0, 0.1, 0.1, "Oxymetre,Temperature", "%")]
         public void Metre_ChoisiParSonNom_EstConnecteEtSuitLeFlux(string _nom, string _options,
-            double _depart, double _pente, double _resolution, string _capteurs)
+            double _depart, double _pente, double _resolution, string _capteurs, string _unite)
         {
             int t_debut = Environment.TickCount;
             string t_rampe = FormattableString.Invariant($"0=rampe:{_depart}:{_pente}");
@@ -113,6 +114,7 @@ namespace Fensanix.Tests
                 string[] t_noms = _capteurs.Split(',');
                 BraveRenCapteurStation[] t_capteurs = Capteurs(t_appareil, t_noms.Length);
                 Assert.Equal(t_noms, t_capteurs.Select(c => c.NomCapteur).ToArray());
+                Assert.Equal(_unite, t_capteurs[0].Entrees[0].Grandeur.SymboleUnite);
 
                 Assert.True(Attend(() => Affiche(t_capteurs[0]) >= _depart, 5000), "pas de lecture");
                 double t_lecture1 = Affiche(t_capteurs[0]);

@@ -17,10 +17,10 @@ namespace WOLutron
 		/// </summary>
 		public WOLutronOxymetre(BraveRenStation _station): 
 			base(_station, 0x00, "Oxymetre", "Lutron",1) {
-			// The default is a concentration on 0 to 100.
+			// The default is a concentration on 0 to 100, in mg/L as in the dissolved mode.
 			m_Entrees[0] = new WOEntreeCapteur(this, WOEntreeCapteur.E_TypeEntree.Analogique, 0, 0, 100);
 			m_Entrees[0].Grandeur = new WOGConcentration();
-			m_Entrees[0].Grandeur.Prefixe = "Aucun";
+			m_Entrees[0].Grandeur.Prefixe = "m";
 			m_Entrees[0].Grandeur.Precision = 1;
 			// Les attributs généraux du capteur
 			m_TypeCapteur = E_TypeCapteur.Chimique;

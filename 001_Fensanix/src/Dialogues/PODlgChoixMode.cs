@@ -70,7 +70,7 @@ namespace Fensanix.Dialogues
             }
             else
             {
-                m_TextValeur.Text = m_Parametres.Grandeur.RetourneValeur(m_Parametres.ValeurPas).ToString();
+                m_TextValeur.Text = m_Parametres.Grandeur.RetourneDifferentiel(m_Parametres.ValeurPas).ToString();
             }
 
             // Assigning Checked raises CheckedChanged only when the value changes. When it stays
@@ -229,7 +229,7 @@ namespace Fensanix.Dialogues
                         valeur = m_Parametres.Grandeur.RetourneDifferentielFondamental(Math.Abs(valeur));
                         if (valeur > l_Max)
                         {
-                            System.Windows.Forms.MessageBox.Show("La valeur ne peut être supérieure à " + m_Parametres.Grandeur.RetourneValeurUniteString(l_Max), "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            System.Windows.Forms.MessageBox.Show("La valeur ne peut être supérieure à " + m_Parametres.Grandeur.RetourneDifferentiel(l_Max).ToString("F" + m_Parametres.Grandeur.Precision) + m_Parametres.Grandeur.SymboleUnite, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             m_TextValeur.SelectAll();
                             DialogResult = DialogResult.None;
                             return;
