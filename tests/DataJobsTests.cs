@@ -80,7 +80,8 @@ namespace Fensanix.Tests
                         {
                             Messages.Add((string)Champ(t_form, "msgbox_text"));
                             Button[] t_boutons = (Button[])Champ(t_form, "buttons");
-                            Button t_bouton = t_boutons.FirstOrDefault(b => b != null && b.DialogResult == ReponseMessage)
+                            // Mono's message box buttons are told by their text ("Yes", "No"...): their DialogResult is not their answer
+                            Button t_bouton = t_boutons.FirstOrDefault(b => b != null && b.Text == ReponseMessage.ToString())
                                 ?? t_boutons.First(b => b != null);
                             t_form.BeginInvoke((Action)t_bouton.PerformClick);
                         }

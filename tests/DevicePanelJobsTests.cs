@@ -911,5 +911,83 @@ namespace Fensanix.Tests
                 Assert.NotNull(((PictureBox)Champ(t_boite, "m_PBImageZenlavex")).Image);
             }
         }
+
+        /// <summary>
+        /// The program's own window, its device handlers joined to the manager as its Load joins
+        /// them with a key: Matériel › sensor opens its submenu (Vu-mètre) in front of the window;
+        /// unplugging the station with a vu-meter open asks whether it was wanted: No offers the
+        /// reconnection once the station is back, Yes locks the series of its sensors.
+        /// </summary>
+        [Fact]
+        public void LaFenetrePrincipale_MenuMaterielEtDebranchementAvecUnVuMetreOuvert()
+        {
+            POFenetrePrincipale t_fenetre = new POFenetrePrincipale();
+            DataJobsTests.Repondeur t_reponses = new DataJobsTests.Repondeur();
+            SimulateurHelper t_simulateur = new SimulateurHelper("multimex", "--capsule", "0=179");
+            string[] t_evenements = { "AppareilDetecte", "AppareilDeconnecte", "DemandeReconnexionAppareil" };
+            try
+            {
+                t_fenetre.Show();
+                Application.DoEvents();
+                foreach (string t_nom in t_evenements)
+                {
+                    EventInfo t_evenement = typeof(WOGestionnaireAppareil).GetEvent(t_nom);
+                    t_evenement.AddEventHandler(WOGestionnaireAppareil.Instance, Delegate.CreateDelegate(t_evenement.EventHandlerType, t_fenetre, "Event" + t_nom));
+                }
+                WOGestionnaireAppareil.Instance.Initialise(SimulateurHelper.Bin(), c_Detection);
+                ToolStripMenuItem t_materiel = (ToolStripMenuItem)Champ(t_fenetre, "m_TSMMaterielItem");
+                Attend(() => t_materiel.Enabled && t_materiel.DropDownItems.Count == 1, "capteur absent du menu Matériel");
+
+                ToolStripMenuItem t_capteur = (ToolStripMenuItem)t_materiel.DropDownItems[0];
+                t_materiel.ShowDropDown();
+                t_capteur.ShowDropDown();
+                Application.DoEvents();
+                Assert.False(t_capteur.DropDown.InvokeRequired);
+                Assert.True(t_capteur.DropDown.Visible);
+                t_capteur.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Vu-mètre").PerformClick();
+                Attend(() => Application.OpenForms.OfType<RALBEREN.WOVueMetreView>().Any(), "vu-mètre non ouvert");
+
+                Control t_capteurControl = (Control)((POElementControl[])Champ(POFabricationAppareilControl.AppareilControl, "m_ElementControls"))[0];
+                POBtnAffectationOrdonnee t_cible = ((List<POBoutonSerie>)Champ(Champ(t_fenetre, "m_VueAcquisition"), "m_BtnOrdonnees")).OfType<POBtnAffectationOrdonnee>().Single();
+                t_cible.EventDragDrop(t_cible, new DragEventArgs(new DataObject(DataFormats.Text, (string)Appelle(t_capteurControl, "GetNomEntreeDragDrop")), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                POSerieEntreeCapteur t_serie = ((PODocument)Champ(t_fenetre, "m_Document")).Series.OfType<POSerieEntreeCapteur>().Single();
+
+                t_reponses.ReponseMessage = DialogResult.Yes;
+                t_simulateur.Dispose();
+                Attend(() => t_reponses.Messages.Contains("Déconnexion de la station volontaire ?"), "déconnexion non signalée");
+                Attend(() => t_serie.Verrouillee, "série du capteur non verrouillée");
+                Assert.False(t_materiel.Enabled);
+
+                t_simulateur = new SimulateurHelper("multimex", "--capsule", "0=179");
+                Attend(() => t_materiel.Enabled && t_materiel.DropDownItems.Count == 1, "station rebranchée absente du menu Matériel");
+                t_reponses.Messages.Clear();
+                t_reponses.ReponseMessage = DialogResult.No;
+                t_simulateur.Dispose();
+                Attend(() => t_reponses.Messages.Contains("Déconnexion de la station volontaire ?"), "seconde déconnexion non signalée");
+                Attend(() => t_reponses.Dialogues.Contains("PODlgConnexionTP"), "reconnexion non proposée");
+                Assert.True(t_fenetre.Visible);
+            }
+            finally
+            {
+                t_simulateur.Dispose();
+                foreach (string t_nom in t_evenements)
+                {
+                    EventInfo t_evenement = typeof(WOGestionnaireAppareil).GetEvent(t_nom);
+                    t_evenement.RemoveEventHandler(WOGestionnaireAppareil.Instance, Delegate.CreateDelegate(t_evenement.EventHandlerType, t_fenetre, "Event" + t_nom));
+                }
+                Thread t_ferme = new Thread(WOGestionnaireAppareil.Instance.FermeGestionnaire);
+                t_ferme.Start();
+                while (!t_ferme.Join(20))
+                    Application.DoEvents();
+                foreach (string t_champ in new[] { "m_AppareilConnecte", "m_AppareilControl" })
+                    typeof(POFabricationAppareilControl).GetField(t_champ, Tous).SetValue(null, null);
+                foreach (Form t_vueMetre in Application.OpenForms.OfType<RALBEREN.WOVueMetreView>().ToList())
+                    t_vueMetre.Close();
+                ((PODocument)Champ(t_fenetre, "m_Document")).Modifie = false;
+                t_fenetre.Close();
+                t_fenetre.Dispose();
+                t_reponses.Dispose();
+            }
+        }
     }
 }

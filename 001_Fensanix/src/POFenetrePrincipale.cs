@@ -1079,6 +1079,13 @@ namespace Fensanix
 		/// </summary>
 		private void AjouteCapteurMenuAppareil(WOEntreeCapteur _entree)
 		{
+			// Under Mono an item built on the device manager's thread stays that thread's: its
+			// submenu opened behind the window. The item is built on the window's thread.
+			if (InvokeRequired)
+			{
+				this.InvokeIfNeeded<WOEntreeCapteur>(AjouteCapteurMenuAppareil, _entree);
+				return;
+			}
 			POAction<POTSMenuItemEntreeCapteur> t_actionAjouteEntreeAppareilMenu = delegate(POTSMenuItemEntreeCapteur _item)
 			{
 				m_TSMMaterielItem.DropDownItems.Add(_item);

@@ -74,6 +74,7 @@ namespace BraveRen
         private volatile WOAcquisition m_Acquisition = null;
         private volatile bool m_AcquisitionEnCours = false;
         private volatile bool m_ReconnexionAppareilDemande = false;
+        private SynchronizationContext m_Contexte = null;
         #endregion
 
         #region Evènements
@@ -156,6 +157,7 @@ namespace BraveRen
         {
             m_Ferme = false;
             m_EvenementFerme.Reset();
+            m_Contexte = SynchronizationContext.Current;
             InitialiseListeAppareilADetecter(_repertoireBase, _detectionMateriel);
             lock (m_Lock)
             {
@@ -368,7 +370,10 @@ namespace BraveRen
 
         /// <summary>
         /// L'appareil connecté est perdu : il est quitté (ports libérés), AppareilDeconnecte est
-        /// déclenché, puis DemandeReconnexionAppareil si la reconnexion a été demandée. La détection reprend.
+        /// déclenché, puis DemandeReconnexionAppareil si la reconnexion a été demandée, sur le
+        /// thread qui a appelé Initialise (celui de la fenêtre) : sous Mono, une boîte modale
+        /// ouverte depuis ce thread touche la fenêtre (erreur de thread dès qu'un vu-mètre a activé
+        /// le contrôle). La détection reprend.
         /// </summary>
         private void DeconnecteAppareil(WOAppareil _appareil)
         {
@@ -381,12 +386,19 @@ namespace BraveRen
             }
             QuitteAppareil(_appareil);
             m_ReconnexionAppareilDemande = false;
-            OnAppareilDeconnecte(_appareil);
-            if (m_ReconnexionAppareilDemande)
+            SendOrPostCallback signale = delegate
             {
-                m_ReconnexionAppareilDemande = false;
-                OnDemandeReconnexionAppareil();
-            }
+                OnAppareilDeconnecte(_appareil);
+                if (m_ReconnexionAppareilDemande)
+                {
+                    m_ReconnexionAppareilDemande = false;
+                    OnDemandeReconnexionAppareil();
+                }
+            };
+            if (m_Contexte != null)
+                m_Contexte.Send(signale, null);
+            else
+                signale(null);
         }
         #endregion
 
