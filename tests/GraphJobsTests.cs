@@ -214,7 +214,9 @@ namespace Fensanix.Tests
                 TabControl t_tab = (TabControl)Champ(t_f, "m_TabGraphes");
                 PODocument t_doc = Document(t_f);
                 NouvelOnglet(t_f);
-                int[] t_attendus = { 1, 2, 2, 3, 3, 4, 3, 3, 4, 4 };
+                // Each graph's share of the tab (1/n), in GraphesAffiche order, as the splitters' fractions give it.
+                int[][] t_parts = { new[] { 1 }, new[] { 2, 2 }, new[] { 2, 2 }, new[] { 3, 3, 3 }, new[] { 3, 3, 3 },
+                    new[] { 4, 4, 4, 4 }, new[] { 2, 4, 4 }, new[] { 4, 4, 2 }, new[] { 4, 4, 4, 4 }, new[] { 6, 6, 6, 2 } };
                 for (int d = 0; d < 10; d++)
                 {
                     using (PODlgAjouteVueDansOnglet t_dlg = new PODlgAjouteVueDansOnglet())
@@ -225,9 +227,17 @@ namespace Fensanix.Tests
                         Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, t_tab.SelectedIndex, t_dlg.Disposition, false);
                     }
                     List<POGrapheAffiche> t_graphes = t_doc.Vues.OfType<POGrapheAffiche>().ToList();
-                    Assert.Equal(t_attendus[d], t_graphes.Count);
-                    Assert.All(t_graphes, g => Assert.True(t_tab.SelectedTab.Contains(g)));
+                    Assert.Equal(t_parts[d].Length, t_graphes.Count);
                     Assert.Equal(d, t_doc.ParametresOnglets[1].DispositionVuesOnglet);
+                    TabPage t_page = t_tab.SelectedTab;
+                    for (int g = 0; g < t_graphes.Count; g++)
+                    {
+                        // Where the graph shows on screen, within the tab's page.
+                        POGrapheAffiche t_g = t_doc.ParametresOnglets[1].GraphesAffiche[g];
+                        System.Drawing.Rectangle r = t_page.RectangleToClient(t_g.RectangleToScreen(t_g.ClientRectangle));
+                        Assert.True(t_page.Contains(t_g) && t_page.ClientRectangle.Contains(r), d + ": " + r);
+                        Assert.InRange(r.Width * r.Height * t_parts[d][g], 0.85 * t_page.Width * t_page.Height, 1.1 * t_page.Width * t_page.Height);
+                    }
                 }
             }
             finally { Ferme(t_f); }

@@ -1876,6 +1876,11 @@ namespace Fensanix
                     }
                     break;
             }
+			// The splitters are placed at their ratios, before they are hooked (their handler reads
+			// the ratios back from the splitters). Twice: a splitter gives its graph no more than
+			// the other graphs leave, and these start at their designed 656 x 415.
+			RedimensionneVuesDansOngletsAvecRatios(_indexOnglet);
+			RedimensionneVuesDansOngletsAvecRatios(_indexOnglet);
 			// Only the first NbSplitters entries are hooked. This count must match the number of
 			// splitters created above, or EventSplitterOngletMoved misses some of them or the loop
 			// reads unused slots.
