@@ -271,18 +271,26 @@ namespace Fensanix.Tests
         }
 
         [Fact]
-        public void Modelisation_DeposeeSurLeChoixDUnGrapheAffichageEntreDansLeDocument()
+        public void Modelisation_DeposeeSurLeChoixDUnGrapheAffichageSAfficheSurCeGraphe()
         {
             POSerie t_x, t_y;
             POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
             try
             {
                 PODocument t_doc = Document(t_f);
-                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(NouvelOnglet(t_f), "m_BtnChoixOrdonnee");
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
+                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(t_graphe, "m_BtnChoixOrdonnee");
                 POSerieFensanixation t_modele = CreeModele(t_choix, DialogueModele(t_choix.Series, 1, "m"));
                 Assert.Contains(t_modele, t_doc.Series);
                 Assert.Same(t_x, t_modele.SerieAbscisse);
                 Assert.Equal(4, t_modele.Valeurs.Count);
+                // On the display graph: its button, and the model with its handles and equation.
+                Assert.Contains(((List<POBoutonSerie>)Champ(t_graphe, "m_BtnOrdonnees")), b => b.Serie == t_modele);
+                object t_outil = Champ(t_graphe.Graphe, "m_DessinEnCours");
+                Assert.Equal("POFensanixationAffine", t_outil.GetType().Name);
+                Assert.Same(t_modele, Champ(t_outil, "m_Serie"));
+                // The series' values follow this graph's handles.
+                Assert.Same(t_outil, t_modele.FonctionCalcul.Target);
             }
             finally { Ferme(t_f); }
         }

@@ -366,6 +366,8 @@ namespace Fensanix
 			m_BtnChoixOrdonnee.Visible=true;
 			m_BtnChoixOrdonnee.SerieChoisie+=new EventHandler<POEventCreerBtnOrdonneeArgs>(EventSerieChoisieOrdonnee);
 			m_BtnChoixOrdonnee.SerieCreer+=new EventHandler<POEventBACreationArgs>(m_Document.EventCreationSerie);
+			// After the document's handler, so that the model dropped here is in the document.
+			m_BtnChoixOrdonnee.SerieCreer+=new EventHandler<POEventBACreationArgs>(EventSerieCreeeOrdonnee);
 			m_VoiesOrdonnee.Controls.Add(m_BtnChoixOrdonnee);
 			m_BtnOrdonnees.Add(m_BtnChoixOrdonnee);
 			m_Graphe.CourbeSelectionnee+=new EventHandler(EventCourbeSelectionnee);
@@ -423,6 +425,20 @@ namespace Fensanix
 		private void EventSerieChoisieOrdonnee(object _sender, POEventCreerBtnOrdonneeArgs _args)
 		{
 			CreerBoutonOrdonnee( _args.m_SerieAbscisse,_args.m_SerieOrdonnee);
+		}
+
+		/// <summary>
+		/// A model dropped on the chooser gets its button here, its curve rebuilt with its
+		/// handles as ParametresSerieModifies does; as in the document, only once an abscissa
+		/// exists.
+		/// </summary>
+		private void EventSerieCreeeOrdonnee(object _sender, POEventBACreationArgs _args)
+		{
+			if (_args.Serie.SerieAbscisse == null)
+				return;
+			POBtnOrdonnee btn = CreerBoutonOrdonnee(_args.Serie.SerieAbscisse, _args.Serie);
+			m_Graphe.SupprimerCourbe(_args.Serie);
+			btn.Courbe = m_Graphe.CreerFensanixation(_args.Serie as POSerieFensanixation);
 		}
 
 		private POBtnOrdonnee CreerBoutonOrdonnee(POSerie _abscisse, POSerie _ordonnee)
