@@ -214,7 +214,9 @@ namespace Fensanix.Tests
                 TabControl t_tab = (TabControl)Champ(t_f, "m_TabGraphes");
                 PODocument t_doc = Document(t_f);
                 NouvelOnglet(t_f);
-                int[] t_attendus = { 1, 2, 2, 3, 3, 4, 3, 3, 4, 4 };
+                // Each graph's share of the tab (1/n), in GraphesAffiche order, as the splitters' fractions give it.
+                int[][] t_parts = { new[] { 1 }, new[] { 2, 2 }, new[] { 2, 2 }, new[] { 3, 3, 3 }, new[] { 3, 3, 3 },
+                    new[] { 4, 4, 4, 4 }, new[] { 2, 4, 4 }, new[] { 4, 4, 2 }, new[] { 4, 4, 4, 4 }, new[] { 6, 6, 6, 2 } };
                 for (int d = 0; d < 10; d++)
                 {
                     using (PODlgAjouteVueDansOnglet t_dlg = new PODlgAjouteVueDansOnglet())
@@ -225,9 +227,17 @@ namespace Fensanix.Tests
                         Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, t_tab.SelectedIndex, t_dlg.Disposition, false);
                     }
                     List<POGrapheAffiche> t_graphes = t_doc.Vues.OfType<POGrapheAffiche>().ToList();
-                    Assert.Equal(t_attendus[d], t_graphes.Count);
-                    Assert.All(t_graphes, g => Assert.True(t_tab.SelectedTab.Contains(g)));
+                    Assert.Equal(t_parts[d].Length, t_graphes.Count);
                     Assert.Equal(d, t_doc.ParametresOnglets[1].DispositionVuesOnglet);
+                    TabPage t_page = t_tab.SelectedTab;
+                    for (int g = 0; g < t_graphes.Count; g++)
+                    {
+                        // Where the graph shows on screen, within the tab's page.
+                        POGrapheAffiche t_g = t_doc.ParametresOnglets[1].GraphesAffiche[g];
+                        System.Drawing.Rectangle r = t_page.RectangleToClient(t_g.RectangleToScreen(t_g.ClientRectangle));
+                        Assert.True(t_page.Contains(t_g) && t_page.ClientRectangle.Contains(r), d + ": " + r);
+                        Assert.InRange(r.Width * r.Height * t_parts[d][g], 0.85 * t_page.Width * t_page.Height, 1.1 * t_page.Width * t_page.Height);
+                    }
                 }
             }
             finally { Ferme(t_f); }
@@ -261,18 +271,26 @@ namespace Fensanix.Tests
         }
 
         [Fact]
-        public void Modelisation_DeposeeSurLeChoixDUnGrapheAffichageEntreDansLeDocument()
+        public void Modelisation_DeposeeSurLeChoixDUnGrapheAffichageSAfficheSurCeGraphe()
         {
             POSerie t_x, t_y;
             POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
             try
             {
                 PODocument t_doc = Document(t_f);
-                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(NouvelOnglet(t_f), "m_BtnChoixOrdonnee");
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
+                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(t_graphe, "m_BtnChoixOrdonnee");
                 POSerieFensanixation t_modele = CreeModele(t_choix, DialogueModele(t_choix.Series, 1, "m"));
                 Assert.Contains(t_modele, t_doc.Series);
                 Assert.Same(t_x, t_modele.SerieAbscisse);
                 Assert.Equal(4, t_modele.Valeurs.Count);
+                // On the display graph: its button, and the model with its handles and equation.
+                Assert.Contains(((List<POBoutonSerie>)Champ(t_graphe, "m_BtnOrdonnees")), b => b.Serie == t_modele);
+                object t_outil = Champ(t_graphe.Graphe, "m_DessinEnCours");
+                Assert.Equal("POFensanixationAffine", t_outil.GetType().Name);
+                Assert.Same(t_modele, Champ(t_outil, "m_Serie"));
+                // The series' values follow this graph's handles.
+                Assert.Same(t_outil, t_modele.FonctionCalcul.Target);
             }
             finally { Ferme(t_f); }
         }
