@@ -641,14 +641,23 @@ namespace Fensanix.Tests
         /// Prints through the window's own page handler into a preview, as Aperçu does; returns the
         /// page count. Mono takes the page settings from CUPS, so a print queue must exist.
         /// </summary>
-        private static int Imprime(POFenetrePrincipale _f)
+        private static System.Drawing.Printing.PreviewPageInfo[] Imprime(POFenetrePrincipale _f)
         {
             Appelle(_f, "ConfigureImpression");
             System.Drawing.Printing.PrintDocument t_doc = (System.Drawing.Printing.PrintDocument)Champ(_f, "m_ConfImpression");
             System.Drawing.Printing.PreviewPrintController t_apercu = new System.Drawing.Printing.PreviewPrintController();
             t_doc.PrintController = t_apercu;
             t_doc.Print();
-            return t_apercu.GetPreviewPageInfo().Length;
+            return t_apercu.GetPreviewPageInfo();
+        }
+
+        private static bool ACouleur(System.Drawing.Image _page, System.Drawing.Color _couleur)
+        {
+            System.Drawing.Bitmap t_bmp = (System.Drawing.Bitmap)_page;
+            for (int x = 0; x < t_bmp.Width; x += 4)
+                for (int y = 0; y < t_bmp.Height; y += 4)
+                    if (t_bmp.GetPixel(x, y).ToArgb() == _couleur.ToArgb()) return true;
+            return false;
         }
 
         [Fact]
@@ -658,16 +667,19 @@ namespace Fensanix.Tests
             POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
             try
             {
-                NouvelOnglet(t_f);
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
                 POImpressionParametres t_param = Document(t_f).ParametresImpression;
-                Assert.Equal(1, Imprime(t_f));
+                // The current tab's page holds its graph (its plot's fill), not only the tab's background.
+                System.Drawing.Printing.PreviewPageInfo[] t_pages = Imprime(t_f);
+                Assert.Single(t_pages);
+                Assert.True(ACouleur(t_pages[0].Image, t_graphe.Graphe.Parametres.GrilleParametres.CouleurFond));
                 t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.
-                Assert.Equal(2, Imprime(t_f));
+                Assert.Equal(2, Imprime(t_f).Length);
                 t_param.ImpressionGraphique = false;
                 t_param.ImpressionDonnees = true;
-                Assert.Equal(1, Imprime(t_f));
+                Assert.Single(Imprime(t_f));
             }
             finally { Ferme(t_f); }
         }

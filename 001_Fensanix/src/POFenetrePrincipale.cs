@@ -1014,6 +1014,8 @@ namespace Fensanix
 				float t_hauteur = (float)(t_boundsPage.Height) / (float)(t_tabPage.Height) * _args.Graphics.DpiY;
 				t_bmp.SetResolution(t_largeur, t_hauteur);
 				t_tabPage.DrawToBitmap(t_bmp, t_tabPage.ClientRectangle);
+				// Mono's DrawToBitmap paints the tab page but none of its child controls (the graphs).
+				DessineEnfants(t_tabPage, t_tabPage, t_bmp);
 
 				// DrawImage with a destination rectangle scales the bitmap to fill t_boundsPage,
 				// whatever the tab's on-screen size.
@@ -1066,6 +1068,22 @@ namespace Fensanix
 					t_vue.Imprimer(_args);
 					_args.HasMorePages = false;
 				}
+			}
+		}
+
+		/// <summary>
+		/// Draws the visible children of _parent into _bmp at their place on _page, each over the
+		/// ones before it, then their own children, as Mono's DrawToBitmap skips children.
+		/// </summary>
+		private static void DessineEnfants(Control _page, Control _parent, Bitmap _bmp)
+		{
+			for (int t_i = _parent.Controls.Count - 1; t_i >= 0; t_i--)
+			{
+				Control t_enfant = _parent.Controls[t_i];
+				if (!t_enfant.Visible)
+					continue;
+				t_enfant.DrawToBitmap(_bmp, _page.RectangleToClient(t_enfant.RectangleToScreen(t_enfant.ClientRectangle)));
+				DessineEnfants(_page, t_enfant, _bmp);
 			}
 		}
 
