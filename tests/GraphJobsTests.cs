@@ -651,6 +651,18 @@ namespace Fensanix.Tests
             return t_apercu.GetPreviewPageInfo();
         }
 
+        /// <summary>Answers the preview dialog: the number of pages it shows, then it is closed.</summary>
+        private static Action<Form> Apercu(Action<int> _pages)
+        {
+            return f =>
+            {
+                PrintPreviewControl t_controle = ((PrintPreviewDialog)f).PrintPreviewControl;
+                t_controle.Refresh();
+                _pages(((System.Drawing.Printing.PreviewPageInfo[])Champ(t_controle, "page_infos")).Length);
+                f.Close();
+            };
+        }
+
         private static bool ACouleur(System.Drawing.Image _page, System.Drawing.Color _couleur)
         {
             System.Drawing.Bitmap t_bmp = (System.Drawing.Bitmap)_page;
@@ -677,6 +689,18 @@ namespace Fensanix.Tests
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.
                 Assert.Equal(2, Imprime(t_f).Length);
+                // Fichier > Aperçu avant impression, in both modes: each preview shows its pages, and
+                // the print after it goes to the printer, not to the preview.
+                int t_apercu = 0;
+                using (new DataJobsTests.Repondeur().Sur("PrintPreviewDialog", Apercu(p => t_apercu += p)).Sur("PrintPreviewDialog", Apercu(p => t_apercu += p)))
+                {
+                    Appelle(t_f, "EventPrevisualisationClic", t_f, EventArgs.Empty);
+                    t_param.ImpressionOngletCourant = true;
+                    Appelle(t_f, "EventPrevisualisationClic", t_f, EventArgs.Empty);
+                }
+                Assert.Equal(3, t_apercu);
+                Assert.False(((System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression")).PrintController.IsPreview);
+                t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = false;
                 t_param.ImpressionDonnees = true;
                 Assert.Single(Imprime(t_f));

@@ -956,6 +956,9 @@ namespace Fensanix
             PrintPreviewDialog pd = new PrintPreviewDialog();
             pd.Document = m_ConfImpression;
             pd.ShowDialog();
+            // Mono's preview leaves its own preview controller on the document, where the next
+            // print or preview would go: the document gets back a printer controller.
+            m_ConfImpression.PrintController = new System.Drawing.Printing.StandardPrintController();
         }
 
 		private void ConfigureImpression()
