@@ -692,6 +692,11 @@ namespace Fensanix.Tests
                 // Fichier > Aperçu avant impression, in both modes: each preview shows its pages, and
                 // the print after it goes to the printer, not to the preview.
                 int t_apercu = 0;
+                // As Mono's print dialog leaves it after a print: its status controller around the
+                // printer (here a stand-in), which the preview must not print to.
+                System.Drawing.Printing.PreviewPrintController t_imprimante = new System.Drawing.Printing.PreviewPrintController();
+                ((System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression")).PrintController = (System.Drawing.Printing.PrintController)Activator.CreateInstance(
+                    typeof(PrintDialog).Assembly.GetType("System.Windows.Forms.PrintControllerWithStatusDialog"), Tous, null, new object[] { t_imprimante }, null);
                 using (new DataJobsTests.Repondeur().Sur("PrintPreviewDialog", Apercu(p => t_apercu += p)).Sur("PrintPreviewDialog", Apercu(p => t_apercu += p)))
                 {
                     Appelle(t_f, "EventPrevisualisationClic", t_f, EventArgs.Empty);
@@ -699,6 +704,7 @@ namespace Fensanix.Tests
                     Appelle(t_f, "EventPrevisualisationClic", t_f, EventArgs.Empty);
                 }
                 Assert.Equal(3, t_apercu);
+                Assert.Empty(t_imprimante.GetPreviewPageInfo());
                 Assert.False(((System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression")).PrintController.IsPreview);
                 t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = false;

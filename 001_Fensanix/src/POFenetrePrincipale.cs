@@ -952,6 +952,9 @@ namespace Fensanix
         private void EventPrevisualisationClic(object _sender, EventArgs _args)
         {
             ConfigureImpression();
+            // Mono's print dialog leaves its status controller on the document, and Mono's preview
+            // keeps such a controller, so its pages went to the printer: it gets a plain one to replace.
+            m_ConfImpression.PrintController = new System.Drawing.Printing.StandardPrintController();
 
             PrintPreviewDialog pd = new PrintPreviewDialog();
             pd.Document = m_ConfImpression;
