@@ -685,6 +685,8 @@ namespace Fensanix.Tests
                 System.Drawing.Printing.PreviewPageInfo[] t_pages = Imprime(t_f);
                 Assert.Single(t_pages);
                 Assert.True(ACouleur(t_pages[0].Image, t_graphe.Graphe.Parametres.GrilleParametres.CouleurFond));
+                // The page is landscape (the preview's sheet stays upright): nothing is drawn below its height.
+                Assert.Equal(System.Drawing.Color.White.ToArgb(), ((System.Drawing.Bitmap)t_pages[0].Image).GetPixel(t_pages[0].Image.Width / 2, t_pages[0].Image.Width).ToArgb());
                 t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.

@@ -1009,11 +1009,12 @@ namespace Fensanix
 				TabPage t_tabPage = m_TabGraphes.SelectedTab;
                 // The document margins are reduced by the hard margins because the page Graphics
                 // starts at the printable corner, not at the paper corner. Example: Margins.Left
-                // 100 with HardMarginX 25 puts the capture at x = 75.
+                // 100 with HardMarginX 25 puts the capture at x = 75. Its size is MarginBounds' (the
+                // page less the margins), as Mono's PageBounds stays upright on a landscape page.
                 Rectangle t_boundsPage = new Rectangle(m_ConfImpression.DefaultPageSettings.Margins.Left - (int)_args.PageSettings.HardMarginX, 
                             m_ConfImpression.DefaultPageSettings.Margins.Top - (int)_args.PageSettings.HardMarginY,
-                            _args.PageBounds.Width - m_ConfImpression.DefaultPageSettings.Margins.Right - m_ConfImpression.DefaultPageSettings.Margins.Left + (int)_args.PageSettings.HardMarginX,
-                            _args.PageBounds.Height - m_ConfImpression.DefaultPageSettings.Margins.Bottom - m_ConfImpression.DefaultPageSettings.Margins.Top + (int)_args.PageSettings.HardMarginY);
+                            _args.MarginBounds.Width + (int)_args.PageSettings.HardMarginX,
+                            _args.MarginBounds.Height + (int)_args.PageSettings.HardMarginY);
 
 				Bitmap t_bmp = new Bitmap(t_tabPage.Width, t_tabPage.Height);
 				float t_largeur = (float)(t_boundsPage.Width) / (float)(t_tabPage.Width) * _args.Graphics.DpiX;
