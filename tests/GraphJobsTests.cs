@@ -651,14 +651,14 @@ namespace Fensanix.Tests
             return t_apercu.GetPreviewPageInfo();
         }
 
-        /// <summary>Answers the preview dialog: the number of pages it shows, then it is closed.</summary>
+        /// <summary>Answers the preview dialog: the number of landscape pages it shows, then it is closed.</summary>
         private static Action<Form> Apercu(Action<int> _pages)
         {
             return f =>
             {
                 PrintPreviewControl t_controle = ((PrintPreviewDialog)f).PrintPreviewControl;
                 t_controle.Refresh();
-                _pages(((System.Drawing.Printing.PreviewPageInfo[])Champ(t_controle, "page_infos")).Length);
+                _pages(((System.Drawing.Printing.PreviewPageInfo[])Champ(t_controle, "page_infos")).Count(p => p.Image.Width > p.Image.Height));
                 f.Close();
             };
         }
@@ -691,8 +691,8 @@ namespace Fensanix.Tests
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.
                 Assert.Equal(2, Imprime(t_f).Length);
-                // Fichier > Aperçu avant impression, in both modes: each preview shows its pages, and
-                // the print after it goes to the printer, not to the preview.
+                // Fichier > Aperçu avant impression, in both modes: each preview shows its pages, in
+                // landscape, and the print after it goes to the printer, not to the preview.
                 int t_apercu = 0;
                 // As Mono's print dialog leaves it after a print: its status controller around the
                 // printer (here a stand-in), which the preview must not print to.

@@ -955,6 +955,14 @@ namespace Fensanix
             // Mono's print dialog leaves its status controller on the document, and Mono's preview
             // keeps such a controller, so its pages went to the printer: it gets a plain one to replace.
             m_ConfImpression.PrintController = new System.Drawing.Printing.StandardPrintController();
+            // Mono's preview draws each page on an upright sheet whatever Landscape says: for the
+            // preview a landscape sheet is turned (Imprimer configures the pages again).
+            if (m_ConfImpression.DefaultPageSettings.Landscape)
+            {
+                System.Drawing.Printing.PaperSize t_papier = m_ConfImpression.DefaultPageSettings.PaperSize;
+                m_ConfImpression.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(t_papier.PaperName, t_papier.Height, t_papier.Width);
+                m_ConfImpression.DefaultPageSettings.Landscape = false;
+            }
 
             PrintPreviewDialog pd = new PrintPreviewDialog();
             pd.Document = m_ConfImpression;
