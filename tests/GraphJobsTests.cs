@@ -639,7 +639,7 @@ namespace Fensanix.Tests
 
         /// <summary>
         /// Prints through the window's own page handler into a preview, as Aperçu does; returns the
-        /// page count. Mono takes the page settings from CUPS, so a print queue must exist.
+        /// pages. Mono takes the page settings from CUPS, so a print queue must exist.
         /// </summary>
         private static System.Drawing.Printing.PreviewPageInfo[] Imprime(POFenetrePrincipale _f)
         {
