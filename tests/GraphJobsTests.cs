@@ -657,16 +657,37 @@ namespace Fensanix.Tests
 
         /// <summary>
         /// Prints through the window's own page handler into a preview, as Aperçu does; returns the
-        /// page count. Mono takes the page settings from CUPS, so a print queue must exist.
+        /// pages. Mono takes the page settings from CUPS, so a print queue must exist.
         /// </summary>
-        private static int Imprime(POFenetrePrincipale _f)
+        private static System.Drawing.Printing.PreviewPageInfo[] Imprime(POFenetrePrincipale _f)
         {
             Appelle(_f, "ConfigureImpression");
             System.Drawing.Printing.PrintDocument t_doc = (System.Drawing.Printing.PrintDocument)Champ(_f, "m_ConfImpression");
             System.Drawing.Printing.PreviewPrintController t_apercu = new System.Drawing.Printing.PreviewPrintController();
             t_doc.PrintController = t_apercu;
             t_doc.Print();
-            return t_apercu.GetPreviewPageInfo().Length;
+            return t_apercu.GetPreviewPageInfo();
+        }
+
+        /// <summary>Answers the preview dialog: the number of landscape pages it shows, then it is closed.</summary>
+        private static Action<Form> Apercu(Action<int> _pages)
+        {
+            return f =>
+            {
+                PrintPreviewControl t_controle = ((PrintPreviewDialog)f).PrintPreviewControl;
+                t_controle.Refresh();
+                _pages(((System.Drawing.Printing.PreviewPageInfo[])Champ(t_controle, "page_infos")).Count(p => p.Image.Width > p.Image.Height));
+                f.Close();
+            };
+        }
+
+        private static bool ACouleur(System.Drawing.Image _page, System.Drawing.Color _couleur)
+        {
+            System.Drawing.Bitmap t_bmp = (System.Drawing.Bitmap)_page;
+            for (int x = 0; x < t_bmp.Width; x += 4)
+                for (int y = 0; y < t_bmp.Height; y += 4)
+                    if (t_bmp.GetPixel(x, y).ToArgb() == _couleur.ToArgb()) return true;
+            return false;
         }
 
         [Fact]
@@ -676,16 +697,39 @@ namespace Fensanix.Tests
             POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
             try
             {
-                NouvelOnglet(t_f);
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
                 POImpressionParametres t_param = Document(t_f).ParametresImpression;
-                Assert.Equal(1, Imprime(t_f));
+                // The current tab's page holds its graph (its plot's fill), not only the tab's background.
+                System.Drawing.Printing.PreviewPageInfo[] t_pages = Imprime(t_f);
+                Assert.Single(t_pages);
+                Assert.True(ACouleur(t_pages[0].Image, t_graphe.Graphe.Parametres.GrilleParametres.CouleurFond));
+                // The page is landscape (the preview's sheet stays upright): nothing is drawn below its height.
+                Assert.Equal(System.Drawing.Color.White.ToArgb(), ((System.Drawing.Bitmap)t_pages[0].Image).GetPixel(t_pages[0].Image.Width / 2, t_pages[0].Image.Width).ToArgb());
                 t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.
-                Assert.Equal(2, Imprime(t_f));
+                Assert.Equal(2, Imprime(t_f).Length);
+                // Fichier > Aperçu avant impression, in both modes: each preview shows its pages, in
+                // landscape, and the print after it goes to the printer, not to the preview.
+                int t_apercu = 0;
+                // As Mono's print dialog leaves it after a print: its status controller around the
+                // printer (here a stand-in), which the preview must not print to.
+                System.Drawing.Printing.PreviewPrintController t_imprimante = new System.Drawing.Printing.PreviewPrintController();
+                ((System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression")).PrintController = (System.Drawing.Printing.PrintController)Activator.CreateInstance(
+                    typeof(PrintDialog).Assembly.GetType("System.Windows.Forms.PrintControllerWithStatusDialog"), Tous, null, new object[] { t_imprimante }, null);
+                using (new DataJobsTests.Repondeur().Sur("PrintPreviewDialog", Apercu(p => t_apercu += p)).Sur("PrintPreviewDialog", Apercu(p => t_apercu += p)))
+                {
+                    Appelle(t_f, "EventPrevisualisationClic", t_f, EventArgs.Empty);
+                    t_param.ImpressionOngletCourant = true;
+                    Appelle(t_f, "EventPrevisualisationClic", t_f, EventArgs.Empty);
+                }
+                Assert.Equal(3, t_apercu);
+                Assert.Empty(t_imprimante.GetPreviewPageInfo());
+                Assert.False(((System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression")).PrintController.IsPreview);
+                t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = false;
                 t_param.ImpressionDonnees = true;
-                Assert.Equal(1, Imprime(t_f));
+                Assert.Single(Imprime(t_f));
             }
             finally { Ferme(t_f); }
         }

@@ -952,10 +952,24 @@ namespace Fensanix
         private void EventPrevisualisationClic(object _sender, EventArgs _args)
         {
             ConfigureImpression();
+            // Mono's print dialog leaves its status controller on the document, and Mono's preview
+            // keeps such a controller, so its pages went to the printer: it gets a plain one to replace.
+            m_ConfImpression.PrintController = new System.Drawing.Printing.StandardPrintController();
+            // Mono's preview draws each page on an upright sheet whatever Landscape says: for the
+            // preview a landscape sheet is turned (Imprimer configures the pages again).
+            if (m_ConfImpression.DefaultPageSettings.Landscape)
+            {
+                System.Drawing.Printing.PaperSize t_papier = m_ConfImpression.DefaultPageSettings.PaperSize;
+                m_ConfImpression.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(t_papier.PaperName, t_papier.Height, t_papier.Width);
+                m_ConfImpression.DefaultPageSettings.Landscape = false;
+            }
 
             PrintPreviewDialog pd = new PrintPreviewDialog();
             pd.Document = m_ConfImpression;
             pd.ShowDialog();
+            // Mono's preview leaves its own preview controller on the document, where the next
+            // print or preview would go: the document gets back a printer controller.
+            m_ConfImpression.PrintController = new System.Drawing.Printing.StandardPrintController();
         }
 
 		private void ConfigureImpression()
@@ -1003,17 +1017,20 @@ namespace Fensanix
 				TabPage t_tabPage = m_TabGraphes.SelectedTab;
                 // The document margins are reduced by the hard margins because the page Graphics
                 // starts at the printable corner, not at the paper corner. Example: Margins.Left
-                // 100 with HardMarginX 25 puts the capture at x = 75.
+                // 100 with HardMarginX 25 puts the capture at x = 75. Its size is MarginBounds' (the
+                // page less the margins), as Mono's PageBounds stays upright on a landscape page.
                 Rectangle t_boundsPage = new Rectangle(m_ConfImpression.DefaultPageSettings.Margins.Left - (int)_args.PageSettings.HardMarginX, 
                             m_ConfImpression.DefaultPageSettings.Margins.Top - (int)_args.PageSettings.HardMarginY,
-                            _args.PageBounds.Width - m_ConfImpression.DefaultPageSettings.Margins.Right - m_ConfImpression.DefaultPageSettings.Margins.Left + (int)_args.PageSettings.HardMarginX,
-                            _args.PageBounds.Height - m_ConfImpression.DefaultPageSettings.Margins.Bottom - m_ConfImpression.DefaultPageSettings.Margins.Top + (int)_args.PageSettings.HardMarginY);
+                            _args.MarginBounds.Width + (int)_args.PageSettings.HardMarginX,
+                            _args.MarginBounds.Height + (int)_args.PageSettings.HardMarginY);
 
 				Bitmap t_bmp = new Bitmap(t_tabPage.Width, t_tabPage.Height);
 				float t_largeur = (float)(t_boundsPage.Width) / (float)(t_tabPage.Width) * _args.Graphics.DpiX;
 				float t_hauteur = (float)(t_boundsPage.Height) / (float)(t_tabPage.Height) * _args.Graphics.DpiY;
 				t_bmp.SetResolution(t_largeur, t_hauteur);
 				t_tabPage.DrawToBitmap(t_bmp, t_tabPage.ClientRectangle);
+				// Mono's DrawToBitmap paints the tab page but none of its child controls (the graphs).
+				DessineEnfants(t_tabPage, t_tabPage, t_bmp);
 
 				// DrawImage with a destination rectangle scales the bitmap to fill t_boundsPage,
 				// whatever the tab's on-screen size.
@@ -1066,6 +1083,22 @@ namespace Fensanix
 					t_vue.Imprimer(_args);
 					_args.HasMorePages = false;
 				}
+			}
+		}
+
+		/// <summary>
+		/// Draws the visible children of _parent into _bmp at their place on _page, each over the
+		/// ones before it, then their own children, as Mono's DrawToBitmap skips children.
+		/// </summary>
+		private static void DessineEnfants(Control _page, Control _parent, Bitmap _bmp)
+		{
+			for (int t_i = _parent.Controls.Count - 1; t_i >= 0; t_i--)
+			{
+				Control t_enfant = _parent.Controls[t_i];
+				if (!t_enfant.Visible)
+					continue;
+				t_enfant.DrawToBitmap(_bmp, _page.RectangleToClient(t_enfant.RectangleToScreen(t_enfant.ClientRectangle)));
+				DessineEnfants(_page, t_enfant, _bmp);
 			}
 		}
 
