@@ -128,6 +128,20 @@ namespace Fensanix.Tests
             }
         }
 
+        /// <summary>
+        /// Closes the manager while this thread handles the messages its threads wait for, then
+        /// gives the light mode's registry (no connected device) back to the next tests.
+        /// </summary>
+        private static void FermeGestionnaire()
+        {
+            Thread t_ferme = new Thread(WOGestionnaireAppareil.Instance.FermeGestionnaire);
+            t_ferme.Start();
+            while (!t_ferme.Join(20))
+                Application.DoEvents();
+            foreach (string t_champ in new[] { "m_AppareilConnecte", "m_AppareilControl" })
+                typeof(POFabricationAppareilControl).GetField(t_champ, Tous).SetValue(null, null);
+        }
+
         private static void Clic(Form _form, string _bouton)
         {
             ((Button)Champ(_form, _bouton)).PerformClick();
@@ -438,12 +452,7 @@ namespace Fensanix.Tests
                 WOGestionnaireAppareil.Instance.AppareilDeconnecte -= EventAppareilDeconnecte;
                 WOGestionnaireAppareil.Instance.DemandeReconnexionAppareil -= EventDemandeReconnexionAppareil;
                 WOGestionnaireAppareil.Instance.FinAcquisitionFond -= Vue.Graphe.EventFinAcquisitionFond;
-                Thread t_ferme = new Thread(WOGestionnaireAppareil.Instance.FermeGestionnaire);
-                t_ferme.Start();
-                while (!t_ferme.Join(20))
-                    Application.DoEvents();
-                foreach (string t_champ in new[] { "m_AppareilConnecte", "m_AppareilControl" })
-                    typeof(POFabricationAppareilControl).GetField(t_champ, Tous).SetValue(null, null);
+                FermeGestionnaire();
                 Fenetre.Dispose();
                 File.Delete(FichierCapsules);
             }
@@ -975,12 +984,7 @@ namespace Fensanix.Tests
                     EventInfo t_evenement = typeof(WOGestionnaireAppareil).GetEvent(t_nom);
                     t_evenement.RemoveEventHandler(WOGestionnaireAppareil.Instance, Delegate.CreateDelegate(t_evenement.EventHandlerType, t_fenetre, "Event" + t_nom));
                 }
-                Thread t_ferme = new Thread(WOGestionnaireAppareil.Instance.FermeGestionnaire);
-                t_ferme.Start();
-                while (!t_ferme.Join(20))
-                    Application.DoEvents();
-                foreach (string t_champ in new[] { "m_AppareilConnecte", "m_AppareilControl" })
-                    typeof(POFabricationAppareilControl).GetField(t_champ, Tous).SetValue(null, null);
+                FermeGestionnaire();
                 foreach (Form t_vueMetre in Application.OpenForms.OfType<RALBEREN.WOVueMetreView>().ToList())
                     t_vueMetre.Close();
                 ((PODocument)Champ(t_fenetre, "m_Document")).Modifie = false;

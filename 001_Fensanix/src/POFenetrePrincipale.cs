@@ -391,8 +391,12 @@ namespace Fensanix
             };
 
 			// Yes means the disconnection was wanted, so the station's sensors are removed. No
-			// asks the device manager to reconnect.
-			if (MessageBox.Show("Déconnexion de la station volontaire ?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+			// asks the device manager to reconnect. Asked on the window's thread: under Mono a
+			// message box shown from the manager's thread touches the window across threads (an
+			// error, once a vu-meter has turned the check on, that ended the program).
+			DialogResult t_reponse = DialogResult.None;
+			this.InvokeIfNeeded(delegate { t_reponse = MessageBox.Show("Déconnexion de la station volontaire ?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation); });
+			if (t_reponse == DialogResult.Yes)
 				this.InvokeIfNeeded(t_actionSuppressionSeriesStation);
 			else
 				WOGestionnaireAppareil.Instance.ReconnexionAppareilDemande = true;
@@ -430,9 +434,13 @@ namespace Fensanix
 
 			PODlgConnexionTP t_dlg = null;
 			DialogResult t_résultat = DialogResult.OK;
-            t_dlg = new PODlgConnexionTP(m_ParametresAppareil, t_entrees.ToArray());
-            t_dlg.ReconnexionAppareil = true;
-            t_résultat = t_dlg.ShowDialog();
+            // On the window's thread, as the question of EventAppareilDeconnecte (Mono).
+            this.InvokeIfNeeded(delegate
+            {
+                t_dlg = new PODlgConnexionTP(m_ParametresAppareil, t_entrees.ToArray());
+                t_dlg.ReconnexionAppareil = true;
+                t_résultat = t_dlg.ShowDialog();
+            });
 
 			POAction t_supprimerSeriesCapteurs = delegate
             {

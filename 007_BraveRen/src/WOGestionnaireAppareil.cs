@@ -74,7 +74,6 @@ namespace BraveRen
         private volatile WOAcquisition m_Acquisition = null;
         private volatile bool m_AcquisitionEnCours = false;
         private volatile bool m_ReconnexionAppareilDemande = false;
-        private SynchronizationContext m_Contexte = null;
         #endregion
 
         #region Evènements
@@ -157,7 +156,6 @@ namespace BraveRen
         {
             m_Ferme = false;
             m_EvenementFerme.Reset();
-            m_Contexte = SynchronizationContext.Current;
             InitialiseListeAppareilADetecter(_repertoireBase, _detectionMateriel);
             lock (m_Lock)
             {
@@ -370,10 +368,7 @@ namespace BraveRen
 
         /// <summary>
         /// L'appareil connecté est perdu : il est quitté (ports libérés), AppareilDeconnecte est
-        /// déclenché, puis DemandeReconnexionAppareil si la reconnexion a été demandée, sur le
-        /// thread qui a appelé Initialise (celui de la fenêtre) : sous Mono, une boîte modale
-        /// ouverte depuis ce thread touche la fenêtre (erreur de thread dès qu'un vu-mètre a activé
-        /// le contrôle). La détection reprend.
+        /// déclenché, puis DemandeReconnexionAppareil si la reconnexion a été demandée. La détection reprend.
         /// </summary>
         private void DeconnecteAppareil(WOAppareil _appareil)
         {
@@ -386,19 +381,12 @@ namespace BraveRen
             }
             QuitteAppareil(_appareil);
             m_ReconnexionAppareilDemande = false;
-            SendOrPostCallback signale = delegate
+            OnAppareilDeconnecte(_appareil);
+            if (m_ReconnexionAppareilDemande)
             {
-                OnAppareilDeconnecte(_appareil);
-                if (m_ReconnexionAppareilDemande)
-                {
-                    m_ReconnexionAppareilDemande = false;
-                    OnDemandeReconnexionAppareil();
-                }
-            };
-            if (m_Contexte != null)
-                m_Contexte.Send(signale, null);
-            else
-                signale(null);
+                m_ReconnexionAppareilDemande = false;
+                OnDemandeReconnexionAppareil();
+            }
         }
         #endregion
 
