@@ -105,6 +105,9 @@ namespace Fensanix.Tests
                 }
             });
             t_ui.SetApartmentState(ApartmentState.STA);
+            // The dialog, made on this thread, is shown on its own: a vu-meter of an earlier test
+            // leaves Mono's cross-thread check on, which would refuse it.
+            Control.CheckForIllegalCrossThreadCalls = false;
             t_ui.Start();
             Assert.True(t_ui.Join(60000));
             if (t_erreur != null) throw t_erreur;
