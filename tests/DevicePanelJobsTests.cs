@@ -490,10 +490,10 @@ namespace Fensanix.Tests
                 using (Form t_vueMetre = Application.OpenForms.OfType<RALBEREN.WOVueMetreView>().Single())
                     t_vueMetre.Close();
 
-                // Unplugged, the slot is emptied; another capsule plugged gets its own control
+                // Unplugged, the slot is emptied; another capsule plugged gets its own control (the
+                // manager empties its list of sensors after the panel has removed the control)
                 t_banc.Capsules("");
-                Attend(() => t_banc.Capteur(0) == null, "capsule non retirée");
-                Assert.Empty(POFabricationAppareilControl.Entrees);
+                Attend(() => t_banc.Capteur(0) == null && POFabricationAppareilControl.Entrees.Count == 0, "capsule non retirée");
                 Assert.Null(POFabricationAppareilControl.GetParamatresEntree(t_entree.NomEntree));
                 t_banc.Capsules("0=80");
                 Attend(() => t_banc.Capteur(0) != null, "capsule non ajoutée");

@@ -709,6 +709,31 @@ namespace Fensanix.Tests
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.
                 Assert.Equal(2, Imprime(t_f).Length);
+                // On paper too (Mono prints PostScript, here to a file): the first graph's title
+                // text prints inside its box, which is filled with the title's background colour and
+                // centred on the landscape page.
+                string t_ps = System.IO.Path.GetTempFileName();
+                System.Drawing.Printing.PrintDocument t_doc = (System.Drawing.Printing.PrintDocument)Champ(t_f, "m_ConfImpression");
+                t_doc.PrinterSettings.PrintToFile = true;
+                t_doc.PrinterSettings.PrintFileName = t_ps;
+                Appelle(t_f, "ConfigureImpression");
+                t_doc.PrintController = new System.Drawing.Printing.StandardPrintController();
+                t_doc.Print();
+                t_doc.PrinterSettings.PrintToFile = false;
+                using (System.Diagnostics.Process t_gs = System.Diagnostics.Process.Start("gs", "-q -dLastPage=1 -sDEVICE=png16m -r50 -o " + t_ps + ".png " + t_ps))
+                    t_gs.WaitForExit();
+                using (System.Drawing.Bitmap t_papier = new System.Drawing.Bitmap(t_ps + ".png"))
+                {
+                    List<System.Drawing.Point> t_fond = new List<System.Drawing.Point>();
+                    for (int x = 0; x < t_papier.Width; x++)
+                        for (int y = 0; y < t_papier.Height / 4; y++)
+                            if (t_papier.GetPixel(x, y).ToArgb() == System.Drawing.Color.Bisque.ToArgb()) t_fond.Add(new System.Drawing.Point(x, y));
+                    Assert.InRange(t_fond.Min(p => p.X) + t_fond.Max(p => p.X), t_papier.Width - 20, t_papier.Width + 20);
+                    Assert.Contains(Enumerable.Range(t_fond.Min(p => p.X) + 2, t_fond.Max(p => p.X) - t_fond.Min(p => p.X) - 4), x =>
+                        Enumerable.Range(t_fond.Min(p => p.Y) + 2, t_fond.Max(p => p.Y) - t_fond.Min(p => p.Y) - 4).Any(y => t_papier.GetPixel(x, y).GetBrightness() < 0.5));
+                }
+                System.IO.File.Delete(t_ps);
+                System.IO.File.Delete(t_ps + ".png");
                 // Fichier > Aperçu avant impression, in both modes: each preview shows its pages, in
                 // landscape, and the print after it goes to the printer, not to the preview.
                 int t_apercu = 0;

@@ -1047,6 +1047,14 @@ namespace Fensanix
 				return;
 			}
 
+			// On a Mono printer page, text is placed and sized in points while lines follow the page
+			// unit (1/100 inch): in points scaled by 0.72, both follow 1/100 inch, as in the preview.
+			if (Type.GetType("Mono.Runtime") != null && !m_ConfImpression.PrintController.IsPreview)
+			{
+				_args.Graphics.PageUnit = GraphicsUnit.Point;
+				_args.Graphics.Transform = new System.Drawing.Drawing2D.Matrix(0.72f, 0, 0, 0.72f, 0, 0);
+			}
+
 			// imprime les graphiques
 			if (m_Document.ParametresImpression.ImpressionGraphique)
 			{

@@ -635,7 +635,9 @@ namespace Fensanix {
 
             // On calcule la taille du rectangle dans lequel sera affiché le titre
             Rectangle rect = m_Titre.ClientRectangle;
-            Rectangle r = _args.PageBounds;
+            // The page's width is read from the margins: Mono's PageBounds stays upright on a
+            // landscape page, which put the title left of the graph's centre.
+            Rectangle r = new Rectangle(0, 0, _args.MarginBounds.Right + _args.PageSettings.Margins.Right, 0);
             rect.Location = new Point(r.Width / 2 - m_Titre.Width / 2, _args.MarginBounds.Top);
 
             StringFormat strFormat = new StringFormat();

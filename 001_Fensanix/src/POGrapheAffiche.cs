@@ -760,8 +760,9 @@ namespace Fensanix
 			else
 			{
 				Rectangle rc = m_Titre.ClientRectangle;
-				Rectangle rcArgs = _args.PageBounds;
-				// Centred on the full page width, not on the margin bounds.
+				// Centred on the full page width, not on the margin bounds; the width is read from the
+				// margins, as Mono's PageBounds stays upright on a landscape page.
+				Rectangle rcArgs = new Rectangle(0, 0, _args.MarginBounds.Right + _args.PageSettings.Margins.Right, 0);
 				rc.Location = new Point(rcArgs.Width/2-m_Titre.Width/2, _args.MarginBounds.Top);
 				StringFormat format = new StringFormat();
 				format.Alignment = StringAlignment.Center;
