@@ -728,9 +728,10 @@ namespace Fensanix.Tests
                     for (int x = 0; x < t_papier.Width; x++)
                         for (int y = 0; y < t_papier.Height / 4; y++)
                             if (t_papier.GetPixel(x, y).ToArgb() == System.Drawing.Color.Bisque.ToArgb()) t_fond.Add(new System.Drawing.Point(x, y));
-                    Assert.InRange(t_fond.Min(p => p.X) + t_fond.Max(p => p.X), t_papier.Width - 20, t_papier.Width + 20);
-                    Assert.Contains(Enumerable.Range(t_fond.Min(p => p.X) + 2, t_fond.Max(p => p.X) - t_fond.Min(p => p.X) - 4), x =>
-                        Enumerable.Range(t_fond.Min(p => p.Y) + 2, t_fond.Max(p => p.Y) - t_fond.Min(p => p.Y) - 4).Any(y => t_papier.GetPixel(x, y).GetBrightness() < 0.5));
+                    System.Drawing.Rectangle t_boite = System.Drawing.Rectangle.FromLTRB(t_fond.Min(p => p.X), t_fond.Min(p => p.Y), t_fond.Max(p => p.X), t_fond.Max(p => p.Y));
+                    Assert.InRange(t_boite.Left + t_boite.Right, t_papier.Width - 20, t_papier.Width + 20);
+                    Assert.Contains(Enumerable.Range(t_boite.Left + 2, t_boite.Width - 4), x =>
+                        Enumerable.Range(t_boite.Top + 2, t_boite.Height - 4).Any(y => t_papier.GetPixel(x, y).GetBrightness() < 0.5));
                 }
                 System.IO.File.Delete(t_ps);
                 System.IO.File.Delete(t_ps + ".png");
