@@ -201,6 +201,20 @@ namespace Fensanix.Tests
                     ((Button)Champ(t_dlg, "m_BtnOk")).PerformClick();
                     Assert.Equal("Vitesse", t_dlg.NomOnglet);
                 }
+                // Five tabs at most: the message shows only when '+' is chosen, then the last tab
+                // shows again and takes a layout.
+                for (int i = 0; i < 3; i++)
+                    NouvelOnglet(t_f);
+                using (DataJobsTests.Repondeur t_reponses = new DataJobsTests.Repondeur())
+                {
+                    t_tab.SelectedIndex = 1;
+                    Assert.Empty(t_reponses.Messages);
+                    t_tab.SelectedIndex = 5;
+                    Assert.Equal(new[] { "Nombre maximum d'onglets atteint." }, t_reponses.Messages);
+                }
+                Assert.Equal(6, t_tab.TabCount);
+                Assert.Equal(4, t_tab.SelectedIndex);
+                Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, t_tab.SelectedIndex, (int)POEnumDispositionGraphes.E_2VDroite, false);
             }
             finally { Ferme(t_f); }
         }
@@ -243,6 +257,49 @@ namespace Fensanix.Tests
             finally { Ferme(t_f); }
         }
 
+        /// <summary>
+        /// A tab's graphs keep their fractions, a dragged splitter's included, when the window
+        /// changes size and once the file is opened again as the program's argument.
+        /// </summary>
+        [Fact]
+        public void VuesDansOnglet_LesProportionsSuiventLaFenetreEtLeFichier()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            string t_fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Proportions" + Guid.NewGuid().ToString("N") + ".mdd");
+            Action<POFenetrePrincipale> t_verifie = f =>
+            {
+                int t_largeur = ((TabControl)Champ(f, "m_TabGraphes")).TabPages[1].Width;
+                POOngletParametres t_param = Document(f).ParametresOnglets[1];
+                Assert.InRange(t_param.GraphesAffiche[1].Width, t_largeur / 5 - 3, t_largeur / 5 + 3);
+                Assert.InRange(t_param.GraphesAffiche[2].Width, t_largeur / 3 - 5, t_largeur / 3 + 3);
+            };
+            try
+            {
+                TabControl t_tab = (TabControl)Champ(t_f, "m_TabGraphes");
+                NouvelOnglet(t_f);
+                Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, 1, (int)POEnumDispositionGraphes.E_3VDroite, false);
+                // The first splitter dragged: its graph takes a fifth of the tab.
+                Splitter t_splitter = Document(t_f).ParametresOnglets[1].Splitters[0];
+                t_splitter.SplitPosition = t_tab.SelectedTab.Width / 5;
+                Appelle(t_f, "EventSplitterOngletMoved", t_splitter, new SplitterEventArgs(0, 0, 0, 0));
+                t_f.Size = new System.Drawing.Size(t_f.Width + 300, t_f.Height + 100);
+                Application.DoEvents();
+                t_verifie(t_f);
+                Document(t_f).NomFichier = t_fichier;
+                Assert.True((bool)Appelle(t_f, "EnregistreDonnees", false));
+                Ferme(t_f);
+                t_f = new POFenetrePrincipale(new[] { t_fichier });
+                t_f.Show();
+                Application.DoEvents();
+                t_verifie(t_f);
+            }
+            finally
+            {
+                Ferme(t_f);
+                System.IO.File.Delete(t_fichier);
+            }
+        }
+
         [Fact]
         public void ChoixSerie_LeGrapheAffichageMontreLaSerieChoisie()
         {
@@ -280,7 +337,16 @@ namespace Fensanix.Tests
                 PODocument t_doc = Document(t_f);
                 POGrapheAffiche t_graphe = NouvelOnglet(t_f);
                 POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(t_graphe, "m_BtnChoixOrdonnee");
-                POSerieFensanixation t_modele = CreeModele(t_choix, DialogueModele(t_choix.Series, 1, "m"));
+                // The graph shows no series yet: the whole graph is drawn again once the model is
+                // there (not only what its dialog uncovers).
+                POFensanixationParametres t_param = DialogueModele(t_choix.Series, 1, "m");
+                Application.DoEvents();
+                bool t_dessine = false;
+                t_graphe.Graphe.Paint += (s, e) => t_dessine |= ((System.Collections.IList)Champ(t_graphe.Graphe, "m_Dessins")).Count > 0
+                    && e.ClipRectangle.Contains(t_graphe.Graphe.ClientRectangle);
+                POSerieFensanixation t_modele = CreeModele(t_choix, t_param);
+                Application.DoEvents();
+                Assert.True(t_dessine);
                 Assert.Contains(t_modele, t_doc.Series);
                 Assert.Same(t_x, t_modele.SerieAbscisse);
                 Assert.Equal(4, t_modele.Valeurs.Count);
@@ -293,6 +359,52 @@ namespace Fensanix.Tests
                 Assert.Same(t_outil, t_modele.FonctionCalcul.Target);
             }
             finally { Ferme(t_f); }
+        }
+
+        /// <summary>
+        /// Saved and opened again, a display graph shows each series once, and its model with its
+        /// handles where they were dragged, still driving the series' values as saved.
+        /// </summary>
+        [Fact]
+        public void GrapheAffichage_RouvertMontreChaqueSerieUneFoisEtSonModeleOuIlEtait()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            string t_fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Affiche" + Guid.NewGuid().ToString("N") + ".mdd");
+            try
+            {
+                POGrapheAffiche t_graphe = NouvelOnglet(t_f);
+                Appelle(t_graphe, "EventSerieChoisieOrdonnee", t_graphe, new POEventCreerBtnOrdonneeArgs(t_x, t_y));
+                POBoutonChoixSerie t_choix = (POBoutonChoixSerie)Champ(t_graphe, "m_BtnChoixOrdonnee");
+                POSerieFensanixation t_modele = CreeModele(t_choix, DialogueModele(t_choix.Series, 1, "m"));
+                POAfficheGraphe t_g = t_graphe.Graphe;
+                System.Drawing.Point t_poignee = ((System.Drawing.Point[])Champ(Champ(t_g, "m_DessinEnCours"), "m_PointsEcran"))[1];
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_poignee.X, t_poignee.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_poignee.X, t_poignee.Y - 40));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_poignee.X, t_poignee.Y - 40));
+                double[] t_points = Points(Champ(t_g, "m_DessinEnCours")).Select(p => p.Y).ToArray();
+                List<double> t_valeurs = new List<double>(t_modele.Valeurs);
+                Document(t_f).NomFichier = t_fichier;
+                Assert.True((bool)Appelle(t_f, "EnregistreDonnees", false));
+                Assert.True((bool)Appelle(t_f, "OuvreFichier", false, t_fichier));
+                Application.DoEvents();
+
+                PODocument t_doc = Document(t_f);
+                POGrapheAffiche t_relu = t_doc.Vues.OfType<POGrapheAffiche>().Single();
+                Assert.Equal(new[] { "y", "m" }, ((List<POBoutonSerie>)Champ(t_relu, "m_BtnOrdonnees")).OfType<POBtnOrdonneeAffiche>().Select(b => b.Serie.Nom));
+                Assert.Equal(2, Courbes(t_relu.Graphe).Count);
+                object t_outil = ((System.Collections.IList)Champ(t_relu.Graphe, "m_Dessins")).Cast<object>().Single();
+                Assert.Equal("POFensanixationAffine", t_outil.GetType().Name);
+                Assert.Equal(t_points, Points(t_outil).Select(p => p.Y).ToArray());
+                POSerieFensanixation t_relue = (POSerieFensanixation)t_doc.Series.Single(s => s.Nom == "m");
+                Assert.Same(t_outil, t_relue.FonctionCalcul.Target);
+                Assert.Equal(t_valeurs, t_relue.Valeurs);
+            }
+            finally
+            {
+                Ferme(t_f);
+                System.IO.File.Delete(t_fichier);
+            }
         }
 
         [Fact]
@@ -703,8 +815,8 @@ namespace Fensanix.Tests
                 System.Drawing.Printing.PreviewPageInfo[] t_pages = Imprime(t_f);
                 Assert.Single(t_pages);
                 Assert.True(ACouleur(t_pages[0].Image, t_graphe.Graphe.Parametres.GrilleParametres.CouleurFond));
-                // The page is landscape (the preview's sheet stays upright): nothing is drawn below its height.
-                Assert.Equal(System.Drawing.Color.White.ToArgb(), ((System.Drawing.Bitmap)t_pages[0].Image).GetPixel(t_pages[0].Image.Width / 2, t_pages[0].Image.Width).ToArgb());
+                // The page is landscape.
+                Assert.True(t_pages[0].Image.Width > t_pages[0].Image.Height);
                 t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = true;
                 // One page per graph: the acquisition graph and the display graph.
@@ -717,6 +829,10 @@ namespace Fensanix.Tests
                 t_doc.PrinterSettings.PrintToFile = true;
                 t_doc.PrinterSettings.PrintFileName = t_ps;
                 Appelle(t_f, "ConfigureImpression");
+                // Mono would hand a landscape print to CUPS with the option "landscape", which turns
+                // every page after the first: the sheet itself is turned.
+                Assert.False(t_doc.DefaultPageSettings.Landscape);
+                Assert.True(t_doc.DefaultPageSettings.PaperSize.Width > t_doc.DefaultPageSettings.PaperSize.Height);
                 t_doc.PrintController = new System.Drawing.Printing.StandardPrintController();
                 t_doc.Print();
                 t_doc.PrinterSettings.PrintToFile = false;

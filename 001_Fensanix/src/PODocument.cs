@@ -173,9 +173,11 @@ namespace Fensanix
             }
 
             // Parameters are assigned by position, so the saved view order must match the order of
-            // m_Vues; if fewer views are present than were saved, this loop throws.
+            // m_Vues; if fewer views are present than were saved, this loop throws. A display graph
+            // builds its curves from them, so it gets them once, in MetAJourApresLecture.
             for (int i = 0; i < m_ParametresVues.Length; i++)
-                m_Vues[i].Parametres = m_ParametresVues[i];
+                if (m_ParametresVues[i].TypeVue != E_TypeVue.Affichage)
+                    m_Vues[i].Parametres = m_ParametresVues[i];
 
             // The print settings are read last; only the key matters, not the position, but the
             // key must match the one written in GetObjectData.

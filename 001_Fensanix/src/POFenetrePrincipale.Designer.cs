@@ -622,6 +622,7 @@ namespace Fensanix
 			m_TabGraphes.TabIndex = 0;
 			m_TabGraphes.ChangeNomOnglet += new System.EventHandler<System.Windows.Forms.TabControlEventArgs>(this.EventTabChangeNomOnglet);
             m_TabGraphes.SelectedIndexChanged += new System.EventHandler(this.m_TabGraphes_SelectedIndexChanged);
+            m_TabGraphes.SizeChanged += new System.EventHandler(this.EventTabGraphesResize);
             m_TabGraphes.DemandeSuppressionOnglet += new System.EventHandler<System.Windows.Forms.TabControlEventArgs>(this.EventTabDemandeSuppression);
 			// 
 			// m_AppareilControl

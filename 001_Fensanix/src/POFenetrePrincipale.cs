@@ -59,6 +59,9 @@ namespace Fensanix
 		#region PROPRIETES
         private string[] m_ParametresLigneCommande;
         private POAppareilParametres m_ParametresAppareil;
+        // Mono raises SplitterMoved when SplitPosition is set: while the splitters are placed from
+        // the ratios, the moves are not read back as the user's.
+        private bool m_PlacementParRatios;
 		#endregion
 
 		#region METHODES
@@ -213,7 +216,8 @@ namespace Fensanix
 
 		private void RedimensionneVuesDansTousLesOngletsAvecRatios()
 		{
-			for (int t_i = 0; t_i < m_TabGraphes.TabPages.Count; t_i++)
+			// The last page, '+', has no parameters.
+			for (int t_i = 0; t_i < m_TabGraphes.TabPages.Count - 1; t_i++)
 				RedimensionneVuesDansOngletsAvecRatios(t_i);
 		}
 
@@ -224,6 +228,7 @@ namespace Fensanix
 		private void RedimensionneVuesDansOngletsAvecRatios(int _indexOnglet)
 		{
 			m_TabGraphes.SuspendLayout();
+			m_PlacementParRatios = true;
 			switch (m_Document.ParametresOnglets[_indexOnglet].DispositionVuesOnglet)
 			{
 				// 1 graphe
@@ -271,6 +276,7 @@ namespace Fensanix
 					m_Document.ParametresOnglets[_indexOnglet].Splitters[2].SplitPosition = (int)(m_Document.ParametresOnglets[_indexOnglet].SplittersRatios[2] * m_TabGraphes.TabPages[_indexOnglet].Height);
 					break;
 			}
+			m_PlacementParRatios = false;
 			m_TabGraphes.ResumeLayout(false);
 		}
 
@@ -664,6 +670,16 @@ namespace Fensanix
             RedimensionneConteneursGlobaux();
         }
 
+        /// <summary>
+        /// Every tab's graphs keep their stored fractions when the tabs change size: with the
+        /// window, or when its layout runs once it is shown (after a file opened at the start).
+        /// On SizeChanged, as Mono sizes the tab pages after the tabs' Resize.
+        /// </summary>
+        private void EventTabGraphesResize(object _sender, System.EventArgs _args)
+        {
+            RedimensionneVuesDansTousLesOngletsAvecRatios();
+        }
+
 		/// <summary>
 		/// Returns true only after writing a ".mdd" or ".mdp" file. An empty NomFichier asks for a
 		/// name first, with filter 1 for data or 2 for TP, and cancelling returns false.
@@ -963,14 +979,6 @@ namespace Fensanix
             // Mono's print dialog leaves its status controller on the document, and Mono's preview
             // keeps such a controller, so its pages went to the printer: it gets a plain one to replace.
             m_ConfImpression.PrintController = new System.Drawing.Printing.StandardPrintController();
-            // Mono's preview draws each page on an upright sheet whatever Landscape says: for the
-            // preview a landscape sheet is turned (Imprimer configures the pages again).
-            if (m_ConfImpression.DefaultPageSettings.Landscape)
-            {
-                System.Drawing.Printing.PaperSize t_papier = m_ConfImpression.DefaultPageSettings.PaperSize;
-                m_ConfImpression.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(t_papier.PaperName, t_papier.Height, t_papier.Width);
-                m_ConfImpression.DefaultPageSettings.Landscape = false;
-            }
 
             PrintPreviewDialog pd = new PrintPreviewDialog();
             pd.Document = m_ConfImpression;
@@ -1011,6 +1019,15 @@ namespace Fensanix
                 m_ConfImpression.DefaultPageSettings.Landscape = true;
             else
                 m_ConfImpression.DefaultPageSettings.Landscape = false;
+            // Mono's preview draws each page on an upright sheet whatever Landscape says, and Mono
+            // hands a landscape print to CUPS with the option "landscape", which turns every page
+            // after the first: under Mono a landscape sheet is turned instead.
+            if (Type.GetType("Mono.Runtime") != null && m_ConfImpression.DefaultPageSettings.Landscape)
+            {
+                System.Drawing.Printing.PaperSize t_papier = m_ConfImpression.DefaultPageSettings.PaperSize;
+                m_ConfImpression.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize(t_papier.PaperName, t_papier.Height, t_papier.Width);
+                m_ConfImpression.DefaultPageSettings.Landscape = false;
+            }
 		}
 
         /// <summary>
@@ -1371,7 +1388,8 @@ namespace Fensanix
 		{
 			// A user-moved splitter inside a tab updates the stored ratios, so later resizes keep
 			// its proportions.
-			CalculeRatiosSplitters(m_TabGraphes.SelectedIndex);
+			if (!m_PlacementParRatios)
+				CalculeRatiosSplitters(m_TabGraphes.SelectedIndex);
 		}
 
         /// <summary>
@@ -1392,6 +1410,8 @@ namespace Fensanix
 
             POOngletParametres t_ongletParam = m_Document.ParametresOnglets[_indexOnglet];
             t_ongletParam.DispositionVuesOnglet = _disposition;
+            // On opening a file, the ratios read from it stand over the layout's defaults set below.
+            double[] t_ratiosLus = (double[])t_ongletParam.SplittersRatios.Clone();
 
             // Calcul du nombre de vues à afficher et de splitters
             if (_ouvertureFichier)
@@ -1935,6 +1955,8 @@ namespace Fensanix
 			// The splitters are placed at their ratios, before they are hooked (their handler reads
 			// the ratios back from the splitters). Twice: a splitter gives its graph no more than
 			// the other graphs leave, and these start at their designed 656 x 415.
+			if (_ouvertureFichier)
+				t_ongletParam.SplittersRatios = t_ratiosLus;
 			RedimensionneVuesDansOngletsAvecRatios(_indexOnglet);
 			RedimensionneVuesDansOngletsAvecRatios(_indexOnglet);
 			// Only the first NbSplitters entries are hooked. This count must match the number of
@@ -1947,10 +1969,10 @@ namespace Fensanix
         }
 
 		/// <summary>
-		/// Ratios are stored as the fraction of the tab taken by the side the splitter is docked
-		/// to, so that RedimensionneVuesDansOngletsAvecRatios can multiply them back by the current
-		/// size. Example: tab width 600 and a Right splitter spanning x 397 to 400 give a centre of
-		/// 797/2 = 398 with integer division, so the ratio is (600 - 398) / 600 = 0.337.
+		/// Ratios are stored as the fraction of the tab taken by the graph the splitter sizes (its
+		/// SplitPosition), so that RedimensionneVuesDansOngletsAvecRatios can multiply them back by
+		/// the current size. Example: tab width 600 and a Right splitter sizing a graph 202 wide
+		/// give 202 / 600 = 0.337; two Right splitters each size their own graph.
 		/// </summary>
 		private void CalculeRatiosSplitters(int _indexOnglet)
 		{
@@ -1961,14 +1983,10 @@ namespace Fensanix
 			for (int t_i = 0; t_i < t_ongletParam.NbSplitters; t_i++)
 			{
 				Splitter t_splitter = t_ongletParam.Splitters[t_i];
-				if (t_splitter.Dock == DockStyle.Right)
-					t_ongletParam.SplittersRatios[t_i] = (double)(t_tabPage.Width - (t_splitter.Left + t_splitter.Right) / 2) / (double)t_tabPage.Width;
-				else if (t_splitter.Dock == DockStyle.Left)
-					t_ongletParam.SplittersRatios[t_i] = (double)((t_splitter.Left + t_splitter.Right) / 2) / (double)t_tabPage.Width;
-				else if (t_splitter.Dock == DockStyle.Top)
-					t_ongletParam.SplittersRatios[t_i] = (double)((t_splitter.Top + t_splitter.Bottom) / 2) / (double)t_tabPage.Height;
-				else if (t_splitter.Dock == DockStyle.Bottom)
-					t_ongletParam.SplittersRatios[t_i] = (double)(t_tabPage.Height - (t_splitter.Top + t_splitter.Bottom) / 2) / (double)t_tabPage.Height;
+				if (t_splitter.Dock == DockStyle.Right || t_splitter.Dock == DockStyle.Left)
+					t_ongletParam.SplittersRatios[t_i] = (double)t_splitter.SplitPosition / (double)t_tabPage.Width;
+				else
+					t_ongletParam.SplittersRatios[t_i] = (double)t_splitter.SplitPosition / (double)t_tabPage.Height;
 			}
 		}
 
@@ -2164,15 +2182,16 @@ namespace Fensanix
         /// </summary>
         private void EventTabNouveauClic(object _sender, TabControlEventArgs _args)
         {
-			// Because Count includes the '+' page, at most five real tabs can exist before this
-			// message shows instead.
-			if (m_TabGraphes.TabPages.Count > 5)
-			{
-				MessageBox.Show("Nombre maximum d'onglets atteint.", "Attention", MessageBoxButtons.OK);
-				return;
-			}
             if (_args.Action == TabControlAction.Selected && _args.TabPageIndex == m_TabGraphes.TabCount - 1)
             {
+				// Because Count includes the '+' page, at most five real tabs can exist before this
+				// message shows instead, and the last real tab is shown again.
+				if (m_TabGraphes.TabPages.Count > 5)
+				{
+					MessageBox.Show("Nombre maximum d'onglets atteint.", "Attention", MessageBoxButtons.OK);
+					m_TabGraphes.SelectedIndex = m_TabGraphes.TabCount - 2;
+					return;
+				}
                 SuspendLayout();
                 TabPage t_tabPage = new TabPage();
                 m_TabGraphes.TabPages.Insert(m_TabGraphes.TabCount - 1, t_tabPage);

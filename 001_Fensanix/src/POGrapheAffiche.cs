@@ -439,6 +439,8 @@ namespace Fensanix
 			POBtnOrdonnee btn = CreerBoutonOrdonnee(_args.Serie.SerieAbscisse, _args.Serie);
 			m_Graphe.SupprimerCourbe(_args.Serie);
 			btn.Courbe = m_Graphe.CreerFensanixation(_args.Serie as POSerieFensanixation);
+			// The graph was laid out for the new button before its model existed: it is drawn now.
+			EventRafraichitGraphique(this, EventArgs.Empty);
 		}
 
 		private POBtnOrdonnee CreerBoutonOrdonnee(POSerie _abscisse, POSerie _ordonnee)
@@ -740,7 +742,11 @@ namespace Fensanix
 					if(m_Document.Series[j].Nom==parametresGraphes.ParametresAffichage.ParametresCourbes[i].NomOrdonnee)
 						ordonnee=m_Document.Series[j];
 				}
-				CreerBoutonOrdonnee(abscisse, ordonnee);
+				// A model gets its curve with its handles, into which the saved ones are restored below.
+				if(ordonnee is POSerieFensanixation)
+					EventSerieCreeeOrdonnee(this, new POEventBACreationArgs(ordonnee, null, true));
+				else
+					CreerBoutonOrdonnee(abscisse, ordonnee);
 			}
 			// Display parameters are assigned only after every curve has been recreated, so they
 			// apply to the curves just built.

@@ -227,6 +227,8 @@ namespace Fensanix.AfficheGraphe
                                     dessinLu.Etiquette = dessinSauve.Etiquette;
                                     dessinLu.Echelle = dessinSauve.EchelleGauche ? m_EchelleGauche : m_EchelleDroite;
                                     dessinLu.MetAJourApresLecture();
+                                    // The series follows the restored model, as after a drag.
+                                    dessinLu.Serie.CalculeAPartirValeursAbscisses();
                                 }
                             }
                         }
