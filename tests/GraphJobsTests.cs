@@ -384,14 +384,19 @@ namespace Fensanix.Tests
                 Appelle(t_g, "EventMouseUp", t_g, Souris(t_poignee.X, t_poignee.Y - 40));
                 double[] t_points = Points(Champ(t_g, "m_DessinEnCours")).Select(p => p.Y).ToArray();
                 List<double> t_valeurs = new List<double>(t_modele.Valeurs);
+                // Another tab's graph with y and a model in the same places.
+                POGrapheAffiche t_autre = NouvelOnglet(t_f);
+                Appelle(t_autre, "EventSerieChoisieOrdonnee", t_autre, new POEventCreerBtnOrdonneeArgs(t_x, t_y));
+                CreeModele((POBoutonChoixSerie)Champ(t_autre, "m_BtnChoixOrdonnee"), DialogueModele(t_choix.Series, 2, "n"));
                 Document(t_f).NomFichier = t_fichier;
                 Assert.True((bool)Appelle(t_f, "EnregistreDonnees", false));
                 Assert.True((bool)Appelle(t_f, "OuvreFichier", false, t_fichier));
                 Application.DoEvents();
 
                 PODocument t_doc = Document(t_f);
-                POGrapheAffiche t_relu = t_doc.Vues.OfType<POGrapheAffiche>().Single();
+                POGrapheAffiche t_relu = t_doc.Vues.OfType<POGrapheAffiche>().First();
                 Assert.Equal(new[] { "y", "m" }, ((List<POBoutonSerie>)Champ(t_relu, "m_BtnOrdonnees")).OfType<POBtnOrdonneeAffiche>().Select(b => b.Serie.Nom));
+                Assert.Equal(new[] { "y", "n" }, ((List<POBoutonSerie>)Champ(t_doc.Vues.OfType<POGrapheAffiche>().Last(), "m_BtnOrdonnees")).OfType<POBtnOrdonneeAffiche>().Select(b => b.Serie.Nom));
                 Assert.Equal(2, Courbes(t_relu.Graphe).Count);
                 object t_outil = ((System.Collections.IList)Champ(t_relu.Graphe, "m_Dessins")).Cast<object>().Single();
                 Assert.Equal("POFensanixationAffine", t_outil.GetType().Name);

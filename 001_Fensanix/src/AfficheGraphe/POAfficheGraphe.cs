@@ -2192,7 +2192,8 @@ namespace Fensanix.AfficheGraphe
             // Builds a fit curve and its drawing on the left scale. The series' FonctionCalcul is
             // bound to the model so that recomputing the series uses the fitted function.
             Courbes.POCourbeFensanixation courbe = new Courbes.POCourbeFensanixation(m_EchelleGauche);
-            POParametresGraphiquesCourbe param = POParametresGraphiquesCourbe.ObtientParametresDefaut(m_Courbes.Count + 1);
+            // A copy, as CreerCourbe takes: the defaults are shared by every graph's curves.
+            POParametresGraphiquesCourbe param = new POParametresGraphiquesCourbe(POParametresGraphiquesCourbe.ObtientParametresDefaut(m_Courbes.Count + 1));
             param.EpaisseurTrait = 1;
             param.TypePoint = POParametres.E_TypePointCourbe.Aucun;
             param.TypeLiaison = POParametres.E_TypeLiaisonCourbe.Solide; ;
