@@ -202,18 +202,23 @@ namespace Fensanix.Tests
                     Assert.Equal("Vitesse", t_dlg.NomOnglet);
                 }
                 // Five tabs at most: the message shows only when '+' is chosen, then the last tab
-                // shows again and takes a layout.
+                // shows again, from another tab as from itself, and takes a layout.
                 for (int i = 0; i < 3; i++)
                     NouvelOnglet(t_f);
-                using (DataJobsTests.Repondeur t_reponses = new DataJobsTests.Repondeur())
+                foreach (int t_avant in new[] { 1, 4 })
                 {
-                    t_tab.SelectedIndex = 1;
-                    Assert.Empty(t_reponses.Messages);
-                    t_tab.SelectedIndex = 5;
-                    Assert.Equal(new[] { "Nombre maximum d'onglets atteint." }, t_reponses.Messages);
+                    using (DataJobsTests.Repondeur t_reponses = new DataJobsTests.Repondeur())
+                    {
+                        t_tab.SelectedIndex = t_avant;
+                        Assert.Empty(t_reponses.Messages);
+                        t_tab.SelectedIndex = 5;
+                        Application.DoEvents();
+                        Assert.Equal(new[] { "Nombre maximum d'onglets atteint." }, t_reponses.Messages);
+                    }
+                    Assert.Equal(6, t_tab.TabCount);
+                    Assert.Equal(4, t_tab.SelectedIndex);
+                    Assert.True(t_tab.TabPages[4].Visible && !t_tab.TabPages[5].Visible, "depuis " + t_avant);
                 }
-                Assert.Equal(6, t_tab.TabCount);
-                Assert.Equal(4, t_tab.SelectedIndex);
                 Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, t_tab.SelectedIndex, (int)POEnumDispositionGraphes.E_2VDroite, false);
             }
             finally { Ferme(t_f); }
@@ -244,13 +249,19 @@ namespace Fensanix.Tests
                     Assert.Equal(t_parts[d].Length, t_graphes.Count);
                     Assert.Equal(d, t_doc.ParametresOnglets[1].DispositionVuesOnglet);
                     TabPage t_page = t_tab.SelectedTab;
-                    for (int g = 0; g < t_graphes.Count; g++)
+                    // As laid out, then the window enlarged and shrunk in one step (maximized, restored).
+                    foreach (int t_pas in new[] { 0, 400, -400 })
                     {
-                        // Where the graph shows on screen, within the tab's page.
-                        POGrapheAffiche t_g = t_doc.ParametresOnglets[1].GraphesAffiche[g];
-                        System.Drawing.Rectangle r = t_page.RectangleToClient(t_g.RectangleToScreen(t_g.ClientRectangle));
-                        Assert.True(t_page.Contains(t_g) && t_page.ClientRectangle.Contains(r), d + ": " + r);
-                        Assert.InRange(r.Width * r.Height * t_parts[d][g], 0.85 * t_page.Width * t_page.Height, 1.1 * t_page.Width * t_page.Height);
+                        t_f.Size = new System.Drawing.Size(t_f.Width + t_pas, t_f.Height + t_pas);
+                        Application.DoEvents();
+                        for (int g = 0; g < t_graphes.Count; g++)
+                        {
+                            // Where the graph shows on screen, within the tab's page.
+                            POGrapheAffiche t_g = t_doc.ParametresOnglets[1].GraphesAffiche[g];
+                            System.Drawing.Rectangle r = t_page.RectangleToClient(t_g.RectangleToScreen(t_g.ClientRectangle));
+                            Assert.True(t_page.Contains(t_g) && t_page.ClientRectangle.Contains(r), d + ": " + r);
+                            Assert.InRange(r.Width * r.Height * t_parts[d][g], 0.85 * t_page.Width * t_page.Height, 1.1 * t_page.Width * t_page.Height);
+                        }
                     }
                 }
             }
@@ -824,8 +835,17 @@ namespace Fensanix.Tests
                 Assert.True(t_pages[0].Image.Width > t_pages[0].Image.Height);
                 t_param.ImpressionOngletCourant = false;
                 t_param.ImpressionGraphique = true;
-                // One page per graph: the acquisition graph and the display graph.
-                Assert.Equal(2, Imprime(t_f).Length);
+                // One page per graph: the acquisition graph and the display graph; numbered in
+                // the lower margin only with "Numéroter les pages".
+                System.Drawing.Printing.PreviewPageInfo[] t_sans = Imprime(t_f);
+                Assert.Equal(2, t_sans.Length);
+                t_param.NumerotationPage = true;
+                System.Drawing.Printing.PreviewPageInfo[] t_numerotees = Imprime(t_f);
+                t_param.NumerotationPage = false;
+                Func<System.Drawing.Image, int> t_marqueBas = i => Enumerable.Range(0, i.Width).Sum(x =>
+                    Enumerable.Range(i.Height * 94 / 100, i.Height * 6 / 100).Count(y => ((System.Drawing.Bitmap)i).GetPixel(x, y).GetBrightness() < 0.5));
+                Assert.All(t_sans, p => Assert.Equal(0, t_marqueBas(p.Image)));
+                Assert.All(t_numerotees, p => Assert.NotEqual(0, t_marqueBas(p.Image)));
                 // On paper too (Mono prints PostScript, here to a file): the first graph's title
                 // text prints inside its box, which is filled with the title's background colour and
                 // centred on the landscape page.

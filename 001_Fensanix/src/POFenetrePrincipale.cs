@@ -673,10 +673,13 @@ namespace Fensanix
         /// <summary>
         /// Every tab's graphs keep their stored fractions when the tabs change size: with the
         /// window, or when its layout runs once it is shown (after a file opened at the start).
-        /// On SizeChanged, as Mono sizes the tab pages after the tabs' Resize.
+        /// On SizeChanged, as Mono sizes the tab pages after the tabs' Resize. Twice, as in
+        /// DisposeVuesOnglet: a splitter gives its graph no more than the other graphs leave, and
+        /// after a shrink in one step these still stand at their former size.
         /// </summary>
         private void EventTabGraphesResize(object _sender, System.EventArgs _args)
         {
+            RedimensionneVuesDansTousLesOngletsAvecRatios();
             RedimensionneVuesDansTousLesOngletsAvecRatios();
         }
 
@@ -1088,6 +1091,15 @@ namespace Fensanix
 				if (t_vue is POGrapheAcquisition || t_vue is POGrapheAffiche)
 				{
 					_args.PageSettings.Landscape = m_Document.ParametresImpression.Paysage;
+					// The page's number, centred in its lower margin.
+					if (m_Document.ParametresImpression.NumerotationPage)
+					{
+						StringFormat t_format = new StringFormat();
+						t_format.Alignment = StringAlignment.Center;
+						t_format.LineAlignment = StringAlignment.Center;
+						_args.Graphics.DrawString(m_Document.ParametresImpression.NumeroPageEnCours.ToString(), new Font("Arial", 8f), Brushes.Black,
+							(_args.MarginBounds.Right + _args.PageSettings.Margins.Right) / 2, _args.MarginBounds.Bottom + _args.PageSettings.Margins.Bottom / 2, t_format);
+					}
 					t_vue.Imprimer(_args);
 
                     if (m_Document.ParametresImpression.NumeroPageEnCours <= m_Document.ParametresImpression.NbPagesAImprimer)
@@ -2189,7 +2201,9 @@ namespace Fensanix
 				if (m_TabGraphes.TabPages.Count > 5)
 				{
 					MessageBox.Show("Nombre maximum d'onglets atteint.", "Attention", MessageBoxButtons.OK);
-					m_TabGraphes.SelectedIndex = m_TabGraphes.TabCount - 2;
+					// Once the selection of '+' has ended: Mono raises Selected before it hides the
+					// page left and shows '+', which would hide the last tab selected here again.
+					BeginInvoke((MethodInvoker)delegate { m_TabGraphes.SelectedIndex = m_TabGraphes.TabCount - 2; });
 					return;
 				}
                 SuspendLayout();
