@@ -287,12 +287,12 @@ namespace Fensanix.AfficheGraphe.Courbes
 				return;
 			}
 			m_MoyenneIntervalle=0;
-			for(int i=1;i<Points.Count;i++) {
+			for(int i=1;i<m_PointsTries.Length;i++) {
 				// Example: X values 0, 10, 20, 30 give a sum of 30, divided by the count of 4
 				// gives 7.5, then halved gives 3.75.
-				m_MoyenneIntervalle+=Points[i].X-Points[i-1].X;
+				m_MoyenneIntervalle+=m_PointsTries[i].X-m_PointsTries[i-1].X;
 			}
-			m_MoyenneIntervalle/=Points.Count;
+			m_MoyenneIntervalle/=m_PointsTries.Length;
 			//divise par deux
 			m_MoyenneIntervalle/=2;
 		}
