@@ -25,7 +25,7 @@ namespace Fensanix.AfficheGraphe.Courbes
             }
             Pen penPoint = new Pen(m_ParametresGraphiques.ColorPoint);
             Point axeZero = Echelle.ConvertToFenetre(new POPointDouble(0.0, 0.0));
-            _g.DrawLine(penPoint, axeZero, m_Points[0]);
+            _g.DrawLine(penPoint, new Point(m_Points[0].X, axeZero.Y), m_Points[0]);
             for (int i = 1; i < m_Points.Count; i++)
             {
                 Point lastPt = m_Points[i - 1];
