@@ -9,7 +9,7 @@ namespace Fensanix.AfficheGraphe.Fensanixations {
 
         public POFensanixationExpoCroissante(PODonnees.POSerieFensanixation _serie, POEchelle _echelle)
             : base(_serie,2,_echelle) {
-            Points[0].X = XDepart * 3;
+            Points[0].X = XDepart + (m_XFin - XDepart) / 3;
             Points[0].Y = _echelle.GrandeurMin.Y + (_echelle.GrandeurMax.Y - _echelle.GrandeurMin.Y) * 0.9;
             Points[1].X = XDepart;
             Points[1].Y = _echelle.GrandeurMin.Y + (_echelle.GrandeurMax.Y - _echelle.GrandeurMin.Y) * 0.5;
@@ -67,7 +67,8 @@ namespace Fensanix.AfficheGraphe.Fensanixations {
                 abscisse = ((PODonnees.POSerie)Serie).SerieAbscisse.Nom;
             precision = ((PODonnees.POSerie)Serie).Grandeur.Precision;
             string chaine = ((PODonnees.POSerie)Serie).Nom + "(" + abscisse
-                + ") = " + Math.Round(m_K, precision) + "(1 - exp(-" + abscisse + "/"
+                + ") = " + Math.Round(m_K, precision) + "(1 - exp(-"
+                + (XDepart != 0 ? "(" + abscisse + " - " + Math.Round(XDepart, precision) + ")" : abscisse) + "/"
                 + Math.Round(m_Tau, precision) + " ))";
             // A negative offset carries its own minus sign, and a zero offset is left out.
             if (m_Offset > 0)

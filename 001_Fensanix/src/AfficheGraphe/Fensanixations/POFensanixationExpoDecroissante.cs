@@ -43,10 +43,9 @@ namespace Fensanix.AfficheGraphe.Fensanixations
         public POFensanixationExpoDecroissante(POSerieFensanixation _serie, POEchelle _echelle)
             : base(_serie,2,_echelle)
         {
-            // Handle 0's X sets tau = Points[0].X - XDepart, so tau starts at 2*XDepart (XDepart =
-            // 1 gives X = 3 and tau = 2). With XDepart <= 0, tau is not positive and no curve is
-            // computed until handle 0 is dragged right.
-            Points[0].X = XDepart * 3.0;
+            // Handle 0's X sets tau = Points[0].X - XDepart; it starts a third of the way into the
+            // range (range 1 to 7 gives X = 3 and tau = 2).
+            Points[0].X = XDepart + (m_XFin - XDepart) / 3;
             Points[1].X = XDepart;
             // Handle 1 is the start value at 90% of the Y range and handle 0 is the asymptote at
             // 50%. For a range of 0..10 this gives start 9, offset 5 and K 4.
@@ -139,7 +138,7 @@ namespace Fensanix.AfficheGraphe.Fensanixations
             if(Serie.SerieAbscisse != null)
                 variabexerreur = Serie.SerieAbscisse.Nom;
             prec = Serie.Grandeur.Precision;
-            string ex = Serie.Nom + "(" + variabexerreur + ") = " + System.Math.Round(m_K,prec) + "exp(-" + variabexerreur + "/" + System.Math.Round(m_Tau,prec) + " )";
+            string ex = Serie.Nom + "(" + variabexerreur + ") = " + System.Math.Round(m_K,prec) + "exp(-" + (XDepart != 0 ? "(" + variabexerreur + " - " + System.Math.Round(XDepart, prec) + ")" : variabexerreur) + "/" + System.Math.Round(m_Tau,prec) + " )";
             // A negative offset supplies its own minus sign, and a zero offset is left out. For a
             // series U over t with K = 4, tau = 2 and offset = -1.5, the text is "U(t) = 4exp(-t/2
             // )-1.5".
