@@ -70,7 +70,7 @@ namespace Fensanix.AfficheGraphe.Fensanixations
         protected override void CalculePointsCourbe()
         {
 
-            if (Points[0].X == 0) return;
+            if (Points[1].X == Points[0].X) return;
 
 
             double ratio = (Points[1].X - Points[0].X) / (m_XFin - m_XDepart);
@@ -107,11 +107,12 @@ namespace Fensanix.AfficheGraphe.Fensanixations
             // The model subtracts Phi, so a positive Phi is shown as a minus sign.
             if (m_Phi > 0)
                 s += "-";
-            else
+            else if (m_Phi < 0)
                 s += "+";
 
             if (m_Phi != 0)
-                s += Math.Round(m_Phi, precision) + " )";
+                s += Math.Round(Math.Abs(m_Phi), precision);
+            s += " )";
 
             if (Math.Round(m_Offset, precision) > 0)
                 s += " + ";
