@@ -222,9 +222,9 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
         {
             base.GetObjectData(_info, _context);
             _info.AddValue("Points", m_Points, typeof(POPointDouble[]));
-            // The side is read from the current scale, not from m_EchelleGauche, so the stored
-            // flag follows m_Echelle.EstAGauche and m_Echelle must not be null when saving.
-            _info.AddValue("SurEchelleGauche", m_Echelle.EstAGauche);
+            // The side is read from the tool's own m_EchelleGauche flag, so saving does not
+            // depend on m_Echelle being set.
+            _info.AddValue("SurEchelleGauche", m_EchelleGauche);
         }
         /// <summary>
         /// Méthode virtuelle qui dessine lorsque l'outil est sélectionné.
