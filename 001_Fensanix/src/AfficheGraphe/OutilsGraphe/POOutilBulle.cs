@@ -73,14 +73,23 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
         }
 
         /// <summary>
-        /// Only the arrow flag and arrow size are read here. The pen colour, dash style and
-        /// thickness get their default values again.
+        /// The arrow flag and arrow size are read here. The pen colour, dash style and
+        /// thickness are read when present, and otherwise keep their default values.
         /// </summary>
         public POOutilBulle(SerializationInfo _info, StreamingContext _context)
             : base(_info, _context)
         {
             m_Fleche = _info.GetBoolean("Fleche");
             m_TailleFleche = _info.GetInt32("FlecheTaille");          
+            foreach (SerializationEntry entry in _info)
+            {
+                if (entry.Name == "StyloCouleur")
+                    m_CouleurStylo = Color.FromArgb(_info.GetInt32("StyloCouleur"));
+                else if (entry.Name == "StyloStyle")
+                    m_StyleStylo = (DashStyle)_info.GetInt32("StyloStyle");
+                else if (entry.Name == "StyloEpaisseur")
+                    m_EpaisseurStylo = _info.GetInt32("StyloEpaisseur");
+            }
         }
 
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
@@ -89,6 +98,9 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 
             _info.AddValue("Fleche", m_Fleche);
             _info.AddValue("FlecheTaille", m_TailleFleche);
+            _info.AddValue("StyloCouleur", m_CouleurStylo.ToArgb());
+            _info.AddValue("StyloStyle", (int)m_StyleStylo);
+            _info.AddValue("StyloEpaisseur", m_EpaisseurStylo);
 
         }
 
