@@ -112,14 +112,26 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
             // The label itself is not restored here; MetAJour rebuilds it from this offset.
             m_DeltaEtiquette = (Point)_info.GetValue("delta", typeof(Point));
             m_NomSerie = _info.GetString("NomSerie");
+            foreach (SerializationEntry entry in _info)
+            {
+                if (entry.Name == "StyloCouleur")
+                    m_CouleurStylo = Color.FromArgb(_info.GetInt32("StyloCouleur"));
+                else if (entry.Name == "StyloStyle")
+                    m_StyleStylo = (DashStyle)_info.GetInt32("StyloStyle");
+                else if (entry.Name == "StyloEpaisseur")
+                    m_EpaisseurStylo = _info.GetInt32("StyloEpaisseur");
+            }
         }
 
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
         {
             base.GetObjectData(_info, _context);
             // The key "delta" must match the name read in the deserialization constructor.
-            _info.AddValue("delta", m_DeltaEtiquette, typeof(Size));
+            _info.AddValue("delta", m_DeltaEtiquette, typeof(Point));
             _info.AddValue("NomSerie", m_NomSerie);
+            _info.AddValue("StyloCouleur", m_CouleurStylo.ToArgb());
+            _info.AddValue("StyloStyle", (int)m_StyleStylo);
+            _info.AddValue("StyloEpaisseur", m_EpaisseurStylo);
         }
 
         /// <summary>
@@ -219,12 +231,12 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
                 m_PointsEcran[2].Y = _args.Y;
 
                 m_Etiquette.ChangePointCoordonnees(0, new Point(m_PointsEcran[0].X + m_DeltaEtiquette.X, m_PointsEcran[0].Y + m_DeltaEtiquette.Y));
-                ModifieTexteEtiquette();
 
                 ChangeCoordonneesValeur();
                 Points[1] = new POPointDouble(Points[0].X, 0);
                 Points[2] = new POPointDouble(0, Points[0].Y);
                 ChangeCoordonneesEcran();
+                ModifieTexteEtiquette();
                
                 OnARafraichir();
             }
