@@ -323,7 +323,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 			}
 
 			//On affiche la fréquence
-			if ((m_AfficheFrequence)&&(m_Courbe.SerieAbscisse.Grandeur is BraveRen.WOGDuree))
+			if ((m_AfficheFrequence)&&(m_Courbe.SerieAbscisse!=null)&&(m_Courbe.SerieAbscisse.Grandeur is BraveRen.WOGDuree))
 			{
 				// A ΔX of zero gives positive infinity, which falls into the MHz branch.
 				double frequence =1/(m_Courbe.SerieAbscisse.Grandeur.RetourneValeurFondamentale(this.m_DistanceX));
@@ -514,7 +514,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 			
 			// The frequency option is offered only for a duration abscissa, the same condition
 			// AfficheTexte uses.
-			if(m_Courbe.SerieAbscisse.Grandeur is BraveRen.WOGDuree)
+			if(m_Courbe.SerieAbscisse!=null && m_Courbe.SerieAbscisse.Grandeur is BraveRen.WOGDuree)
 				doubleClick.PeutChangerFrequence=true;
 
 			//On définit les paramètres de la ligne
