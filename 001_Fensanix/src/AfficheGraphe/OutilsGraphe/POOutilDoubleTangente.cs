@@ -485,7 +485,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 			
 			//On met à jour l'étiquette
 			if(m_Etiquette!=null)
-				m_Etiquette.ChangePointCoordonnees(0,new Point(m_Echelle.FenetreOrigine.X+100,m_Echelle.FenetreOrigine.Y+40));
+				m_Etiquette.ChangePointCoordonnees(0,new Point(m_Echelle.FenetreOrigine.X+100,m_Echelle.FenetreOrigine.Y-m_Echelle.FenetreSize.Height+40));
 			
 			this.OnARafraichir();
 		}
