@@ -224,7 +224,9 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
             // the default is 100 by 20.
             if (Form.ActiveForm == null)
                 return;
-            SizeF t_size = Form.ActiveForm.CreateGraphics().MeasureString(m_Texte, m_FontTexte);
+            SizeF t_size;
+            using (Graphics t_g = Form.ActiveForm.CreateGraphics())
+                t_size = t_g.MeasureString(m_Texte, m_FontTexte);
             m_TailleEtiquette = t_size.ToSize();
             // For example, text measured at 60 by 16 gives a 70 by 26 label, which leaves 5 pixels
             // on each side.
