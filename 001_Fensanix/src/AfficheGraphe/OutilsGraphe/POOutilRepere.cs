@@ -313,15 +313,33 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
                 if (m_CurseurSurRepere)
                 {
                     m_EtiquetteRepere.EventMouseMove(_sender, _args);
+                    if (m_Orientation == E_Orientation.Vertical)
+                    {
+                        // The label's screen position is copied to the line before value
+                        // coordinates are recomputed, and the label text is built from them.
+                        m_PointsEcran[0].X = m_EtiquetteRepere.GetPointIndex(0).X;
+                    }
+                    else
+                    {
+                        m_PointsEcran[0].Y = m_EtiquetteRepere.GetPointIndex(0).Y;
+                    }
+                    ChangeCoordonneesValeur();
 
                     if (m_Courbe != null)
                     {
                         if (m_Orientation == E_Orientation.Vertical)
                         {
-                            // Unlike the constructor, this branch does not check SerieAbscisse or
-                            // SerieOrdonnee for null before using them.
-                            m_EtiquetteRepere.Texte = m_Courbe.SerieAbscisse.Nom + " = " +
-                                Points[0].X.ToString("f" + m_Courbe.SerieAbscisse.Grandeur.Precision) + m_Courbe.SerieAbscisse.Grandeur.SymboleUnite;
+                            // Unlike the constructor, this branch does not check SerieOrdonnee
+                            // for null before using it.
+                            if (m_Courbe.SerieAbscisse != null)
+                            {
+                                m_EtiquetteRepere.Texte = m_Courbe.SerieAbscisse.Nom + " = " +
+                                    Points[0].X.ToString("f" + m_Courbe.SerieAbscisse.Grandeur.Precision) + m_Courbe.SerieAbscisse.Grandeur.SymboleUnite;
+                            }
+                            else
+                            {
+                                m_EtiquetteRepere.Texte = "x = " + Points[0].X.ToString("f3");
+                            }
                         }
                         else
                         {
@@ -340,20 +358,6 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
                             m_EtiquetteRepere.Texte = "y = " + Points[0].Y.ToString("f3");
                         }
                     }
-                    if (m_Orientation == E_Orientation.Vertical)
-                    {
-                        // The label's screen position is copied to the line before value
-                        // coordinates are recomputed. If this order is reversed, Points[0] keeps
-                        // the previous position.
-                        m_PointsEcran[0].X = m_EtiquetteRepere.GetPointIndex(0).X;
-                    }
-                    else
-                    {
-                        m_PointsEcran[0].Y = m_EtiquetteRepere.GetPointIndex(0).Y;
-                    }
-                    // The label text above was built from Points[0] before this recompute, so it
-                    // shows the value from the previous move event.
-                    ChangeCoordonneesValeur();
                     m_RafraichissementEffectif = true;
                     OnARafraichir();
                 }
@@ -579,12 +583,20 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
         }
 
         /// <summary>
-        /// The hit test always uses the X coordinate, even when the line is horizontal. The label's
-        /// half-height is excluded around the anchor. For example, with a label 20 pixels high and
-        /// the anchor at Y=100, clicks from Y=90 to Y=109 do not count as hits on the line.
+        /// A vertical line is tested on the X coordinate, a horizontal line on the Y coordinate. For
+        /// a vertical line the label's half-height is excluded around the anchor. For example, with
+        /// a label 20 pixels high and the anchor at Y=100, clicks from Y=90 to Y=109 do not count
+        /// as hits on the line.
         /// </summary>
         private bool SiSourisSurLigne(Point _posSouris)
         {
+            if (m_Orientation == E_Orientation.Horizontal)
+            {
+                int y = m_PointsEcran[0].Y;
+                return (_posSouris.Y > y - 3 && _posSouris.Y < y + 3 &&
+                    _posSouris.X >= m_Echelle.FenetreOrigine.X &&
+                    _posSouris.X <= m_Echelle.FenetreOrigine.X + m_Echelle.FenetreSize.Width);
+            }
             int x = m_PointsEcran[0].X;
             // The ±3 pixel tolerance around X gives a hit band 5 pixels wide.
             int incert = m_TailleEtiquette.Height / 2;
