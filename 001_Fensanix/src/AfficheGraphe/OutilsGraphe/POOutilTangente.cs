@@ -92,9 +92,8 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
             if (m_IndexPoint < 1)
                 return;
 
-            // The point under the cursor comes from Points, while its neighbours come from
-            // PointsTries.
-            m_PointsEcran[0] = m_Courbes[m_IndexCourbe].Points[m_IndexPoint];
+            // The point under the cursor and its neighbours come from PointsTries.
+            m_PointsEcran[0] = m_Courbes[m_IndexCourbe].PointsTries[m_IndexPoint];
             m_PointCourbe = m_PointsEcran[0];
             if (m_IndexPoint > 0)
                 //point en avant du point le plus près
