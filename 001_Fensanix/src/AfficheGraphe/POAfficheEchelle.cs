@@ -400,6 +400,7 @@ namespace Fensanix.AfficheGraphe
 			ResolutionEcran = g.DpiY;
 			m_EchelleGauche.CalculeGraduationsY ( ResolutionEcran,  m_ParametresGauche.Automatique, m_ParametresGauche.Graduation);
 			m_EchelleDroite.CalculeGraduationsY ( ResolutionEcran,  m_ParametresDroite.Automatique, m_ParametresDroite.Graduation);
+			g.Dispose();
 			//Calcul Valeur Passage Axe X
 			m_ValeurAxeX = 0.0;
 			if (m_ParametresAbscisse.Emplacement == POParametres.POEchelleParametres.E_Emplacement.Zero)
@@ -592,7 +593,11 @@ namespace Fensanix.AfficheGraphe
 					m_EchelleGauche.ConvertToGrandeur ( _p);
 					Point t1 = m_EchelleGauche.ConvertToFenetre ( m_EchelleGauche.GrandeurMin.X, m_EchelleGauche.GrandeurMin.Y);
 					// The divisor is zero when the pointer lies exactly on the minimum pixel,
-					// which makes the ratio infinite or NaN.
+					// so the drag is ignored there.
+					if (_p.X == t1.X)
+					{
+						return;
+					}
 					double Div = Convert.ToDouble (Math.Abs( _p.X - t1.X + coef * _delta.X)) / Convert.ToDouble ( Math.Abs( _p.X  - t1.X));
 					// For the horizontal axis both scales get the same X factor so the curves stay
 					// aligned.
@@ -616,6 +621,10 @@ namespace Fensanix.AfficheGraphe
 					{
 						Echelle.ConvertToGrandeur ( _p);
 						Point t1 = Echelle.ConvertToFenetre ( Echelle.GrandeurMin.X, Echelle.GrandeurMin.Y);
+						if (_p.Y == t1.Y)
+						{
+							return;
+						}
 						double Div = Convert.ToDouble (Math.Abs(_p.Y - t1.Y + coef * _delta.Y)) / Convert.ToDouble ( Math.Abs( _p.Y - t1.Y));
 						Echelle.GrandeurMin = new DaltaTec.POPointDouble ( Echelle.GrandeurMin.X, Div * Echelle.GrandeurMin.Y );
 						Echelle.GrandeurMax = new DaltaTec.POPointDouble ( Echelle.GrandeurMax.X, Div * Echelle.GrandeurMax.Y);
