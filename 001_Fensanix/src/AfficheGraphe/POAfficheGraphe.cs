@@ -780,8 +780,8 @@ namespace Fensanix.AfficheGraphe
                 // several curves a scale may mix units.
                 if (m_Courbes.Count == 1)
                 {
-                    m_Courbes[j].Echelle.GrandeurMin = new POPointDouble(m_EchelleGauche.GrandeurMin.X, _args.NouvelleGrandeur.RetourneValeur(_args.AncienneGrandeur.RetourneValeurFondamentale(m_EchelleGauche.GrandeurMin.Y)));
-                    m_EchelleGauche.GrandeurMax = new POPointDouble(m_EchelleGauche.GrandeurMax.X, _args.NouvelleGrandeur.RetourneValeur(_args.AncienneGrandeur.RetourneValeurFondamentale(m_EchelleGauche.GrandeurMax.Y)));
+                    m_Courbes[j].Echelle.GrandeurMin = new POPointDouble(m_Courbes[j].Echelle.GrandeurMin.X, _args.NouvelleGrandeur.RetourneValeur(_args.AncienneGrandeur.RetourneValeurFondamentale(m_Courbes[j].Echelle.GrandeurMin.Y)));
+                    m_Courbes[j].Echelle.GrandeurMax = new POPointDouble(m_Courbes[j].Echelle.GrandeurMax.X, _args.NouvelleGrandeur.RetourneValeur(_args.AncienneGrandeur.RetourneValeurFondamentale(m_Courbes[j].Echelle.GrandeurMax.Y)));
                 }
             }
             for (i = 0; i < m_Dessins.Count; i++)
@@ -789,6 +789,10 @@ namespace Fensanix.AfficheGraphe
                 if (m_Dessins[i] is POInterfaceOutilsCourbe)
                 {
                     POInterfaceOutilsCourbe dessin = m_Dessins[i] as POInterfaceOutilsCourbe;
+                    if (dessin.GetCourbe() == null)
+                    {
+                        continue;
+                    }
                     // Tool points are stored in display units, so they are converted with the same
                     // unit rule.
                     if (dessin.GetCourbe().SerieAbscisse == _sender)
@@ -1021,7 +1025,9 @@ namespace Fensanix.AfficheGraphe
             {
                 return null;
             }
+            _serieAbscisse.GrandeurChange -= this.EventGrandeurChange;
             _serieAbscisse.GrandeurChange += this.EventGrandeurChange;
+            _serieOrdonnee.GrandeurChange -= this.EventGrandeurChange;
             _serieOrdonnee.GrandeurChange += this.EventGrandeurChange;
             Int32 i;
             for (i = 0; i < m_Courbes.Count; i++)
