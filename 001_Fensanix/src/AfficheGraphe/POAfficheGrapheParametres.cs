@@ -209,10 +209,10 @@ namespace Fensanix.AfficheGraphe
             _info.AddValue("EchelleDroiteParametres", m_EchelleDroiteParametres, typeof(POEchelleParametres));
             _info.AddValue("EchelleAbscisseParametres", m_EchelleAbscisseParametres, typeof(POEchelleParametres));
 
-            // Dessins starts out null and is only filled here or by the setter, so saving a new
-            // instance without drawings throws.
-            _info.AddValue("NbDessins", m_Dessins.Count);
-            for (int i = 0; i < m_Dessins.Count; i++)
+            // Dessins starts out null and is only filled here or by the setter, so a null list is
+            // saved as zero drawings.
+            _info.AddValue("NbDessins", m_Dessins == null ? 0 : m_Dessins.Count);
+            for (int i = 0; m_Dessins != null && i < m_Dessins.Count; i++)
                 _info.AddValue("Dessin" + i.ToString(), m_Dessins[i], typeof(POBaseOutils));
 
             // The flag tells the reader whether "ImageFond" follows, since a missing key cannot be
