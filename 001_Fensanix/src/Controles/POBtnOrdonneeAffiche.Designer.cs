@@ -48,7 +48,6 @@ namespace Fensanix.Controles
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.Name = "POBtnOrdonneeAffiche";
-            this.Load += new System.EventHandler(EventBtnSupprimerClick);
             this.ResumeLayout(false);
             this.PerformLayout();
 
