@@ -158,7 +158,7 @@ namespace Fensanix.Controles
             m_IndexLigne = _args.RowIndex;
 
             // Si la case ne contient pas de données on grise le menu contextuel
-            if (Rows[_args.RowIndex].Cells[_args.ColumnIndex].Value == null)
+            if (_args.RowIndex < 0 || _args.ColumnIndex < 0 || Rows[_args.RowIndex].Cells[_args.ColumnIndex].Value == null)
             {
                 // An empty cell disables the whole menu, so no handler can run on a cell without
                 // data.
