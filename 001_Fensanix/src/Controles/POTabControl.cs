@@ -69,8 +69,8 @@ namespace Fensanix.Controles
       protected override void OnDrawItem(DrawItemEventArgs _e)
       {
          RectangleF tabBounds = RectangleF.Empty;
-         Bitmap imageBouton = new Bitmap(global::Fensanix.Properties.Resources.Btn_SupprimerGraphe);
-         Bitmap imageBoutonSurvol = new Bitmap(global::Fensanix.Properties.Resources.Btn_SupprimerGrapheSurvol);
+         Bitmap imageBouton = global::Fensanix.Properties.Resources.Btn_SupprimerGraphe;
+         Bitmap imageBoutonSurvol = global::Fensanix.Properties.Resources.Btn_SupprimerGrapheSurvol;
 
          // These rectangles must match the hit tests in OnMouseDown and OnMouseMove. For example,
          // a tab at X=100 with width 80 puts its button at X 167..177, Y 4..14.
@@ -89,16 +89,19 @@ namespace Fensanix.Controles
 
          // affichage du dernier bouton :
          tabBounds = GetTabRect(TabCount - 1);
+         imageBouton.Dispose();
+         imageBoutonSurvol.Dispose();
          if (mIndexSurvol == TabCount - 1)
          {
-            imageBouton = new Bitmap(global::Fensanix.Properties.Resources.Nouveau_graphiqueSurvol);
+            imageBouton = global::Fensanix.Properties.Resources.Nouveau_graphiqueSurvol;
          }
          else
          {
-            imageBouton = new Bitmap(global::Fensanix.Properties.Resources.Nouveau_graphique);
+            imageBouton = global::Fensanix.Properties.Resources.Nouveau_graphique;
          }
          // OnMouseMove uses this same 18/5/12 rectangle for hovering the last tab.
          _e.Graphics.DrawImage(imageBouton, tabBounds.X + tabBounds.Width - 18, 5, 12, 12);
+         imageBouton.Dispose();
 
          for (int i = 0; i < TabCount; i++)
          {
@@ -113,6 +116,7 @@ namespace Fensanix.Controles
             {
                _e.Graphics.DrawString(text, Font, textBrush, tabBounds, s);
             }
+            s.Dispose();
          }
       }
 
