@@ -33,10 +33,11 @@ namespace Fensanix.Dialogues
 		private List<POSerie> m_SeriesAffichees;
 
 		/// <summary>
-		/// Reset while a display pass runs and set when it ends. ArretAcquisition waits on it so
-		/// the acquisition is not stopped in the middle of a display update.
+		/// Starts set, so quitting before any display pass does not wait. Reset while a display
+		/// pass runs and set when it ends. ArretAcquisition waits on it so the acquisition is not
+		/// stopped in the middle of a display update.
 		/// </summary>
-		private AutoResetEvent m_FinAffichage = new AutoResetEvent(false);
+		private AutoResetEvent m_FinAffichage = new AutoResetEvent(true);
 		private bool m_NonValideAffichage = true;
 
 		private Color m_ColorFondDefaut;
@@ -203,15 +204,15 @@ namespace Fensanix.Dialogues
 			{
 				if(!m_SeriesAffichees[i].SerieInterne)
 				{
-					m_DicoValeursEnCours.Add(m_Series[i], 0);
+					m_DicoValeursEnCours.Add(m_SeriesAffichees[i], 0);
 					m_GrilleDonnees.Columns[i].HeaderText = m_SeriesAffichees[i].Nom + " (" + m_SeriesAffichees[i].Grandeur.SymboleUnite + ")";
 					// on active juste les colonnes de voies clavier
 					m_GrilleDonnees.Columns[i].ReadOnly = true;
-					if(m_Series[i] is POSerieVoieClavier)
+					if(m_SeriesAffichees[i] is POSerieVoieClavier)
 					{
 						m_DicoCellulesValidees.Add(i, false);
 						// Keyboard cells start blank, and only keyboard columns are editable.
-						m_DicoValeursEnCours[m_Series[i]] = double.MaxValue;
+						m_DicoValeursEnCours[m_SeriesAffichees[i]] = double.MaxValue;
 						m_GrilleDonnees.Columns[i].ReadOnly = false;
 					}
 				}
@@ -402,7 +403,7 @@ namespace Fensanix.Dialogues
 						// Only validated keyboard values and sensor readings are substituted. The
 						// substitution is plain text replacement on the lower-cased formula: with
 						// U = 2 and I = 0.5, "U/I" becomes "2/0.5".
-						if((entre is POSerieVoieClavier && m_DicoCellulesValidees[m_Series.IndexOf(entre)]) || entre is POSerieEntreeCapteur)
+						if((entre is POSerieVoieClavier && m_DicoCellulesValidees[m_SeriesAffichees.IndexOf(entre)]) || entre is POSerieEntreeCapteur)
 							current = current.ToLower().Replace(entre.Nom.ToLower(), pvb ? entre.Grandeur.RetourneValeur(m_DicoValeursEnCours[entre]).ToString() : m_DicoValeursEnCours[entre].ToString());
 					}
 					try
@@ -414,7 +415,7 @@ namespace Fensanix.Dialogues
 						// Otherwise the previous value stays, and a parse exception stores
 						// MaxValue, which shows blank.
 						if(resultat.Count == 1)
-							m_DicoValeursEnCours[m_Series[i]] = m_Series[i].Grandeur.RetourneValeurFondamentale(resultat[0]);
+							m_DicoValeursEnCours[m_Series[i]] = pvb ? m_Series[i].Grandeur.RetourneValeurFondamentale(resultat[0]) : resultat[0];
 					}
 					catch(Exception e) { m_DicoValeursEnCours[m_Series[i]] = double.MaxValue; }
 				}
@@ -512,14 +513,14 @@ namespace Fensanix.Dialogues
 						bool pvb = (m_Series[i] as POSerieVoieCalculee).PrendreValeursBrute;
 						foreach(POSerie entre in m_DicoValeursEnCours.Keys)
 						{
-							if((entre is POSerieVoieClavier && m_DicoCellulesValidees[m_Series.IndexOf(entre)]) || entre is POSerieEntreeCapteur)
-								current = current.ToLower().Replace(entre.Nom.ToLower(), pvb ? entre.Grandeur.RetourneValeurFondamentale(m_DicoValeursEnCours[entre]).ToString() : m_DicoValeursEnCours[entre].ToString());
+							if((entre is POSerieVoieClavier && m_DicoCellulesValidees[m_SeriesAffichees.IndexOf(entre)]) || entre is POSerieEntreeCapteur)
+								current = current.ToLower().Replace(entre.Nom.ToLower(), pvb ? entre.Grandeur.RetourneValeur(m_DicoValeursEnCours[entre]).ToString() : m_DicoValeursEnCours[entre].ToString());
 						}
 						try
 						{
 							List<double> resultat = new WOParser().ParserSimple(current.Replace(',', '.'));
 							if(resultat.Count == 1)
-								m_DicoValeursEnCours[m_Series[i]] = m_Series[i].Grandeur.RetourneValeur(resultat[0]);
+								m_DicoValeursEnCours[m_Series[i]] = pvb ? m_Series[i].Grandeur.RetourneValeurFondamentale(resultat[0]) : resultat[0];
 						}
 						catch(Exception e) { m_DicoValeursEnCours[m_Series[i]] = double.MaxValue; }
 					}
@@ -539,7 +540,7 @@ namespace Fensanix.Dialogues
 						bool pvb = (m_Series[i] as POSerieVoieCalculee).PrendreValeursBrute;
 						foreach(POSerie entre in m_DicoValeursEnCours.Keys)
 						{
-							if((entre is POSerieVoieClavier && m_DicoCellulesValidees[m_Series.IndexOf(entre)]) || entre is POSerieEntreeCapteur)
+							if((entre is POSerieVoieClavier && m_DicoCellulesValidees[m_SeriesAffichees.IndexOf(entre)]) || entre is POSerieEntreeCapteur)
 								current = current.ToLower().Replace(entre.Nom.ToLower(), pvb ? entre.ValeursBrutes[_args.RowIndex].ToString() : entre.Valeurs[_args.RowIndex].ToString());
 						}
 						try
@@ -562,6 +563,8 @@ namespace Fensanix.Dialogues
 					}
 				}
 
+				m_DicoCellulesValidees[_args.ColumnIndex] = m_DicoValeursEnCours[m_SeriesAffichees[_args.ColumnIndex]] != double.MaxValue;
+
 				// on raffraichit l'affichage
 				m_GrilleDonnees.InvalidateRow(_args.RowIndex);
 				OnMetAJourAffichageAcquisition();
@@ -571,7 +574,7 @@ namespace Fensanix.Dialogues
 		private void EventDblCliqueCellule(object _sender, DataGridViewCellEventArgs _args)
 		{
 			// Also wired to CellEnter, so entering a keyboard column starts editing at once.
-			if(m_Series[_args.ColumnIndex] is POSerieVoieClavier)
+			if(_args.ColumnIndex >= 0 && m_SeriesAffichees[_args.ColumnIndex] is POSerieVoieClavier)
 				m_GrilleDonnees.BeginEdit(false);
 		}
 
@@ -608,7 +611,7 @@ namespace Fensanix.Dialogues
 				if(!m_DicoCellulesValidees[Lkeys[i]])
 				{
 					m_GrilleDonnees.Select();
-					m_GrilleDonnees.CurrentCell = m_GrilleDonnees.CurrentRow.Cells[Lkeys[i]];
+					m_GrilleDonnees.CurrentCell = m_GrilleDonnees.Rows[m_IndexLigneEnCoursEdition].Cells[Lkeys[i]];
 					m_GrilleDonnees.CurrentCell.Selected = true;
 					m_GrilleDonnees.BeginEdit(true);
 					return false;
