@@ -202,7 +202,7 @@ namespace Fensanix.Dialogues
             if (!m_SeulementOrdonnee)
             {
                 m_CmbAbscisse.Items.AddRange(nomSeries.ToArray());
-                m_CmbAbscisse.SelectedIndex = m_NomAbscisse == "" ? 0 : nomSeries.IndexOf(m_NomAbscisse);
+                m_CmbAbscisse.SelectedIndex = m_NomAbscisse == "" && nomSeries.Count > 0 ? 0 : nomSeries.IndexOf(m_NomAbscisse);
             }
             else
             {
@@ -229,7 +229,7 @@ namespace Fensanix.Dialogues
                 return;
             }
 
-            m_CmbOrdonnee.SelectedIndex = m_NomOrdonnee == "" ? 0 : nomSeries.IndexOf(m_NomOrdonnee);
+            m_CmbOrdonnee.SelectedIndex = m_NomOrdonnee == "" && nomSeries.Count > 0 ? 0 : nomSeries.IndexOf(m_NomOrdonnee);
         }
 
         /// <summary>
@@ -238,6 +238,12 @@ namespace Fensanix.Dialogues
         /// </summary>
         public void EventBtnOKClic(object _sender, System.EventArgs _args)
         {
+            if (m_CmbOrdonnee.SelectedItem == null || m_CmbAbscisse.SelectedItem == null)
+            {
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
+                return;
+            }
+
             m_NomOrdonnee = m_CmbOrdonnee.SelectedItem.ToString();
             m_NomAbscisse = m_CmbAbscisse.SelectedItem.ToString();
 
