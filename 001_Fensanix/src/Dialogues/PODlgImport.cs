@@ -484,10 +484,10 @@ namespace Fensanix.Dialogues
                 m_GrilleDonnees.EndEdit();
                 // EndEdit raises validation, which clears m_NonValide on success. If it is still
                 // set, the caret stays put.
-                m_GrilleDonnees.CurrentCell = null;
-
                 if (m_NonValide)
                     return;
+
+                m_GrilleDonnees.CurrentCell = null;
 
                 if (celluleCourante.RowIndex == m_Series[celluleCourante.ColumnIndex].Valeurs.Count + 3)
                     return;
@@ -510,8 +510,13 @@ namespace Fensanix.Dialogues
 
             // The column and the series are removed at the same index, so grid columns and
             // m_Series stay aligned.
+            POSerie serieSupprimee = m_Series[_args.ColumnIndex];
             m_GrilleDonnees.Columns.RemoveAt(_args.ColumnIndex);
-            m_Series.Remove(m_Series[_args.ColumnIndex]);
+            m_Series.Remove(serieSupprimee);
+            // Ordinates that used the removed series as abscissa become unpaired.
+            foreach (POSerie serieRestante in m_Series)
+                if (serieRestante.SerieAbscisse == serieSupprimee)
+                    serieRestante.SerieAbscisse = null;
             // Deleting the last series closes the dialog with No.
             if (m_Series.Count == 0)
             {
