@@ -235,7 +235,7 @@ namespace Fensanix.Dialogues
         }
         /// <summary>
         /// Checks run in this order: formula not empty, formula parses, name format, name clash,
-        /// rename, min and max parse, then min &lt; max. The first failure shows a message and
+        /// min and max parse, then min &lt; max; the rename follows them. The first failure shows a message and
         /// returns. DialogResult is set only at the end, which is what closes the dialog.
         /// </summary>
         private void EventBtnOKClick(object sender, EventArgs e)
@@ -275,7 +275,7 @@ namespace Fensanix.Dialogues
             if (PODonnees.POSerie.NomsSeries.Contains(name) || WOLexemes.MotDansLexemes(name))
             {
                 // When editing, a clash is tolerated so the channel can keep its own name. A
-                // changed name is checked again only against the lexemes below.
+                // changed name is checked again below.
                 if(!m_Modification)
                 {
                     MessageBox.Show("Ce nom est déjà utilisé.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -287,14 +287,11 @@ namespace Fensanix.Dialogues
             if(m_Modification && name != m_Parametres.Nom)
             {
                 // Reached only when an existing channel's name actually changes.
-                if (WOLexemes.MotDansLexemes(name))
+                if (WOLexemes.MotDansLexemes(name) || PODonnees.POSerie.NomsSeries.Contains(name))
                 {
                     MessageBox.Show("Ce nom ne peut être utilisé car il correspond soit à un nom de fonction ou de constante.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
-                // References to the old name are renamed in the lexemes before the min and max
-                // values are checked.
-                WOLexemes.RenommeListe(m_Parametres.Nom, name);
             }
 
             // Récupère les valeurs minimum et maximum
@@ -325,6 +322,10 @@ namespace Fensanix.Dialogues
                 return;
             }
 
+            // References to the old name are renamed in the lexemes once the min and max
+            // values have been checked.
+            if (m_Modification && name != m_Parametres.Nom)
+                WOLexemes.RenommeListe(m_Parametres.Nom, name);
             // Renseignement des paramètres
             m_Parametres.FormuleParser = strFormule;
             m_Parametres.ValeurBasse = dblValeurMin;
