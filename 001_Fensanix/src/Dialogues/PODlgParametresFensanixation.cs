@@ -157,9 +157,6 @@ namespace Fensanix.Dialogues
             // A fresh instance is used so that Configure edits do not reach Parametres.Grandeur
             // before OK.
             m_GrandeurTemp = WOGrandeurs.NouvelleReferenceGrandeur(Parametres.Grandeur.NomGrandeur);
-            m_GrandeurTemp.NomUnite = Parametres.Grandeur.NomUnite;
-            m_GrandeurTemp.Precision = Parametres.Grandeur.Precision;
-            m_GrandeurTemp.Prefixe = Parametres.Grandeur.Prefixe;
 
             List<string> list = new List<string>(WOGrandeurs.Grandeurs.Keys);
 
@@ -170,6 +167,9 @@ namespace Fensanix.Dialogues
 
             textBoxSymboleGrandeur.Text = Parametres.Nom;
             m_cmbTypeGrandeur.SelectedItem = m_GrandeurTemp.NomGrandeur;
+            m_GrandeurTemp.NomUnite = Parametres.Grandeur.NomUnite;
+            m_GrandeurTemp.Precision = Parametres.Grandeur.Precision;
+            m_GrandeurTemp.Prefixe = Parametres.Grandeur.Prefixe;
             m_LblInfoGrandeur.Text = "Unité : " + m_GrandeurTemp.NomUnite +
 						" ; Précision : " + m_GrandeurTemp.Precision;
         }
@@ -259,6 +259,12 @@ namespace Fensanix.Dialogues
                     MessageBox.Show("Ce nom est déjà utilisé.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
+            }
+
+            if (m_cmbAssociations.Text != "" && !m_InterneAssociations.ContainsKey(m_cmbAssociations.Text))
+            {
+                MessageBox.Show("Voie inconnue","Erreur",MessageBoxButtons.OK,MessageBoxIcon.Error);
+                return;
             }
 
             // Matches item texts including the leading space. An unmatched text leaves
