@@ -63,9 +63,9 @@ namespace Fensanix.Dialogues
         }
         private void EventImgRetour(object _sender, System.EventArgs _args)
         {
-            // Going back to 100 raises CommandeTransparence (if the value changed) before
+            // Going back to the stored value raises CommandeTransparence (if the value changed) before
             // CommandeRetour.
-            m_TrckTransparence.Value = 100;
+            m_TrckTransparence.Value = m_Transparence;
             if(CommandeRetour != null){ CommandeRetour(this, new System.EventArgs()); }
         }
         private void EventImgValide(object _sender, System.EventArgs _args)
