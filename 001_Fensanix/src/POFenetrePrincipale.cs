@@ -476,10 +476,11 @@ namespace Fensanix
 				// its Entree, which is then given to the series that owns it.
 				for (int t_i = 0; t_i < t_entrees.Count; t_i++)
 				{
-					t_listeEntrees[t_entrees[t_i]].Entree = t_entrees[t_i].Entree;
+					if (t_listeEntrees.ContainsKey(t_entrees[t_i]))
+						t_listeEntrees[t_entrees[t_i]].Entree = t_entrees[t_i].Entree;
 					// Ranges changed by the user on a modifiable input are applied again to the
 					// reconnected input.
-					if (t_entrees[t_i].Entree is WOEntreeCapteurModifiable && t_listeEntrees[t_entrees[t_i]].ParametresEntree.EntreeModifiee)
+					if (t_entrees[t_i].Entree is WOEntreeCapteurModifiable && t_listeEntrees.ContainsKey(t_entrees[t_i]) && t_listeEntrees[t_entrees[t_i]].ParametresEntree.EntreeModifiee)
 					{
 						WOEntreeCapteurModifiable t_entree = t_entrees[t_i].Entree as WOEntreeCapteurModifiable;
 						t_entree.ChangeGrandeur(t_listeEntrees[t_entrees[t_i]].ParametresEntree.Grandeur, t_listeEntrees[t_entrees[t_i]].ParametresEntree.ValeurBasse, t_listeEntrees[t_entrees[t_i]].ParametresEntree.ValeurHaute, t_listeEntrees[t_entrees[t_i]].ParametresEntree.ValeurBasseTension, t_listeEntrees[t_entrees[t_i]].ParametresEntree.ValeurHauteTension);
@@ -548,8 +549,12 @@ namespace Fensanix
                 {
                     if (m_Document.Modifie)
                     {
-                        if (MessageBox.Show("Sauvegarder les modifications en cours ?", "Nouveau", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
-                            EnregistreDonnees(false);
+                        DialogResult t_résultat = MessageBox.Show("Sauvegarder les modifications en cours ?", "Nouveau", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                        if (t_résultat == DialogResult.Cancel)
+                            return;
+                        if (t_résultat == DialogResult.Yes && !EnregistreDonnees(false))
+                            return;
+                        m_Document.Modifie = false;
                         // on ferme tout pour éviter d'avoir des données de ce fichier dans le nouveau
                         EventNouveauFichier(this, null);
                     }
@@ -1277,8 +1282,11 @@ namespace Fensanix
             if (m_Document.Modifie)
             {
                 DialogResult t_résultat = MessageBox.Show("Sauvegarder les modifications en cours ?", "Nouveau", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (t_résultat == DialogResult.Yes)
-                    EnregistreDonnees(false);
+                if (t_résultat == DialogResult.Cancel)
+                    return;
+                if (t_résultat == DialogResult.Yes && !EnregistreDonnees(false))
+                    return;
+                m_Document.Modifie = false;
                 // on ferme tout pour éviter d'avoir des données de ce fichier dans le nouveau
                 EventNouveauFichier(this, null);
             }
@@ -2255,11 +2263,11 @@ namespace Fensanix
             }
 
 			m_TabGraphes.TabPages.RemoveAt(_args.TabPageIndex);
-			for (int t_i = t_indexDebut; t_i < m_TabGraphes.TabPages.Count; t_i++)
+			for (int t_i = t_indexDebut; t_i < m_TabGraphes.TabPages.Count - 1; t_i++)
 			{
 				m_Document.ParametresOnglets[t_i] = m_Document.ParametresOnglets[t_i + 1];
 			}
-			m_Document.NbOnglets = m_TabGraphes.TabPages.Count;
+			m_Document.NbOnglets = m_TabGraphes.TabPages.Count - 1;
 		}
 
 		/// <summary>
