@@ -235,8 +235,10 @@ namespace Fensanix
                 }
                 for (int i = 0; i < entreesSouhaitees.Count; i++)
                 {
-                    conversion[entreesSouhaitees[i]].Entree = entreesSouhaitees[i].Entree;
-                    if ((entreesSouhaitees[i].Entree is WOEntreeCapteurModifiable) &&
+                    if (conversion.ContainsKey(entreesSouhaitees[i]))
+                        conversion[entreesSouhaitees[i]].Entree = entreesSouhaitees[i].Entree;
+                    if (conversion.ContainsKey(entreesSouhaitees[i]) &&
+                        (entreesSouhaitees[i].Entree is WOEntreeCapteurModifiable) &&
                         conversion[entreesSouhaitees[i]].ParametresEntree.EntreeModifiee)
                     {
                         WOEntreeCapteurModifiable entreeCapteur = entreesSouhaitees[i].Entree as WOEntreeCapteurModifiable;
