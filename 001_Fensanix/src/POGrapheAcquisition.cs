@@ -983,8 +983,16 @@ namespace Fensanix {
 
                     for(int i = 0; i < m_BtnOrdonnees.Count; ++i) {
                         PODonnees.POSerieEntreeCapteur serieCapteur = m_BtnOrdonnees[i].Serie as PODonnees.POSerieEntreeCapteur;
-                        if(serieCapteur != null && !serieCapteur.Verrouillee) {
-                            acquisition.AjouteEntreeCapteur(serieCapteur.Entree);
+                        try {
+                            if(serieCapteur != null && !serieCapteur.Verrouillee) {
+                                acquisition.AjouteEntreeCapteur(serieCapteur.Entree);
+                            }
+                        }
+                        catch(ArgumentException) {
+                            MessageBox.Show(
+                                "Au moins deux voies pointent sur la même entrée.\nVous devez en verrouiller une.", "Erreur"
+                            );
+                            return null;
                         }
                     }
 
