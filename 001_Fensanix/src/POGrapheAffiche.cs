@@ -731,10 +731,11 @@ namespace Fensanix
 			POSerie abscisse=null;
 			POSerie ordonnee=null;
 			// Each saved curve is matched to document series by name. abscisse and ordonnee are
-			// not reset between curves, so a name with no match keeps the series found for the
-			// previous curve. For the first curve they can stay null.
+			// reset for every curve, and a curve whose series are not both found is not created.
 			for(int i=0; i<parametresGraphes.ParametresAffichage.ParametresCourbes.Count ; i++)
 			{
+				abscisse=null;
+				ordonnee=null;
 				for(int j=0; j<m_Document.Series.Count; j++)
 				{
 					if(m_Document.Series[j].Nom==parametresGraphes.ParametresAffichage.ParametresCourbes[i].NomAbscisse)
@@ -746,6 +747,7 @@ namespace Fensanix
 				if(ordonnee is POSerieFensanixation)
 					EventSerieCreeeOrdonnee(this, new POEventBACreationArgs(ordonnee, null, true));
 				else
+					if(abscisse!=null && ordonnee!=null)
 					CreerBoutonOrdonnee(abscisse, ordonnee);
 			}
 			// Display parameters are assigned only after every curve has been recreated, so they
