@@ -54,9 +54,10 @@ namespace Fensanix
             // MarginBounds is measured from the paper edge, while drawing starts at the
             // printable-area corner; shifting back by the offsets lines the two up. Example:
             // margin at 100 with offset 25 gives 75. Offsets are in device units and are
-            // subtracted unchanged.
+            // converted to hundredths of an inch before being subtracted.
             Bounds = e.MarginBounds;
-            Bounds.Offset(-PhysicalOffsetX, -PhysicalOffsetY);
+            Bounds.Offset(-(int)Math.Round(PhysicalOffsetX * 100f / e.Graphics.DpiX),
+                          -(int)Math.Round(PhysicalOffsetY * 100f / e.Graphics.DpiY));
         } 
         #endregion
 
