@@ -418,7 +418,7 @@ namespace Fensanix
             // Rafraichissement des colonnes dont les mesures ont changées.
             for (int index = 0; index < _series.Count; index++)
             {
-               m_GrilleDonnees.InvalidateColumn(m_Document.Series.IndexOf(_series[index]) + 1);
+               m_GrilleDonnees.InvalidateColumn(m_Document.Series.IndexOf(_series[index]));
             }
 
             // The retrieval index starts again at 0 for each acquisition, so MetAJourMesures
