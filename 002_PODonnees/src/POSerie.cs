@@ -388,10 +388,13 @@ namespace PODonnees
         public POSerie(SerializationInfo _info, StreamingContext _context)
             : base(_info, _context)
         {
-            // The counter is advanced even though the saved unique name is restored, so series
+            // The counter is advanced at least past the saved unique number, so series
             // created later do not reuse a loaded number.
             m_NbSeries++;
             m_NomUnique = _info.GetString("NomUnique");
+            int numeroUnique;
+            if (m_NomUnique.StartsWith("Serie") && int.TryParse(m_NomUnique.Substring(5), out numeroUnique) && numeroUnique > m_NbSeries)
+                m_NbSeries = numeroUnique;
             // This goes through the Nom setter, so a file holding a name already in use throws
             // during loading.
             Nom = _info.GetString("NomString");
