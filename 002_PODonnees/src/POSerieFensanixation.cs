@@ -128,6 +128,7 @@ namespace PODonnees
                 typeof(POFensanixationParametres));
 
             Parametres = param; 
+            GrandeurChange += this.EventGrandeurChange;
 
         }
 
