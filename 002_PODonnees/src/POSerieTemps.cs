@@ -123,8 +123,8 @@ namespace PODonnees
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
         {
             base.GetObjectData(_info, _context);
-            // Parametres calls RetourneParametres, which never fills ParametresEntree, so that
-            // field is not saved and stays null after loading.
+            // Parametres calls RetourneParametres, which also fills ParametresEntree; it is saved
+            // and restored for edge or threshold synchronisation (see POTempsParametres).
             _info.AddValue("Parametres", Parametres, typeof(POTempsParametres));
         }
 
@@ -163,6 +163,7 @@ namespace PODonnees
             param.ValeurBasse = ValeurBasse;
             param.ValeurHaute = ValeurHaute;
             param.AcquisitionEnBoucle = m_AcquisitionBoucle;
+            param.ParametresEntree = m_ParametresEntree;
             return param;
         }
     }
