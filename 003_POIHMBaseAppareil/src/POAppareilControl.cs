@@ -256,6 +256,8 @@ namespace POIHMBaseAppareil
                 POElementControl t_control = new POElementControl(this);
 
                 BraveRenCapteurStation t_BraveRenCapteurStation = _args.m_Capteur;
+                if (t_BraveRenCapteurStation.NumeroConnexion >= m_NbElementAAfficher)
+                    return;
                 this.InvokeIfNeeded<int>((POAction<int>)delegate(int _numero)
                 {
                     this.Controls.Remove(m_ElementControls[_numero]);
@@ -333,6 +335,7 @@ namespace POIHMBaseAppareil
             if (m_NbElementAffiches < m_NbElementAAfficher)
             {
                 m_IndexPremierElement = 0;
+                m_BtnGauche.Hide();
                 m_IndexDernierElement = m_IndexPremierElement + m_NbElementAffiches - 1;
                 if (m_IndexDernierElement > m_NbElementAAfficher)
                     m_IndexDernierElement = m_NbElementAAfficher - 1;
