@@ -178,7 +178,7 @@ namespace POIHMZenlavex.Dialogs
             // 
             // m_BtnValider
             // 
-            this.m_BtnValider.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.m_BtnValider.DialogResult = System.Windows.Forms.DialogResult.None;
             this.m_BtnValider.Location = new System.Drawing.Point(85, 219);
             this.m_BtnValider.Name = "m_BtnValider";
             this.m_BtnValider.Size = new System.Drawing.Size(75, 23);
