@@ -323,6 +323,14 @@ namespace POIHMZenlavex.Dialogs
 
                 // The entry lists are filled in the same order as their combo items, so
                 // SelectedIndex indexes both. With no item selected, SelectedIndex is -1.
+                if (comboBoxSynchroFrontEntree.SelectedIndex < 0)
+                {
+                    MessageBox.Show("Il faut sélectionner une entrée", "Erreur",
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
+                    return;
+                }
+
                 m_TpsParametres.EntreeSynchro = m_EntreesDispoSynchroFont[comboBoxSynchroFrontEntree.SelectedIndex];
             }
             else if (radioButtonSeuil.Checked == true)
@@ -344,6 +352,14 @@ namespace POIHMZenlavex.Dialogs
                 else
                 {
                     m_TpsParametres.TypeSeuil = WOSynchronisation.E_TypeSynchronisation.Descendant;
+                }
+
+                if (comboBoxSynchroSeuilEntree.SelectedIndex < 0)
+                {
+                    MessageBox.Show("Il faut sélectionner une entrée", "Erreur",
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
+                    return;
                 }
 
                 m_TpsParametres.EntreeSynchro = m_EntreesDispoSynchroSeuil[comboBoxSynchroSeuilEntree.SelectedIndex];
@@ -524,7 +540,7 @@ namespace POIHMZenlavex.Dialogs
 			// count give the duration. Every value held here is in nanoseconds.
 			if (m_DureeTotaleChangee == true)
 			{
-				if (m_DureeTotaleLue > 0.000001)
+				if (m_DureeTotaleLue > 0.000001 && m_NbPointsLus > 1)
 				{
 					m_DureeTotaleLueConforme = true;
 				}
@@ -688,7 +704,7 @@ namespace POIHMZenlavex.Dialogs
 			{
 				// m_IntervalleLu is in µs and is compared with m_IntervalleMinimum, which is read
 				// from the device configuration in EventLoad.
-				if (m_IntervalleLu >= m_IntervalleMinimum)
+				if (m_IntervalleLu >= m_IntervalleMinimum && m_NbPointsLus > 1)
 				{
 					m_IntervalleLuConforme = true;
 				}
@@ -900,7 +916,11 @@ namespace POIHMZenlavex.Dialogs
 
 			// The current text is read again in the newly chosen unit, and the duration is
 			// recalculated from it.
-			double value = double.Parse(m_TxtBoxDureeTotale.Text);
+			double value;
+			if (!double.TryParse(m_TxtBoxDureeTotale.Text, out value))
+			{
+				value = -1;
+			}
 			m_DureeTotaleLue = m_DureeTemp.RetourneValeurFondamentale(value);
 			m_DureeTotaleChangee = true;
 			CalculeParametresPrincipaux();
