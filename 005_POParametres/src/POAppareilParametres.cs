@@ -80,11 +80,9 @@ namespace POParametres
             // The key "Constructeur" is shared with the capteur class, but each type reads its own
             // stream, so the two do not clash.
             _info.AddValue("Constructeur", m_Constructeur);
-            if (m_NomAppareil != null)
-            {
-                _info.AddValue("ImageConnecte", m_AppareilConnecte);
-                _info.AddValue("ImageDeconnecte", m_AppareilDeconnecte);
-            }
+            // Both images are always written, so the reader finds them whatever the name.
+            _info.AddValue("ImageConnecte", m_AppareilConnecte);
+            _info.AddValue("ImageDeconnecte", m_AppareilDeconnecte);
 
         }
         #endregion
