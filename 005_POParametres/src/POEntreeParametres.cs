@@ -45,6 +45,7 @@ namespace POParametres
         public POEntreeParametres(SerializationInfo _info, StreamingContext _context)
             : base(_info, _context)
         {
+                m_VersionEnCours = 2; // saved again as V2, with its modified flag
                 m_NumeroEntree = _info.GetInt32("NumeroEntree");
                 m_TypeEntree = (WOEntreeCapteur.E_TypeEntree)_info.GetValue("TypeEntree", typeof(WOEntreeCapteur.E_TypeEntree));                            
                 m_CapteurParametres = (POCapteurParametres)_info.GetValue("CapteurEntree", typeof(POCapteurParametres));
@@ -72,8 +73,8 @@ namespace POParametres
             _info.AddValue("CapteurEntree", m_CapteurParametres, typeof(POCapteurParametres));
             _info.AddValue("ImageCapteurControl", m_ImageCapteurControl, typeof(Image));
             _info.AddValue("ImageCible", m_ImageCible, typeof(Image));
-            // Saving checks the live input, not the stored flag; after a reload the input is not
-            // restored, so the entry is written as unmodified and the voltages are dropped.
+            // Saving checks the live input when it is modifiable; otherwise, as after a reload,
+            // the stored flag and voltages are written.
             if (m_Entree is BraveRen.WOEntreeCapteurModifiable)
             {
                 BraveRen.WOEntreeCapteurModifiable entreeModifiablette = m_Entree as BraveRen.WOEntreeCapteurModifiable;
@@ -91,7 +92,12 @@ namespace POParametres
             }
             else
             {
-                _info.AddValue("EntreeModifiee", false);
+                _info.AddValue("EntreeModifiee", m_EntreeModifiee);
+                if (m_EntreeModifiee)
+                {
+                    _info.AddValue("ValeurBasseTension", m_ValeurBasseTension);
+                    _info.AddValue("ValeurHauteTension", m_ValeurHauteTension);
+                }
             }
         }
 
