@@ -27,9 +27,11 @@ namespace POParametres
             m_FormuleParser = _info.GetString("Formule");
             m_PrendreValeursBrute = _info.GetBoolean("ValeursBrute");
             
-                // VueAssociee is read with no version check, so a file lacking that entry throws
-                // here.
-                m_VueAssociee = _info.GetString("VueAssociee");
+                // VueAssociee is read only when the entry is present, so a file lacking that entry
+                // keeps the default value.
+                foreach (SerializationEntry entree in _info)
+                    if (entree.Name == "VueAssociee")
+                        m_VueAssociee = _info.GetString("VueAssociee");
         }
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
         {
