@@ -17,10 +17,11 @@ namespace DaltaTec
                 {
                     // Kept so that EndInvoke completes the call on the control that started it.
                     m_Control = _control;
-                    m_Result = _control.BeginInvoke(_action);
+                    IAsyncResult result = _control.BeginInvoke(_action);
+                    m_Result = result;
                     // Blocks the calling thread until the window's thread has run the action, so
                     // its effects are visible when this method returns.
-                    m_Result.AsyncWaitHandle.WaitOne();
+                    result.AsyncWaitHandle.WaitOne();
                     // Cleared once the wait ends, so a later EndInvoke does nothing for a call
                     // already finished here.
                     m_Result = null;
@@ -48,8 +49,9 @@ namespace DaltaTec
                     m_Control = _control;
                     // The single argument is wrapped in an object array to match the delegate's
                     // one parameter.
-                    m_Result = _control.BeginInvoke(_action, new Object[] { _arg });
-                    m_Result.AsyncWaitHandle.WaitOne();
+                    IAsyncResult result = _control.BeginInvoke(_action, new Object[] { _arg });
+                    m_Result = result;
+                    result.AsyncWaitHandle.WaitOne();
                     m_Result = null;
                 }
                 else
