@@ -29,7 +29,6 @@ namespace BraveRen
 		protected int m_AppelAfficheMesure = 0;
 		protected ManualResetEvent m_AfficheMesureEvent = null;
         protected List<WOAppareil> m_ListMesuresEffectuees;
-        protected ManualResetEvent m_MesuresEffectueesEvent = null;
 
 		#region Gestion des évènements
 
@@ -95,6 +94,7 @@ namespace BraveRen
 		protected int m_MesuresAvantAffichage = 1;
 		protected object m_LockAfficheMesure = new object();
         protected object m_LockMesuresEffectuees = new object();
+        private int m_TourMesuresEffectuees = 0;
 		#endregion
 
 		public WOAcquisition(long _nombreMesures, long _intervalle, WOSynchronisation _synchronisation)
@@ -105,7 +105,6 @@ namespace BraveRen
 			m_Synchronisation = _synchronisation;
 			m_Appareils = new List<WOAppareil>();
 			m_AfficheMesureEvent = new ManualResetEvent(false);
-			m_MesuresEffectueesEvent = new ManualResetEvent(false);
 			m_ListMesuresEffectuees = new List<WOAppareil>();
 		}
 
@@ -167,6 +166,7 @@ namespace BraveRen
 			{
 				if (!m_Entrees.Contains(m_Synchronisation.EntreeSynchronisation))
 				{
+					ChangeEtatAcquisition(E_EtatAcquisition.NonValidee);
 					OnAcquisitionNonValidee(new WOEventStringArgs("L'entrée sur laquelle se fait la synchronisation différentielle doit participer à l'acquisition."));
 					return;
 				}
@@ -179,6 +179,7 @@ namespace BraveRen
 				{
 					if (!m_Entrees.Contains(m_Synchronisation.EntreeSynchronisation))
 					{
+						ChangeEtatAcquisition(E_EtatAcquisition.NonValidee);
 						OnAcquisitionNonValidee(new WOEventStringArgs("L'entrée sur laquelle se fait la synchronisation seuil doit participer à l'acquisition."));
 						return;
 					}
@@ -230,9 +231,19 @@ namespace BraveRen
 		{
 			if (m_Appareils.Count > 1)
 			{
-				m_AfficheMesureEvent.Reset();
-				m_AppelAfficheMesure++;
-				if (m_AppelAfficheMesure != m_Appareils.Count)
+				bool attente;
+				lock (m_LockAfficheMesure)
+				{
+					m_AfficheMesureEvent.Reset();
+					m_AppelAfficheMesure++;
+					attente = m_AppelAfficheMesure != m_Appareils.Count;
+					if (!attente)
+					{
+						m_AppelAfficheMesure = 0;
+						m_AfficheMesureEvent.Set();
+					}
+				}
+				if (attente)
 				{
 					// The wait polls in 200 ms steps until the last device sets the event.
 					while (!m_AfficheMesureEvent.WaitOne(200, true))
@@ -241,8 +252,6 @@ namespace BraveRen
 					}
 					return;
 				}
-				m_AppelAfficheMesure = 0;
-				m_AfficheMesureEvent.Set();
 			}
 			// Display happens when exactly m_MesuresAvantAffichage new readings have built up
 			// since the last display, or when _force is true. For example, with a value of 5, it
@@ -256,9 +265,9 @@ namespace BraveRen
 		}
 		/// <summary>
 		/// With a single device, the count is added directly. With several devices, each device
-		/// registers once per round. The device that completes the set signals the event and
-		/// returns; the others wait for that signal, then add to the count, reset the event and
-		/// clear the list for the next round.
+		/// registers once per round. The device that completes the set adds to the count once,
+		/// clears the list for the next round and wakes the others, which wait until that round
+		/// ends.
 		/// </summary>
 		public void SetMesureEffectuees(WOAppareil t_appareil, int _incrementMesures)
 		{
@@ -270,6 +279,7 @@ namespace BraveRen
 			{
                 lock (m_LockMesuresEffectuees)
                 {
+                    int tour = m_TourMesuresEffectuees;
                     if (!m_ListMesuresEffectuees.Contains(t_appareil))
                     {
                         m_ListMesuresEffectuees.Add(t_appareil);
@@ -277,20 +287,17 @@ namespace BraveRen
                         // acquisition has registered.
                         if (m_ListMesuresEffectuees.Count == m_Appareils.Count)
                         {
-                            m_MesuresEffectueesEvent.Set();
+                            m_MesuresEffectuees += _incrementMesures;
+                            m_ListMesuresEffectuees.Clear();
+                            m_TourMesuresEffectuees++;
+                            Monitor.PulseAll(m_LockMesuresEffectuees);
                             return;
                         }
                     }
-                }
-				while (!m_MesuresEffectueesEvent.WaitOne(200, true))
-				{
-					Thread.Sleep(0);
-				}
-				m_MesuresEffectuees += _incrementMesures;
-				m_MesuresEffectueesEvent.Reset();
-                lock (m_LockMesuresEffectuees)
-                {
-                    m_ListMesuresEffectuees.Clear();
+                    while (tour == m_TourMesuresEffectuees)
+                    {
+                        Monitor.Wait(m_LockMesuresEffectuees, 200);
+                    }
                 }
 			}
 		}
