@@ -31,7 +31,7 @@ namespace BraveRen
             {
                 string key = _info.GetString("valeur" + i.ToString());
                 E_TypeData type = (E_TypeData)_info.GetValue(key + "type", typeof(E_TypeData));
-                // Only the three listed types are restored. Any other type written in the stream
+                // Only the four listed types are restored. Any other type written in the stream
                 // is skipped.
                 switch (type)
                 {
@@ -44,6 +44,9 @@ namespace BraveRen
                     case E_TypeData.Integer:
                         this.AjouteParametre(key, _info.GetInt32(key + "valeur"));
                         break;
+                    case E_TypeData.Float:
+                        this.AjouteParametre(key, _info.GetSingle(key + "valeur"));
+                        break;
                 }
             }
         }
@@ -53,7 +56,7 @@ namespace BraveRen
         /// </summary>
         public virtual void GetObjectData(SerializationInfo _info, StreamingContext _context)
         {
-            // The count includes float and other parameters, although only bool, string and int
+            // The count includes every parameter, although only bool, string, int and float
             // entries are written below.
             _info.AddValue("Nombre", m_Parametres.Count);
             // The keys are copied to a list so that index i maps to a key, matching the "valeur"+i
@@ -62,8 +65,8 @@ namespace BraveRen
             for (int i = 0; i < m_Parametres.Count; i++)
             {
                 _info.AddValue("valeur" + i.ToString(), CleList[i]);
-                // Float values write no type or value entry, so reading them back on load fails
-                // for lack of a type entry.
+                // Values of any other type write no type or value entry, so reading them back on
+                // load fails for lack of a type entry.
                 if (m_Parametres[CleList[i]] is bool)//l'objet est un bool
                 {
                     _info.AddValue(CleList[i] + "type", E_TypeData.Boolean);
@@ -79,12 +82,17 @@ namespace BraveRen
                     _info.AddValue(CleList[i] + "type", E_TypeData.Integer);
                     _info.AddValue(CleList[i] + "valeur", (int)m_Parametres[CleList[i]]);
                 }
+                else if (m_Parametres[CleList[i]] is float)//l'objet est un float
+                {
+                    _info.AddValue(CleList[i] + "type", E_TypeData.Float);
+                    _info.AddValue(CleList[i] + "valeur", (float)m_Parametres[CleList[i]]);
+                }
             }
         }
         #endregion
 
         #region Types deramilitation generique
-        private enum E_TypeData { Boolean, Integer, String };
+        private enum E_TypeData { Boolean, Integer, String, Float };
         #endregion
 
         #region Methodes
