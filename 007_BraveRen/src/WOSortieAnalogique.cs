@@ -85,10 +85,11 @@ namespace BraveRen
 		}
 
 		/// <summary>
-		/// The device passed in is not stored; Appareil stays null until it is set.
+		/// The device passed in is stored as Appareil.
 		/// </summary>
 		public WOSortieAnalogique(BraveRen.WOAppareil _appareil)
 		{
+			m_Appareil = _appareil;
 		}
     }
 }
