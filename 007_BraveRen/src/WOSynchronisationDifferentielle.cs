@@ -136,8 +136,9 @@ namespace BraveRen
 		public override void RAZSynchronisation()
 		{
 				// The reference is pushed to the far end opposite the direction of the move. Since
-				// m_PremiereMesure is not reset, the next reading is compared with this extreme.
+				// m_PremiereMesure is reset, the next reading becomes the new reference.
 				m_ValeurPrecedente = m_Differentiel<0d ?double.MaxValue : double.MinValue; // Si Differentiel est > 0 on met le plus bas, sinon le plus haut
+				m_PremiereMesure = true;
 		}
     }
 }
