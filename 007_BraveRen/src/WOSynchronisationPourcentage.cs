@@ -91,9 +91,9 @@ namespace BraveRen
 
 		public override void RAZSynchronisation()
 		{
-				// Unlike AttendSynchronisation, this stores the converted value, not the raw
-				// reading.
-				m_ValeurPrecedente = m_EntreeSynchronisation.Grandeur.RetourneValeur(m_EntreeSynchronisation.Lecture);
+				// Like AttendSynchronisation, this stores the raw reading, not the converted
+				// value.
+				m_ValeurPrecedente = m_EntreeSynchronisation.Lecture;
 		}
     }
 }
