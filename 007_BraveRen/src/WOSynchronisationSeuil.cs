@@ -122,12 +122,13 @@ namespace BraveRen
 		}
 
 		/// <summary>
-		/// Only the previous value is reset to 0. m_PremiereMesure and the presence flag are left
-		/// as they are.
+		/// The previous value is reset to 0 and m_PremiereMesure is set again, so the next reading
+		/// only sets the reference. The presence flag is left as it is.
 		/// </summary>
 		public override void RAZSynchronisation()
 		{
 				m_ValeurPrecedente = 0;
+				m_PremiereMesure = true;
 		}
     }
 }
