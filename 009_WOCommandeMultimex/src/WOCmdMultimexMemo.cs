@@ -2,6 +2,7 @@ namespace WOCommandeMultimex
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
 
     using BraveRen;
     using WOCapsules;
@@ -169,8 +170,8 @@ namespace WOCommandeMultimex
                 int prm_nombreValeurs = (this.ByteRetour[11] + (this.ByteRetour[12] * 256)) / 64;
 
                 // Calcul des gammes Capteur et résultat de la mesure
-                double prm_rMax = Convert.ToDouble(prm_gamme_Capteur_INT_Max.ToString() + ',' + prm_gamme_Capteur_HEXA_Max);
-                double prm_rMin = Convert.ToDouble(prm_gamme_Capteur_INT_Min.ToString() + ',' + prm_gamme_Capteur_HEXA_Min);
+                double prm_rMax = Convert.ToDouble(prm_gamme_Capteur_INT_Max.ToString(CultureInfo.InvariantCulture) + '.' + prm_gamme_Capteur_HEXA_Max.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                double prm_rMin = Convert.ToDouble(prm_gamme_Capteur_INT_Min.ToString(CultureInfo.InvariantCulture) + '.' + prm_gamme_Capteur_HEXA_Min.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                 // Linear scale: a reading of 1023 gives rMax and 0 gives rMin. For example, with a
                 // range of -10 to 10, a reading of 512 gives about 0.01.
                 double prm_Reelle = ((prm_rMax - prm_rMin) * prm_nombreValeurs / 1023) + prm_rMin;
