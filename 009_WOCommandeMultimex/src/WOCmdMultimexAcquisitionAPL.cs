@@ -42,7 +42,7 @@ namespace WOCommandeMultimex
                 // 10 000. Integer division truncates, so 1 234 567 µs gives base 123 and period 10
                 // 037, about 1 234 551 µs. The upper limit of 2147385345 keeps both results within
                 // the int range.
-                this.m_Base = Convert.ToInt32(_intervalleMesure / 10000);
+                this.m_Base = Math.Min(Convert.ToInt32(_intervalleMesure / 10000), 65535);
                 this.m_Periode = Convert.ToInt32(_intervalleMesure / this.m_Base);
             }            
             

@@ -36,7 +36,7 @@ namespace WOCommandeBrarenia
             else
             {
                 // 2 parties Base*Période
-                this.m_Base = Convert.ToInt32(_intervalleMesure / 10000);
+                this.m_Base = Math.Min(Convert.ToInt32(_intervalleMesure / 10000), 65535);
                 // For example, 100000 µs gives base 10 and period 10000. Integer division can
                 // round the product down, so 123456 µs gives 12 × 10288 = 123456.
                 this.m_Periode = Convert.ToInt32(_intervalleMesure / this.m_Base);
