@@ -44,6 +44,10 @@ namespace WOCommandeBrarenia2
 
             if (!t_BrareniaLab)
             {
+                // Under this station's 5 µs minimum, 5 µs is used (FRAC 5, DIV 1); the station
+                // then records that interval for the acquisition.
+                if (_intervalle < 5)
+                    _intervalle = 5;
                 if ((_intervalle >= 5) && (_intervalle <= 21840 * 1))
                 {
                     t_Frac = Convert.ToInt32(_intervalle);
@@ -82,6 +86,9 @@ namespace WOCommandeBrarenia2
 					    case 4:
 						    t_Frac=8;
 						    t_Ratio=2;
+						    break;
+					    case 5:
+						    t_Frac=5;
 						    break;
 				    }
 				    t_Div=1;
