@@ -67,7 +67,7 @@ namespace WOCommandeBrarenia2
                 m_CommandeByte[8] = Convert.ToByte(_entrees[0].NumeroEntree);
                 m_CommandeByte[9] = Convert.ToByte(_entrees[1].NumeroEntree);
             }
-            if (m_CommandeByte[1] > 7)
+            if (m_CommandeByte[8] > 7)
                 throw new BraveRen.WOExceptionValidationAcquisition("On ne peut utiliser les entrées analogiques frontales pour ce type d'acquisition");
             // Frame: 0x6B, point count, FRAC, DIV on 3 bytes, then the two input numbers in bytes
             // 8 and 9.
