@@ -43,6 +43,7 @@ namespace WODynamiqueCOMMultimex
         }
         public override void DetecteCapteurs()
         {
+            lock (m_Stations)
             try
             {
                 for (int n = 0; n < m_Stations.Count; n++)
@@ -109,6 +110,7 @@ namespace WODynamiqueCOMMultimex
 
                     // Ports already owned by a known station are taken out of the scan list, so a
                     // live station is never reopened or probed again.
+                    lock (m_Stations)
                     for (int i = 0; i < m_Stations.Count; i++)
                     {
                         string nomport = "";
@@ -193,6 +195,7 @@ namespace WODynamiqueCOMMultimex
                                 }
                             }
 
+                            port.Close();
                             // The new station's index is the current list count, so indexes match
                             // list positions and the m_Capteurs keys set just below.
                             WOStationMultimex station = new WOStationMultimex(Convert.ToByte(m_Stations.Count), this);
@@ -218,9 +221,10 @@ namespace WODynamiqueCOMMultimex
                             }
                             station.EventAppareilChangeEtat += new EventHandler<WOEventAppareilEtatArgs>(EventStationChangeEtat);
                            
-                            m_Stations.Add(station);
-                            lock (m_Capteurs)
+                            lock (m_Stations)
                             {
+                                station.IndexStation = Convert.ToByte(m_Stations.Count);
+                                m_Stations.Add(station);
                                 // This slot starts empty; DetecteCapteurs later fills it and
                                 // raises OnNouveauCapteur.
                                 m_Capteurs[Convert.ToByte(m_Stations.Count - 1)] = null;
@@ -272,6 +276,7 @@ namespace WODynamiqueCOMMultimex
             {
                 return;
             }
+            lock (m_Stations)
             try
             {
                 for (int n = 0; n < m_Stations.Count; n++)
@@ -361,8 +366,14 @@ namespace WODynamiqueCOMMultimex
                             port.Close();
 
                             // The scan stops at the first port that times out at 115200 and
-                            // answers at 9600. A port that answers at 115200 leaves the state
-                            // unchanged and the scan goes on.
+                            // answers at 9600. A reply at 115200 is checked the same way below.
+                            break;
+                        }
+
+                        if (strReponse.Contains("ECAPTOO") || strReponse.Contains("MULTIM"))
+                        {
+                            ChangeAppareilEtat(E_EtatAppareil.Detecte);
+                            port.Close();
                             break;
                         }
 
@@ -425,11 +436,11 @@ namespace WODynamiqueCOMMultimex
 
             if (_args.m_EtatAppareil == E_EtatAppareil.Deconnecte)
             {
-                // The index is taken before the station is removed, because the port name is read
-                // from m_Stations[index] inside the lock.
-                byte index = Convert.ToByte(m_Stations.IndexOf(station));
-                lock (m_Capteurs)
+                lock (m_Stations)
                 {
+                    // The index is taken before the station is removed, because the port name is
+                    // read from m_Stations[index].
+                    byte index = Convert.ToByte(m_Stations.IndexOf(station));
                     if (m_Capteurs[index] != null)
                     {
                         OnRetireCapteur(m_Capteurs[index]);
@@ -450,7 +461,7 @@ namespace WODynamiqueCOMMultimex
                 }
                 else
                 {
-                    lock (m_Capteurs)
+                    lock (m_Stations)
                     {
                         // After a removal, keys and IndexStation are rebuilt as 0..n-1. With
                         // stations at 0, 1 and 2, losing 1 leaves keys 0 and 1, the old 2 becoming
