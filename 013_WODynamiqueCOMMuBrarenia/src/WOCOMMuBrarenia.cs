@@ -60,11 +60,16 @@ namespace WODynamiqueCOMMuBrarenia
                             _port.Write((byte)222);
 
                             // Only a failed read at 115200 baud leads to the 9600 baud retry. A
-                            // reply at the higher speed skips this block, so nothing is recorded
-                            // for that port.
+                            // reply at the higher speed is checked the same way.
                             try
                             {
                                 sReponse = _port.ReadLine();
+                                if (sReponse.Contains("mBRARENIA "))
+                                {
+                                    SetNomPort(_port.PortName);
+                                    NumeroVersion(sReponse);
+                                    EtatAppareil = E_EtatAppareil.Detecte;
+                                }
                             }
                             catch (System.Exception exc)
                             {

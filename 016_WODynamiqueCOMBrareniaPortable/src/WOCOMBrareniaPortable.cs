@@ -68,6 +68,13 @@ namespace WODynamiqueCOMBrareniaPortable
                         try
                         {
                             aReponsePort = aSerialPort.ReadLine();
+                            if (aReponsePort.Contains("Portable 2"))
+                            {
+                                SetNomPort(aSerialPort.PortName);
+                                NumeroVersion(aReponsePort);
+                                ChangeAppareilEtat(E_EtatAppareil.Detecte);
+                            }
+                            aSerialPort.Close();
                         }
                         catch (System.Exception)
                         { 
@@ -90,8 +97,7 @@ namespace WODynamiqueCOMBrareniaPortable
 
                             aSerialPort.Write((byte)222);
                             aReponsePort = aSerialPort.ReadLine();
-                            // Only a reply containing "Portable 2" counts; a reply at 115200 is
-                            // read but never checked.
+                            // Only a reply containing "Portable 2" counts, at either speed.
                             if (aReponsePort.Contains("Portable 2"))
                             {
                                 SetNomPort(aSerialPort.PortName);
