@@ -230,6 +230,7 @@ namespace RALBEREN
 				m_cmbPrefixe.Items.Clear();
 				for (int indice = 0; indice < m_GrandeurTemp.Prefixes.Count; indice++)
 					m_cmbPrefixe.Items.Add(m_GrandeurTemp.Prefixes[indice]);
+				m_cmbPrefixe.SelectedItem = m_GrandeurTemp.Prefixe;
 			}
 		}
 
@@ -244,6 +245,7 @@ namespace RALBEREN
 
 			if( m_GrandeurTemp is WOGDuree)
 			{
+				m_GrandeurTemp.NomUnite = m_cmbUnite.Text;
 				if(!m_GrandeurTemp.Prefixes.Contains(m_cmbPrefixe.Text))
 				{
 					MessageBox.Show("Préfixe inconnu.", "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Error);
