@@ -356,11 +356,11 @@ namespace RALBEREN
         // The fraction of the range covered by Valeur: 0 at ValeurBasse, 1 at ValeurHaute.
         // ValeurHaute must exceed ValeurBasse, because equal bounds give 0/0 and Convert.ToInt32
         // throws on NaN.
-        double pourcentage = 1 - ((ValeurHaute - Valeur) / (ValeurHaute - ValeurBasse));
+        double pourcentage = Math.Max (0, Math.Min (1, 1 - ((ValeurHaute - Valeur) / (ValeurHaute - ValeurBasse))));
 
         // The scale is reversed so that ValeurHaute points right (index 0) and ValeurBasse points
-        // left (index 314). With bounds 0..100, a value of 50 gives index 157, straight up. The
-        // index stays inside the tables only while Valeur lies between the bounds.
+        // left (index 314). With bounds 0..100, a value of 50 gives index 157, straight up. A
+        // value outside the bounds pins the needle to the nearer end.
         int angle = Convert.ToInt32 (314 - (314 * pourcentage));
         coo.X = centre.X + Convert.ToInt32 (RayonExt * 0.75 * m_TableauCosinus [angle]);
         coo.Y = centre.Y - Convert.ToInt32 (RayonExt * 0.75 * m_TableauSinus [angle]);
