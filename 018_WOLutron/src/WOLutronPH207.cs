@@ -169,6 +169,7 @@ namespace WOLutron
 							switch (id_sonde) {
 								case 5: m_Capteurs[0] = new WOLutronElectrodePH(this); break;
 								case 18: m_Capteurs[0] = new WOLutronVoltmetre(this); break;
+								default: m_DonneesRecues = ""; continue;
 							}
 							OnNouveauCapteur(m_Capteurs[0]);
 						}
