@@ -225,6 +225,9 @@ namespace WOLutron
 								valeur_brute /= 1e3;
 								break;
 						}
+						// Le caractère 4 donne la polarité : '1' pour une valeur négative
+						if (m_DonneesRecues[4] == '1')
+							valeur_brute = -valeur_brute;
 						// Si on est en volt, on convertit les mV en V
 						if (m_Capteurs[0].TypeCapteur == BraveRenCapteur.E_TypeCapteur.Autre) {
 							// Voltmeter readings arrive in millivolts and are converted to volts.
