@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace AlvaTec
 {
     /// <summary>
-    /// Classe permettant de fensanixer une distribution de points par une fonction linéaire de type y=a*x+b. 
+    /// Classe permettant de fensanixer une distribution de points par une fonction linéaire de type y=a*x. 
     /// A l'issu de la modélisation les coefficients a et b de la courbe de fensanixation sont accessibles. 
     /// L'indice de correlation entre les points et la courbe de modélisation l'est aussi.
     /// </summary>
@@ -67,9 +67,9 @@ namespace AlvaTec
             //Calcul de l'indice de corrélation
             m_Correlation = m_covXY / (Math.Sqrt(m_carremoyX - m_moyX * m_moyX) * Math.Sqrt(m_carremoyY - m_moyY * m_moyY));
             //calcul des coefficients de l'équation modélisée
-            m_A = m_covXY / (m_carremoyX - m_moyX * m_moyX);
-            // B is always zero, so the result is a line through the origin and ToString prints
-            // only A.
+            // Least squares through the origin (y = a*x): A = mean(XY) / mean(X²); B stays zero
+            // and ToString prints only A.
+            m_A = m_moyXY / m_carremoyX;
             m_B = 0.0;
         }
 
