@@ -62,9 +62,9 @@ namespace AlvaTec
         {
             //Estimation de la fréquence, de l'offset, de A et du déphasage.
             int count = m_ListeX.Count;
-            // min and max start at zero, so the amplitude estimate always covers zero. Because of
+            // min and max start at the first sample. Because of
             // the else-if, a sample that raises max is not tested against min.
-            double min = 0.0,max=0.0;
+            double min = m_ListeY[0],max=m_ListeY[0];
             double a0 = 0.0;
             for (int i = 0; i < count; i++)
             {
@@ -86,7 +86,7 @@ namespace AlvaTec
              
             //Calcul du temps caractéristique
             for (int i = 0; i < count - 1; i++)
-                if ((m_ListeY[i] > 0.0) && (m_ListeY[i + 1] < 0.0))
+                if ((m_ListeY[i] > vertical_axis) && (m_ListeY[i + 1] < vertical_axis))
                     t_count++;
             // ω = 2π · periods / time span. For example, 3 crossings over 6 s give π ≈ 3.14 rad/s.
             // Data with no crossing starts at ω = 0.
@@ -119,21 +119,24 @@ namespace AlvaTec
             catch (InvalidIterationException)
             {
                 Console.WriteLine("Iteration");
+                throw;
             }
             catch (InvalidMatrixException)
             {
                 Console.WriteLine("Matrix");
+                throw;
             }
             catch
             {
+                throw;
             }
 
-            // Taking the absolute value keeps the amplitude positive. The sign is not moved into
-            // Phi.
+            // Taking the absolute value keeps the amplitude positive. A negative sign is moved into
+            // Phi as a shift of π.
             m_A = Math.Abs(fitter.m_a[0]);
             m_B = fitter.m_a[1];
             // The C# remainder keeps the sign of the dividend, so Phi lies in (−2π, 2π).
-            m_Phi = fitter.m_a[2] % (2 * Math.PI);
+            m_Phi = (fitter.m_a[2] + (fitter.m_a[0] < 0.0 ? Math.PI : 0.0)) % (2 * Math.PI);
             m_Offset = fitter.m_a[3];
         }
 
