@@ -202,6 +202,11 @@ namespace AlvaTec
         /// </summary>
         public static bool RenommeListe(string _ancienNom, string _nouveauNom)
         {
+            // A name already taken is refused before anything is moved, so no list is lost.
+            if (_ancienNom.ToLower() != _nouveauNom.ToLower() && MotDansLexemes(_nouveauNom))
+            {
+                return false;
+            }
             string lMarcheur = _ancienNom + "_____c";
             List<double> lListe;
             string lNouveauNomListe;
@@ -214,8 +219,6 @@ namespace AlvaTec
             }
             
 
-            // If the new name is already taken, the old list has been removed and is lost while
-            // false is returned.
             if (!m_Listes.ContainsKey(_ancienNom.ToLower()))
             {
                 return false;
@@ -225,7 +228,7 @@ namespace AlvaTec
             return (AjouteListe(_nouveauNom.ToLower(), lAncienneValeur));
         }
         /// <summary>
-        /// If the new name clashes, the constant is left deleted and false is returned.
+        /// If the new name clashes, the constant is kept under its old name and false is returned.
         /// </summary>
         public static bool RenommeConstante(string _ancienNom, string _nouveauNom)
         {
@@ -235,7 +238,12 @@ namespace AlvaTec
             }
             double lAncienneValeur = m_Constantes[_ancienNom.ToLower()];
             SupprimeConstante(_ancienNom.ToLower());
-            return (AjouteConstante(_nouveauNom, lAncienneValeur));
+            if (AjouteConstante(_nouveauNom, lAncienneValeur))
+            {
+                return true;
+            }
+            m_Constantes.Add(_ancienNom.ToLower(), lAncienneValeur);
+            return false;
         }
         /// <summary>
         /// Built-in constants and functions are kept; only lists, or only inputs, are cleared.
