@@ -164,7 +164,7 @@ action_obj = new CUP_WOParser_actions(this);
 		AlvaTec.WOLexemes.ListesTrouvees.Clear();
 		WOParser parser = new WOParser(new Yylex(new System.IO.StringReader(_texte)));
 	    parser.parse();
-		return AlvaTec.WOLexemes.ListesTrouvees;
+		return new List<string>(AlvaTec.WOLexemes.ListesTrouvees);
 	}
 
 	/// <summary>
@@ -177,7 +177,7 @@ action_obj = new CUP_WOParser_actions(this);
 		AlvaTec.WOLexemes.ConstantesTrouvees.Clear();
 		WOParser parser = new WOParser(new Yylex(new System.IO.StringReader(_texte)));
 	    parser.parse();
-		return AlvaTec.WOLexemes.ConstantesTrouvees;
+		return new List<string>(AlvaTec.WOLexemes.ConstantesTrouvees);
 	}
 
 	/// <summary>
@@ -190,7 +190,7 @@ action_obj = new CUP_WOParser_actions(this);
 		AlvaTec.WOLexemes.EntreesTrouvees.Clear();
 		WOParser parser = new WOParser(new Yylex(new System.IO.StringReader(_texte)));
 	    parser.parse();
-		return AlvaTec.WOLexemes.EntreesTrouvees;
+		return new List<string>(AlvaTec.WOLexemes.EntreesTrouvees);
 	}
 
 	/// <summary>
