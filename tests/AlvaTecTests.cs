@@ -150,6 +150,7 @@ namespace Fensanix.Tests
         [InlineData("cos(xa*pi)", new double[] { 1, -1, 1, -1 })]
         [InlineData("tan(xa*pi/12)", new double[] { 0, 0.267949192431123, 0.577350269189626, 1 })]
         [InlineData("xa puissance 2", new double[] { 0, 1, 4, 9 })]
+        [InlineData("-(xa+1)", new double[] { -1, -2, -3, -4 })]
         [InlineData("12/(xa+1)", new double[] { 12, 6, 4, 3 })]
         public void MathsFunctionsOnASeries(string _formule, double[] _attendu)
         {
@@ -195,6 +196,12 @@ namespace Fensanix.Tests
             t_fit.LanceFensanixation();
             t_fit.LanceFensanixation();
             Assert.Equal(3, t_fit.A, 9);
+            Assert.Equal(0, t_fit.B, 9);
+            // Least squares through the origin: y = 2x + 1 on x = 1..5 gives Σxy/Σx² = 125/55.
+            List<double> t_x = Abscisses(1, 1, 5);
+            t_fit = new WOFensanixationLineaire(t_x, Image(t_x, v => 2 * v + 1));
+            t_fit.LanceFensanixation();
+            Assert.Equal(125.0 / 55.0, t_fit.A, 9);
             Assert.Equal(0, t_fit.B, 9);
         }
 
@@ -254,6 +261,13 @@ namespace Fensanix.Tests
             Assert.Equal(2, t_fit.B, 6);
             Assert.Equal(0.5, t_fit.Phi, 6);
             Assert.Equal(1, t_fit.Offset, 6);
+            // An offset larger than the amplitude: the curve never crosses zero.
+            t_fit = new WOFensanixationSinus(t_x, Image(t_x, v => Math.Sin(2 * v + 0.5) + 5));
+            t_fit.LanceFensanixation();
+            Assert.Equal(1, t_fit.A, 6);
+            Assert.Equal(2, t_fit.B, 6);
+            Assert.Equal(0.5, t_fit.Phi, 6);
+            Assert.Equal(5, t_fit.Offset, 6);
         }
 
         private class Proche : IEqualityComparer<double>

@@ -314,6 +314,29 @@ namespace Fensanix.Tests
             }
         }
 
+        /// <summary>
+        /// Series read back after others were deleted: a series made afterwards takes a unique
+        /// name none of them holds (tools and curve styles find their series by it).
+        /// </summary>
+        [Fact]
+        public void UneSerieCreeeApresUneLectureNeReprendPasUnNomUniqueLu()
+        {
+            POSerie.RAZNombreSerie();
+            new POSerieVoieClavier(new POParametres.POVoieClavierParametres { Nom = "a" });
+            POSerie t_b = new POSerieVoieClavier(new POParametres.POVoieClavierParametres { Nom = "b" });
+            var t_format = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (MemoryStream t_flux = new MemoryStream())
+            {
+                t_format.Serialize(t_flux, t_b);
+                t_flux.Position = 0;
+                POSerie.RAZNombreSerie();
+                POSerie t_relue = (POSerie)t_format.Deserialize(t_flux);
+                POSerie t_c = new POSerieVoieClavier(new POParametres.POVoieClavierParametres { Nom = "c" });
+                Assert.Equal("Serie2", t_relue.NomUnique);
+                Assert.NotEqual(t_relue.NomUnique, t_c.NomUnique);
+            }
+        }
+
         [Fact]
         public void EnregistrerSurUnFichierPlusLongNeLaissePasDOctetsEnTrop()
         {
@@ -743,6 +766,39 @@ namespace Fensanix.Tests
                 Assert.Equal(new[] { "PODlgAcquisitionManuelle", "PODlgAcquisitionManuelle", "PODlgChoixInsertionDonnees", "PODlgAcquisitionManuelle", "PODlgChoixInsertionDonnees" },
                     t_principale.Reponses.Dialogues.Where(d => d != "PODlgParametresCapteurClavier" && d != "PODlgParametresCapteurCalcule"));
                 Assert.Empty(t_principale.Reponses.Messages);
+            }
+        }
+
+        /// <summary>
+        /// A calculated channel shown in milli-units: once the keyboard values of the acquisition
+        /// row are typed, the point-by-point dialog shows its value in that unit.
+        /// </summary>
+        [Fact]
+        public void LAcquisitionPointParPointMontreLaVoieCalculeeDansSonUnite()
+        {
+            using (Fenetre t_principale = new Fenetre())
+            {
+                PODocument t_document = DocumentClavier(t_principale, new double[0], new double[0]);
+                VoieCalculee(t_principale, "p", "x*y");
+                t_document.Series[2].Grandeur.Prefixe = "m";
+                object t_affiche = null;
+                t_principale.Reponses.Sur("PODlgAcquisitionManuelle", f =>
+                {
+                    DataGridView t_grille = (DataGridView)Champ(f, "m_GrilleDonnees");
+                    int t_ligne = t_grille.RowCount - 1;
+                    double[] t_valeurs = { 2.0, 1.5 };
+                    for (int t_colonne = 0; t_colonne < 2; t_colonne++)
+                    {
+                        t_grille.CurrentCell = t_grille[t_colonne, t_ligne];
+                        t_grille.BeginEdit(true);
+                        t_grille.EditingControl.Text = t_valeurs[t_colonne].ToString();
+                    }
+                    t_grille.CurrentCell = t_grille[0, t_ligne];
+                    t_affiche = t_grille[2, t_ligne].Value;
+                    SaisieManuelle()(f);
+                });
+                ((Button)Champ(t_principale.Principale, "m_BtnStart")).PerformClick();
+                Assert.Equal(3000.0, Convert.ToDouble(t_affiche));
             }
         }
 

@@ -153,6 +153,22 @@ namespace Fensanix.Tests
         }
 
         [Fact]
+        public void Pression_CentMillePascalsFontUnBar_AussiRelueDUnFichier()
+        {
+            WOGPression t_pression = new WOGPression();
+            t_pression.NomUnite = "bar";
+            Assert.Equal(1.0, t_pression.RetourneValeur(100000), 9);
+            // as a document saved with the former factor holds it
+            System.Runtime.Serialization.SerializationInfo t_info = new System.Runtime.Serialization.SerializationInfo(typeof(WOGPression), new System.Runtime.Serialization.FormatterConverter());
+            t_info.AddValue("NomGrandeur", "Pression");
+            t_info.AddValue("NomUnite", "bar");
+            t_info.AddValue("Prefixe", "Aucun");
+            t_info.AddValue("Coefficient", 1e-6);
+            t_info.AddValue("Precision", 1);
+            Assert.Equal(1.0, new WOGPression(t_info, new System.Runtime.Serialization.StreamingContext()).RetourneValeur(100000), 9);
+        }
+
+        [Fact]
         public void UninitialisedManager_IsInert()
         {
             WOGestionnaireAppareil t_gestionnaire = WOGestionnaireAppareil.Instance;

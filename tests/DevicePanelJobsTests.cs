@@ -537,6 +537,56 @@ namespace Fensanix.Tests
                 Assert.Equal("Pression", t_pression.Grandeur.NomGrandeur);
                 Assert.True(t_pression.ParametresEntree.EntreeModifiee);
                 Assert.Equal(5, t_pression.ParametresEntree.ValeurHauteTension);
+                // saved with its live input, read back without it, saved and read again
+                POEntreeParametres t_relu = Relu(Relu(t_pression.ParametresEntree));
+                Assert.True(t_relu.EntreeModifiee);
+                Assert.Equal(5, t_relu.ValeurHauteTension);
+            }
+        }
+
+        private static T Relu<T>(T _objet)
+        {
+            var t_format = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (MemoryStream t_flux = new MemoryStream())
+            {
+                t_format.Serialize(t_flux, _objet);
+                t_flux.Position = 0;
+                return (T)t_format.Deserialize(t_flux);
+            }
+        }
+
+        /// <summary>
+        /// The time dialog: one point gives no interval (red), and a duration left empty survives
+        /// a change of unit.
+        /// </summary>
+        [Fact]
+        public void LaBoiteTempsRefuseUnSeulPointEtSupporteUneDureeVideAuChangementDUnite()
+        {
+            using (Banc t_banc = new Banc("0=80"))
+            using (PODlgParametresTemps t_dlg = POFabricationAppareilControl.AppareilControl.ObtientBoiteParametresAcquisitionTemporelle(new POTempsParametres()))
+            {
+                t_dlg.Show();
+                TextBox t_duree = (TextBox)Champ(t_dlg, "m_TxtBoxDureeTotale");
+                ((TextBox)Champ(t_dlg, "m_TxtBoxNbPoint")).Text = "1";
+                t_duree.Text = "2";
+                Assert.Equal(Color.Red, t_duree.ForeColor);
+                t_duree.Text = "";
+                ((ComboBox)Champ(t_dlg, "m_CmbBoxUnite")).SelectedItem = "min";
+                Assert.Equal(Color.Red, t_duree.ForeColor);
+            }
+        }
+
+        [Fact]
+        public void LeVuMetreSeDessineAvecUneValeurHorsDesBornes()
+        {
+            using (RALBEREN.WOVueMetreCtrl t_ctrl = new RALBEREN.WOVueMetreCtrl())
+            using (Bitmap t_image = new Bitmap(300, 200))
+            {
+                t_ctrl.Size = new Size(300, 200);
+                // the default value 0 is now under the range
+                t_ctrl.ValeurBasse = 40;
+                t_ctrl.ValeurHaute = 140;
+                t_ctrl.DrawToBitmap(t_image, new Rectangle(0, 0, 300, 200));
             }
         }
 

@@ -57,6 +57,24 @@ namespace Fensanix.Tests
         /// presses Annuler if the dialog is still open. Returns the dialog's result; _messages
         /// counts the message boxes shown.
         /// </summary>
+        /// <summary>Editing a model keeps the unit, precision and prefix of its quantity.</summary>
+        [Fact]
+        public void ParametresFensanixation_EditKeepsPrecisionAndPrefixOfTheQuantity()
+        {
+            POFensanixationParametres t_param = new POFensanixationParametres();
+            t_param.Nom = "Mo";
+            t_param.Grandeur.Prefixe = "k";
+            t_param.Grandeur.Precision = 5;
+            PODlgParametresFensanixation t_dlg = new PODlgParametresFensanixation();
+            t_dlg.Parametres = t_param;
+            t_dlg.Modification = true;
+            int t_messages;
+            Assert.Equal(DialogResult.OK, Piloter(t_dlg, delegate(Form _f) { }, out t_messages));
+            Assert.Equal(0, t_messages);
+            Assert.Equal("k", t_dlg.Parametres.Grandeur.Prefixe);
+            Assert.Equal(5, t_dlg.Parametres.Grandeur.Precision);
+        }
+
         private static DialogResult Piloter(Form _dlg, Action<Form> _saisie, out int _messages)
         {
             DialogResult t_resultat = DialogResult.None;

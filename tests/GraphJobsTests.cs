@@ -220,6 +220,14 @@ namespace Fensanix.Tests
                     Assert.True(t_tab.TabPages[4].Visible && !t_tab.TabPages[5].Visible, "depuis " + t_avant);
                 }
                 Appelle(t_f, "DisposeVuesOnglet", t_tab.SelectedTab, t_tab.SelectedIndex, (int)POEnumDispositionGraphes.E_2VDroite, false);
+                // Deleting the last real tab: the document counts the real tabs, not '+'.
+                using (DataJobsTests.Repondeur t_reponses = new DataJobsTests.Repondeur())
+                {
+                    t_reponses.ReponseMessage = DialogResult.Yes;
+                    Appelle(t_f, "EventTabDemandeSuppression", t_tab, new TabControlEventArgs(t_tab.TabPages[4], 4, TabControlAction.Selected));
+                }
+                Assert.Equal(5, t_tab.TabCount);
+                Assert.Equal(4, t_doc.NbOnglets);
             }
             finally { Ferme(t_f); }
         }
@@ -730,6 +738,89 @@ namespace Fensanix.Tests
                 Assert.DoesNotContain(t_etiquette, t_dessins);
             }
             finally { Ferme(t_f); }
+        }
+
+        /// <summary>A curve whose abscissa falls: the pointer just left of its first point finds it.</summary>
+        [Fact]
+        public void Courbes_AbscisseDecroissanteLaSourisPresDuPremierPointTrouveLaCourbe()
+        {
+            POFenetrePrincipale t_f = Fenetre();
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                SerieClavier(CibleAbscisse(t_vue), "x", 4, 3, 2, 1);
+                SerieClavier(CibleOrdonnee(t_vue), "y", 8, 6, 4, 2);
+                System.Drawing.Point t_p = Echelle(t_vue.Graphe).ConvertToFenetre(4, 8);
+                Assert.True(Courbes(t_vue.Graphe).Single().SiSourisDessus(new System.Drawing.Point(t_p.X - 1, t_p.Y)));
+            }
+            finally { Ferme(t_f); }
+        }
+
+        /// <summary>Two curves on one abscissa: its change of unit converts a tool on it once.</summary>
+        [Fact]
+        public void Axes_UneAbscissePartageeChangeDUniteUneSeuleFois()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POAfficheGraphe t_g = t_vue.Graphe;
+                SerieClavier(CibleOrdonnee(t_vue), "z", 1, 2, 3, 4);
+                System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(2, 4), t_q = Echelle(t_g).ConvertToFenetre(3, 6);
+                Appelle(t_vue, "EventOutilDistance", t_vue, EventArgs.Empty);
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
+                object t_distance = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Last();
+                double t_x0 = Points(t_distance)[0].X;
+                BraveRen.BraveRenGrandeur t_milli = BraveRen.WOGrandeurs.NouvelleReferenceGrandeur(t_x.Grandeur.NomGrandeur);
+                t_milli.NomUnite = t_x.Grandeur.NomUnite;
+                t_milli.Prefixe = "m";
+                using (DataJobsTests.Repondeur t_reponses = new DataJobsTests.Repondeur())
+                {
+                    t_reponses.ReponseMessage = DialogResult.No;
+                    t_x.Grandeur = t_milli;
+                }
+                Assert.Equal(1000 * t_x0, Points(t_distance)[0].X, 6);
+            }
+            finally { Ferme(t_f); }
+        }
+
+        /// <summary>A bubble's pen comes back with the file that holds it.</summary>
+        [Fact]
+        public void Outils_LaBulleRouverteGardeSonTrait()
+        {
+            POSerie t_x, t_y;
+            POFenetrePrincipale t_f = FenetreXY(out t_x, out t_y);
+            string t_fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Bulle" + Guid.NewGuid().ToString("N") + ".mdd");
+            try
+            {
+                POGrapheAcquisition t_vue = VueAcquisition(t_f);
+                POAfficheGraphe t_g = t_vue.Graphe;
+                System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(2, 4), t_q = Echelle(t_g).ConvertToFenetre(3, 6);
+                Appelle(t_vue, "EventOutilBulle", t_vue, EventArgs.Empty);
+                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
+                Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
+                Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
+                object t_bulle = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Single(d => d.GetType().Name == "POOutilBulle");
+                SetChamp(t_bulle, "m_CouleurStylo", System.Drawing.Color.Red);
+                SetChamp(t_bulle, "m_StyleStylo", System.Drawing.Drawing2D.DashStyle.DashDot);
+                SetChamp(t_bulle, "m_EpaisseurStylo", 3);
+                Document(t_f).NomFichier = t_fichier;
+                Assert.True((bool)Appelle(t_f, "EnregistreDonnees", false));
+                Assert.True((bool)Appelle(t_f, "OuvreFichier", false, t_fichier));
+                Application.DoEvents();
+                object t_relue = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(VueAcquisition(t_f).Graphe, "m_Dessins")).Single(d => d.GetType().Name == "POOutilBulle");
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((System.Drawing.Color)Champ(t_relue, "m_CouleurStylo")).ToArgb());
+                Assert.Equal(System.Drawing.Drawing2D.DashStyle.DashDot, Champ(t_relue, "m_StyleStylo"));
+                Assert.Equal(3, Champ(t_relue, "m_EpaisseurStylo"));
+            }
+            finally
+            {
+                Ferme(t_f);
+                System.IO.File.Delete(t_fichier);
+            }
         }
 
         [Fact]

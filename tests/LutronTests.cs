@@ -95,6 +95,7 @@ namespace Fensanix.Tests
         [InlineData("LUTRON PH-207", "--modele ph207 --mesure pH", 4.0, 0.1, 0.01, "PH", "")]
         [InlineData("LUTRON PH-207", "--modele ph207 --mesure mV", 100.0, 20.0, 1.0, "Voltmètre", "mV")]
         [InlineData("LUTRON YK-2001PH", "--modele yk2001 --mesure mS", 2.0, 0.1, 0.01, "Conductimètre", "mS")]
+        [InlineData("LUTRON YK-2001PH", "--modele yk2001 --mesure mV", -500.0, 20.0, 1.0, "Voltmètre", "mV")]
         [InlineData("LUTRON DO-5519", "--modele do5519 --oxygene dissous", 6.0, 0.1, 0.1, "Oxymetre,Temperature", "mg/L")]
         [InlineData("LUTRON DO-5519", "--modele do5519 --oxygene air", 20.0, 0.1, 0.1, "Oxymetre,Temperature", "%")]
         public void Metre_ChoisiParSonNom_EstConnecteEtSuitLeFlux(string _nom, string _options,

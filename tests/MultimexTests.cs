@@ -169,7 +169,13 @@ namespace Fensanix.Tests
             {
                 Assert.True(t_station.Memoire.WaitOne(c_Attente), "DonneesDisponibles non déclenché");
                 List<WODonneesImport> t_importees = t_station.Appareil.ImporterDonnees();
-                foreach (List<WODonneesImport> t_donnees in new[] { t_station.Donnees, t_importees })
+                // and read again by the memory command under a culture whose decimal mark is a dot
+                WOCmdMultimexMemo t_relecture = new WOCmdMultimexMemo(t_station.Capteur.Appareil, 0);
+                System.Globalization.CultureInfo t_culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+                try { t_station.Capteur.Appareil.ExecuteCommandeAvecRetour(t_relecture); }
+                finally { Thread.CurrentThread.CurrentCulture = t_culture; }
+                foreach (List<WODonneesImport> t_donnees in new[] { t_station.Donnees, t_importees, t_relecture.Donnees })
                 {
                     WODonneesImport t_serie = Assert.Single(t_donnees);
                     Assert.Equal("Température 100°C", t_serie.Entree.Capteur.NomCapteur);
