@@ -1,4 +1,4 @@
-// The Lutron meters (018_WOLutron, loaded by name from bin/WOLutron.dll), chosen by hand and read
+// The Lutron meters (WOLutron, loaded by name from bin/WOLutron.dll), chosen by hand and read
 // through the device manager as the window drives it, against the device simulator's Lutron family.
 using System;
 using System.Collections.Generic;

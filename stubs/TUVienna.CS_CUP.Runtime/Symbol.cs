@@ -1,5 +1,5 @@
 // Stand-in for TUVienna.CS_CUP.Runtime.Symbol (the LALR parser runtime no registry serves):
-// a grammar symbol on the parse stack, with only the members 019_AlvaTec uses.
+// a grammar symbol on the parse stack, with only the members AlvaTec uses.
 namespace TUVienna.CS_CUP.Runtime
 {
     public class Symbol

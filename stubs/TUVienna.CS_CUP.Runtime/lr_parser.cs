@@ -1,6 +1,6 @@
 // Stand-in for TUVienna.CS_CUP.Runtime.lr_parser (the LALR parser runtime no registry serves):
 // the table-driven LALR parse loop over the packed tables of a generated parser, with only the
-// members 019_AlvaTec uses. Error recovery is not done: a syntax error throws.
+// members AlvaTec uses. Error recovery is not done: a syntax error throws.
 using System;
 using System.Collections;
 

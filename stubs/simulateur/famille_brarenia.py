@@ -1,7 +1,7 @@
 """Stand-in for the hardware: one Brarenia station of the first generation, a MuBrarenia or a
-BrareniaPortable (--modele), played by simulateur.py as 013_WODynamiqueCOMMuBrarenia and
-016_WODynamiqueCOMBrareniaPortable speak to it through 021_WORS232StationBrarenia and
-010_WOCommandeBrarenia.
+BrareniaPortable (--modele), played by simulateur.py as WODynamiqueCOMMuBrarenia and
+WODynamiqueCOMBrareniaPortable speak to it through WORS232StationBrarenia and
+WOCommandeBrarenia.
 
 9600 baud, text commands ended by CR, binary replies, no echo; silent at any other speed. Byte
 0xDE alone asks for the identification line. Four connectors; input k of the capsule on

@@ -1,7 +1,7 @@
 """Stand-in for the hardware: one Brarenia station of the second generation, a MuBrarenia2 or a
-BrareniaLab (--modele), played by simulateur.py as 014_WODynamiqueCOMMuBrarenia2 and
-015_WODynamiqueCOMBrareniaLab speak to it through 022_WORS232StationBrarenia2 and
-011_WOCommandeBrarenia2.
+BrareniaLab (--modele), played by simulateur.py as WODynamiqueCOMMuBrarenia2 and
+WODynamiqueCOMBrareniaLab speak to it through WORS232StationBrarenia2 and
+WOCommandeBrarenia2.
 
 115200 baud, binary commands and replies, no echo; silent at any other speed. Four connectors;
 input k of the capsule on connector c is input c + 4k (0..7); the BrareniaLab adds its built-in

@@ -1,5 +1,5 @@
 """Stand-in for the hardware: a Lutron meter (PH-207, YK-2001PH or DO-5519), played by
-simulateur.py as 018_WOLutron reads it.
+simulateur.py as WOLutron reads it.
 
 The meter receives nothing: it streams what it displays, one 16-byte frame per display, at 9600 baud
 8-N-1 (nothing legible, so nothing sent, while the program's side is at another speed):

@@ -1,5 +1,5 @@
 """Stand-in for the hardware: one Multimex station (one capsule, on connector 0), played by
-simulateur.py as 012_WODynamiqueCOMMultimex and 009_WOCommandeMultimex speak to it.
+simulateur.py as WODynamiqueCOMMultimex and WOCommandeMultimex speak to it.
 
 9600 baud, text commands ended by CR, binary replies; silent at any other speed. Byte 0xDE alone
 asks for the identification line. Analog words are the 10-bit count << 6, little-endian; counters

@@ -49,7 +49,7 @@ import termios
 import time
 import tty
 
-# Ranges (ValeurBasse, ValeurHaute) of each analog input of the capsules, as 008_WOCapsules
+# Ranges (ValeurBasse, ValeurHaute) of each analog input of the capsules, as WOCapsules
 # declares them; key (recognition code, p) where p is the parameter byte (0, or 1 for "else").
 PLAGES = {
     (35, 0): [(0, 25000)], (42, 0): [(-0.04, 0.04), (-0.004, 0.004)], (42, 1): [(0, 5000)],
