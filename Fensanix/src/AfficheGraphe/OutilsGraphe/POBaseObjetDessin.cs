@@ -29,6 +29,32 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
         {}
 
         /// <summary>
+        /// Saves a tool's pen as plain numbers under the Stylo* keys.
+        /// </summary>
+        protected static void EcritStylo(SerializationInfo _info, Color _couleur, System.Drawing.Drawing2D.DashStyle _style, int _epaisseur)
+        {
+            _info.AddValue("StyloCouleur", _couleur.ToArgb());
+            _info.AddValue("StyloStyle", (int)_style);
+            _info.AddValue("StyloEpaisseur", _epaisseur);
+        }
+
+        /// <summary>
+        /// Reads back what EcritStylo saved. A file saved without them leaves the pen as it is.
+        /// </summary>
+        protected static void LitStylo(SerializationInfo _info, ref Color _couleur, ref System.Drawing.Drawing2D.DashStyle _style, ref int _epaisseur)
+        {
+            foreach (SerializationEntry entry in _info)
+            {
+                if (entry.Name == "StyloCouleur")
+                    _couleur = Color.FromArgb(_info.GetInt32("StyloCouleur"));
+                else if (entry.Name == "StyloStyle")
+                    _style = (System.Drawing.Drawing2D.DashStyle)_info.GetInt32("StyloStyle");
+                else if (entry.Name == "StyloEpaisseur")
+                    _epaisseur = _info.GetInt32("StyloEpaisseur");
+            }
+        }
+
+        /// <summary>
         /// Square handle centred on the point: for (10, 10) the fill covers 7 to 12, and the
         /// outline reaches 13.
         /// </summary>

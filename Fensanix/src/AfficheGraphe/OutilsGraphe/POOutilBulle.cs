@@ -81,15 +81,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
         {
             m_Fleche = _info.GetBoolean("Fleche");
             m_TailleFleche = _info.GetInt32("FlecheTaille");          
-            foreach (SerializationEntry entry in _info)
-            {
-                if (entry.Name == "StyloCouleur")
-                    m_CouleurStylo = Color.FromArgb(_info.GetInt32("StyloCouleur"));
-                else if (entry.Name == "StyloStyle")
-                    m_StyleStylo = (DashStyle)_info.GetInt32("StyloStyle");
-                else if (entry.Name == "StyloEpaisseur")
-                    m_EpaisseurStylo = _info.GetInt32("StyloEpaisseur");
-            }
+            LitStylo(_info, ref m_CouleurStylo, ref m_StyleStylo, ref m_EpaisseurStylo);
         }
 
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
@@ -98,9 +90,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 
             _info.AddValue("Fleche", m_Fleche);
             _info.AddValue("FlecheTaille", m_TailleFleche);
-            _info.AddValue("StyloCouleur", m_CouleurStylo.ToArgb());
-            _info.AddValue("StyloStyle", (int)m_StyleStylo);
-            _info.AddValue("StyloEpaisseur", m_EpaisseurStylo);
+            EcritStylo(_info, m_CouleurStylo, m_StyleStylo, m_EpaisseurStylo);
 
         }
 

@@ -112,15 +112,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
             // The label itself is not restored here; MetAJour rebuilds it from this offset.
             m_DeltaEtiquette = (Point)_info.GetValue("delta", typeof(Point));
             m_NomSerie = _info.GetString("NomSerie");
-            foreach (SerializationEntry entry in _info)
-            {
-                if (entry.Name == "StyloCouleur")
-                    m_CouleurStylo = Color.FromArgb(_info.GetInt32("StyloCouleur"));
-                else if (entry.Name == "StyloStyle")
-                    m_StyleStylo = (DashStyle)_info.GetInt32("StyloStyle");
-                else if (entry.Name == "StyloEpaisseur")
-                    m_EpaisseurStylo = _info.GetInt32("StyloEpaisseur");
-            }
+            LitStylo(_info, ref m_CouleurStylo, ref m_StyleStylo, ref m_EpaisseurStylo);
         }
 
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
@@ -129,9 +121,7 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
             // The key "delta" must match the name read in the deserialization constructor.
             _info.AddValue("delta", m_DeltaEtiquette, typeof(Point));
             _info.AddValue("NomSerie", m_NomSerie);
-            _info.AddValue("StyloCouleur", m_CouleurStylo.ToArgb());
-            _info.AddValue("StyloStyle", (int)m_StyleStylo);
-            _info.AddValue("StyloEpaisseur", m_EpaisseurStylo);
+            EcritStylo(_info, m_CouleurStylo, m_StyleStylo, m_EpaisseurStylo);
         }
 
         /// <summary>
