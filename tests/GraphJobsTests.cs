@@ -142,6 +142,17 @@ namespace Fensanix.Tests
         private static POPointDouble[] Points(object _outil) { return (POPointDouble[])Champ(_outil, "m_Points"); }
         private static System.Drawing.Point Centre(System.Drawing.Rectangle _r) { return new System.Drawing.Point(_r.X + _r.Width / 2, _r.Y + _r.Height / 2); }
 
+        /// <summary>A tool's button, then a drag from _de to _a on the graph: the tool is placed there.</summary>
+        private static Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils PoseOutil(POGrapheAcquisition _vue, string _outil, System.Drawing.Point _de, System.Drawing.Point _a)
+        {
+            POAfficheGraphe t_g = _vue.Graphe;
+            Appelle(_vue, _outil, _vue, EventArgs.Empty);
+            Appelle(t_g, "EventMouseDown", t_g, Souris(_de.X, _de.Y));
+            Appelle(t_g, "EventMouseMove", t_g, Souris(_a.X, _a.Y));
+            Appelle(t_g, "EventMouseUp", t_g, Souris(_a.X, _a.Y));
+            return ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Last();
+        }
+
         /// <summary>Clicking the '+' tab, as the tab control reports it to the window.</summary>
         private static POGrapheAffiche NouvelOnglet(POFenetrePrincipale _f)
         {
@@ -702,10 +713,7 @@ namespace Fensanix.Tests
                 for (int i = 0; i < t_poses.GetLength(0); i++)
                 {
                     int t_avant = t_dessins.Count;
-                    Appelle(t_vue, t_poses[i, 0], t_vue, EventArgs.Empty);
-                    Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
-                    Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
-                    Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
+                    PoseOutil(t_vue, t_poses[i, 0], t_p, t_q);
                     Assert.Equal(t_avant + 1, t_dessins.Count);
                     Assert.Equal(t_poses[i, 1], t_dessins.Last().GetType().Name);
                 }
@@ -768,11 +776,7 @@ namespace Fensanix.Tests
                 POAfficheGraphe t_g = t_vue.Graphe;
                 SerieClavier(CibleOrdonnee(t_vue), "z", 1, 2, 3, 4);
                 System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(2, 4), t_q = Echelle(t_g).ConvertToFenetre(3, 6);
-                Appelle(t_vue, "EventOutilDistance", t_vue, EventArgs.Empty);
-                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
-                Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
-                Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
-                object t_distance = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Last();
+                object t_distance = PoseOutil(t_vue, "EventOutilDistance", t_p, t_q);
                 double t_x0 = Points(t_distance)[0].X;
                 BraveRen.BraveRenGrandeur t_milli = BraveRen.WOGrandeurs.NouvelleReferenceGrandeur(t_x.Grandeur.NomGrandeur);
                 t_milli.NomUnite = t_x.Grandeur.NomUnite;
@@ -799,11 +803,8 @@ namespace Fensanix.Tests
                 POGrapheAcquisition t_vue = VueAcquisition(t_f);
                 POAfficheGraphe t_g = t_vue.Graphe;
                 System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(2, 4), t_q = Echelle(t_g).ConvertToFenetre(3, 6);
-                Appelle(t_vue, "EventOutilBulle", t_vue, EventArgs.Empty);
-                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
-                Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
-                Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
-                object t_bulle = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Single(d => d.GetType().Name == "POOutilBulle");
+                object t_bulle = PoseOutil(t_vue, "EventOutilBulle", t_p, t_q);
+                Assert.Equal("POOutilBulle", t_bulle.GetType().Name);
                 SetChamp(t_bulle, "m_CouleurStylo", System.Drawing.Color.Red);
                 SetChamp(t_bulle, "m_StyleStylo", System.Drawing.Drawing2D.DashStyle.DashDot);
                 SetChamp(t_bulle, "m_EpaisseurStylo", 3);
@@ -853,11 +854,7 @@ namespace Fensanix.Tests
                 Assert.False(t_g.ImageFond.Selectionne);
                 // Measure on it: a distance placed over the picture reads the graph's values.
                 System.Drawing.Point t_p = Echelle(t_g).ConvertToFenetre(1, 3), t_q = Echelle(t_g).ConvertToFenetre(4, 7);
-                Appelle(VueAcquisition(t_f), "EventOutilDistance", VueAcquisition(t_f), EventArgs.Empty);
-                Appelle(t_g, "EventMouseDown", t_g, Souris(t_p.X, t_p.Y));
-                Appelle(t_g, "EventMouseMove", t_g, Souris(t_q.X, t_q.Y));
-                Appelle(t_g, "EventMouseUp", t_g, Souris(t_q.X, t_q.Y));
-                var t_distance = ((List<Fensanix.AfficheGraphe.OutilsGraphe.POBaseOutils>)Champ(t_g, "m_Dessins")).Last();
+                var t_distance = PoseOutil(VueAcquisition(t_f), "EventOutilDistance", t_p, t_q);
                 Assert.Equal(3, Math.Abs(Points(t_distance)[1].X - Points(t_distance)[0].X), 1);
                 Assert.Equal(4, Math.Abs(Points(t_distance)[1].Y - Points(t_distance)[0].Y), 1);
                 // Delete it from the adjustment window the image button reopens.
