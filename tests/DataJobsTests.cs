@@ -314,6 +314,29 @@ namespace Fensanix.Tests
             }
         }
 
+        [Serializable]
+        private class OrdreNote : IComparer<string>
+        {
+            public static bool Appele;
+            public int Compare(string _a, string _b) { Appele = true; return string.CompareOrdinal(_a, _b); }
+        }
+
+        /// <summary>A file holding an object of a type no document has is refused before that object is built.</summary>
+        [Fact]
+        public void UnFichierDUnTypeQuiNEstPasDUnDocumentNEstPasLu()
+        {
+            string t_fichier = Fichier("etranger.mdd");
+            using (FileStream t_flux = File.Create(t_fichier))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(t_flux, new SortedSet<string>(new[] { "a", "b" }, new OrdreNote()));
+            OrdreNote.Appele = false;
+            using (Fenetre t_principale = new Fenetre())
+            {
+                Assert.False((bool)Appelle(t_principale.Principale, "OuvreFichier", false, t_fichier));
+                Assert.Equal(new[] { "Problème lors de la lecture du fichier" }, t_principale.Reponses.Messages);
+            }
+            Assert.False(OrdreNote.Appele);
+        }
+
         /// <summary>
         /// Series read back after others were deleted: a series made afterwards takes a unique
         /// name none of them holds (tools and curve styles find their series by it).

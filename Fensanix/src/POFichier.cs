@@ -98,6 +98,7 @@ namespace Fensanix
             try
             {
                 fichierEntree = new FileStream(m_NomFichier, FileMode.Open);
+                formatter.Binder = new POTypesDocument();
 
                 m_Document = new PODocument();
 
@@ -167,6 +168,7 @@ namespace Fensanix
             try
             {
                 fichierEntree = new FileStream(m_NomFichier, FileMode.Open);
+                formatter.Binder = new POTypesDocument();
 
                 m_Document = new PODocument();
 
@@ -289,6 +291,31 @@ namespace Fensanix
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Reading a file builds only the types that a document holds: those of the program's
+        /// own assemblies (the framework's are in the global assembly cache), enumerations, and
+        /// the drawing types that the parameters save. Any other type named in the file stops the
+        /// reading, so that a file cannot have the formatter build objects of its choosing.
+        /// </summary>
+        private class POTypesDocument : SerializationBinder
+        {
+            private static readonly Type[] s_TypesDessin = { typeof(System.Drawing.Bitmap), typeof(System.Drawing.Image),
+                typeof(System.Drawing.Color), typeof(System.Drawing.Font), typeof(System.Drawing.Point), typeof(System.Drawing.Size),
+                typeof(System.Drawing.Rectangle), typeof(System.Drawing.RectangleF), typeof(System.Drawing.Printing.PaperSize) };
+
+            public override Type BindToType(string _assembly, string _type)
+            {
+                Type type = System.Reflection.Assembly.Load(_assembly).GetType(_type, true);
+                Type element = type;
+                while (element.IsArray)
+                    element = element.GetElementType();
+                if (element.IsEnum || element.IsPrimitive || element == typeof(string) || Array.IndexOf(s_TypesDessin, element) >= 0
+                    || !element.Assembly.GlobalAssemblyCache)
+                    return type;
+                throw new SerializationException("Type non autorisé dans un document : " + _type);
+            }
         }
 	}
 }
