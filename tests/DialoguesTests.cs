@@ -327,5 +327,24 @@ namespace Fensanix.Tests
             Assert.False(t_dlg.AutomatiqueActive);
             Assert.Equal(50d, t_dlg.ParametresAbscisse.ValeurMaximale);
         }
+
+        /// <summary>A percent step, reopened with the quantity in millivolts, stays the percentage typed.</summary>
+        [Fact]
+        public void ChoixMode_APercentStepIsShownAndKeptAsTyped()
+        {
+            BraveRen.WOEntreeCapteur t_entree = new WOCapsules.WOCapsuleVoltmetre2V(new BraveRen.BraveRenStation("Multimex", "Zenlavex", true), 1).Entrees[0];
+            POAcquisitionManuelleParametres t_param = new POAcquisitionManuelleParametres();
+            t_param.ParametresEntree = new POEntreeParametres(t_entree);
+            t_param.Grandeur = BraveRen.WOGrandeurs.NouvelleReferenceGrandeur(t_entree.Grandeur.NomGrandeur);
+            t_param.Grandeur.Prefixe = "m";
+            t_param.AcquisitionAutomatique = true;
+            t_param.ModeAutomatique = E_ModeAutomatique.PourcentPlus;
+            t_param.ValeurPas = 10;
+            string t_affiche = null;
+            int t_messages;
+            Assert.Equal(DialogResult.OK, Piloter(new PODlgChoixMode(t_param), delegate(Form _f) { t_affiche = Ctrl<TextBox>(_f, "m_TextValeur").Text; }, out t_messages));
+            Assert.Equal("10", t_affiche);
+            Assert.Equal(10d, t_param.ValeurPas);
+        }
     }
 }

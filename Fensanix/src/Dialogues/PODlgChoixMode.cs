@@ -70,7 +70,11 @@ namespace Fensanix.Dialogues
             }
             else
             {
-                m_TextValeur.Text = m_Parametres.Grandeur.RetourneDifferentiel(m_Parametres.ValeurPas).ToString();
+                // Percent modes store the number as typed (see EventBtnOK), so it is shown as is.
+                if (m_Parametres.ModeAutomatique == E_ModeAutomatique.PourcentMoins || m_Parametres.ModeAutomatique == E_ModeAutomatique.PourcentPlus)
+                    m_TextValeur.Text = m_Parametres.ValeurPas.ToString();
+                else
+                    m_TextValeur.Text = m_Parametres.Grandeur.RetourneDifferentiel(m_Parametres.ValeurPas).ToString();
             }
 
             // Assigning Checked raises CheckedChanged only when the value changes. When it stays
