@@ -279,8 +279,8 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 			m_ImageSource = (Bitmap)Image.FromFile(_nomFichier);
 			// A newly loaded picture starts in resize mode, fitted to the window and uncropped.
 			m_Commande = E_Commande.Dimension;
-			CalculeTailleImage();
 			m_ImageRognee = false;
+			CalculeTailleImage();
 			Selectionne = true;
 		}
 
@@ -291,8 +291,8 @@ namespace Fensanix.AfficheGraphe.OutilsGraphe
 			{
 				m_ImageSource = (Bitmap)Clipboard.GetImage();
 				m_Commande = E_Commande.Dimension;
-				CalculeTailleImage();
 				m_ImageRognee = false;
+				CalculeTailleImage();
 				Selectionne = true;
 			}
 		}
