@@ -57,12 +57,12 @@ namespace Fensanix.Controles
             // Start always restarts from zero and does not resume.
             m_TempsEcoule = m_Jours = m_Minutes = m_Secondes = m_Heures = 0;
             m_Timer.Interval = 1000;
-            m_Timer.Start();
 
-            // Start may be called from a non-UI thread, so the repaint is marshalled onto the
-            // control's thread.
+            // Start may be called from a non-UI thread, so the timer start and the repaint are
+            // marshalled onto the control's thread, whose message loop makes the timer tick.
             this.InvokeIfNeeded(() =>
             {
+                m_Timer.Start();
                 Invalidate();
                 Update();
             });
