@@ -1282,7 +1282,7 @@ namespace Fensanix
                 {
                     // Every input except the abscissa gets its own internal series. Only inputs
                     // that match an assigned sensor series get a quantity and are mapped; the
-                    // others stay unmapped.
+                    // others stay unmapped and are marked internal.
                     if (_acquisition.Entrees[i] != entreeAbs)
                     {
                         POSerieEntreeCapteur serieEn = new POSerieEntreeCapteur(POIHMBaseAppareil.POFabricationAppareilControl.GetParamatresEntree(_acquisition.Entrees[i].NomEntree));
@@ -1305,6 +1305,7 @@ namespace Fensanix
                                 }
                             }
                         }
+                        serieEn.SerieInterne = !m_DicoAssociationAcquisition.ContainsKey(serieEn);
 
                     }
                 }
@@ -1383,10 +1384,10 @@ namespace Fensanix
                                 }
                             }
 
-                            // Once a name is found among the acquisition series, the loop stops,
-                            // and the remaining names of the formula are not checked.
+                            // A name found among the acquisition series needs nothing more; the
+                            // remaining names of the formula are checked in turn.
                             if (t_booTrouve)
-                                break;
+                                continue;
 
                             // Vérifie si correspond à une variable de POSerieEntreeCapteurAcquisitionManuelle
                             foreach (POSerie srEntreeCapteurAcq in m_DicoAssociationAcquisition.Keys)
