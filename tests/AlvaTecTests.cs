@@ -225,6 +225,15 @@ namespace Fensanix.Tests
         }
 
         [Fact]
+        public void Polynomiale_OnOrdinatesSummingToZero()
+        {
+            List<double> t_x = Abscisses(0, 1, 5);
+            WOFensanixationPolynomiale t_fit = new WOFensanixationPolynomiale(t_x, Image(t_x, v => 2 * v - 4));
+            t_fit.LanceFensanixation();
+            Assert.Equal(new double[] { -4, 2 }, t_fit.Coefficients, new Proche(1e-9));
+        }
+
+        [Fact]
         public void ExponentielleCharge()
         {
             List<double> t_x = Abscisses(0, 0.25, 41);
