@@ -70,6 +70,15 @@ namespace Fensanix.Tests
             }
         }
 
+        // A capsule the station knows by its code but not with its parameter (code 35 with parameter
+        // 1) leaves its connector out of the detection's answer: the background readings go on.
+        [Fact]
+        public void CapsuleNonReconnueNArretePasLesLecturesDeFond()
+        {
+            using (Station t_station = new Station("mu", "--capsule", "0=80", "--capsule", "1=35:1", "--signal", "0=2.5"))
+                Assert.All(SimulateurHelper.LecturesDeFond(t_station.Entree(0)), v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
+        }
+
         private static WOAcquisitionTemporelle Acquisition(IEnumerable<WOEntreeCapteur> _entrees, long _nombre, long _intervalleNs, List<E_EtatAcquisition> _etats)
         {
             WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(_nombre, _intervalleNs, null, false);

@@ -68,6 +68,7 @@ namespace WORS232StationBrarenia
 			// An answer without exactly four slots leaves the known sensors unchanged.
 			if (Commande.m_CapsulesReconnues.Count != 4)
 			{
+				m_EventDetecteCapteurs.Set();
 				return;
 			}
 			for (byte i = 0; i < Commande.m_CapsulesReconnues.Count; i++)
