@@ -91,6 +91,20 @@ namespace Fensanix.Tests
             }
         }
 
+        // An edge input goes with one analog input at most (6B): a second analog input is refused.
+        [Fact]
+        public void FrontEtDeuxEntreesAnalogiquesSontRefusees()
+        {
+            using (Station t_station = new Station("mu", "--capsule", "0=30", "--capsule", "1=80", "--capsule", "2=80"))
+            {
+                WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(10, 10000000, null, false);
+                t_acquisition.AjouteEntreeCapteur(t_station.Entree(0));
+                t_acquisition.AjouteEntreeCapteur(t_station.Entree(1));
+                Assert.Throws<InvalidOperationException>(() => t_acquisition.AjouteEntreeCapteur(t_station.Entree(2)));
+                Assert.Equal(2, t_acquisition.Entrees.Count);
+            }
+        }
+
         private static WOAcquisitionTemporelle Acquisition(IEnumerable<WOEntreeCapteur> _entrees, long _nombre, long _intervalleNs, WOSynchronisation _synchro, List<E_EtatAcquisition> _etats)
         {
             WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(_nombre, _intervalleNs, _synchro, false);

@@ -79,6 +79,20 @@ namespace Fensanix.Tests
                 Assert.All(SimulateurHelper.LecturesDeFond(t_station.Entree(0)), v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
         }
 
+        // An edge input goes with one analog input at most (ZAPLEF): a second analog input is refused.
+        [Fact]
+        public void FrontEtDeuxEntreesAnalogiquesSontRefusees()
+        {
+            using (Station t_station = new Station("mu", "--capsule", "0=30", "--capsule", "1=80", "--capsule", "2=80"))
+            {
+                WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(10, 10000000, null, false);
+                t_acquisition.AjouteEntreeCapteur(t_station.Entree(0));
+                t_acquisition.AjouteEntreeCapteur(t_station.Entree(1));
+                Assert.Throws<InvalidOperationException>(() => t_acquisition.AjouteEntreeCapteur(t_station.Entree(2)));
+                Assert.Equal(2, t_acquisition.Entrees.Count);
+            }
+        }
+
         private static WOAcquisitionTemporelle Acquisition(IEnumerable<WOEntreeCapteur> _entrees, long _nombre, long _intervalleNs, List<E_EtatAcquisition> _etats)
         {
             WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(_nombre, _intervalleNs, null, false);

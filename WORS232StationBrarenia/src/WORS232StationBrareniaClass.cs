@@ -330,6 +330,10 @@ namespace WORS232StationBrarenia
 				
 				b_hasFront = true;
 			}
+			if(_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
+			{
+				i++ ;
+			}
 			
 			if(b_hasFront && i > 1 )
 			{

@@ -302,6 +302,8 @@ namespace WORS232StationBrarenia2
                 }
                  _entreeFront = true;
             }
+            else if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
+                _nbEntreeAnalogique++;
 
             // entrée analogique et entrée front en même temps impossible
             if (_entreeFront && _nbEntreeAnalogique > 1)
