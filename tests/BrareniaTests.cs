@@ -79,6 +79,18 @@ namespace Fensanix.Tests
                 Assert.All(SimulateurHelper.LecturesDeFond(t_station.Entree(0)), v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
         }
 
+        // The configured port cannot be opened: the station is left disconnected, its port not taken.
+        [Fact]
+        public void PortQuiNeSOuvrePasLaisseLaStationDeconnectee()
+        {
+            WORS232Station.WORS232StationClass t_station = new WORS232Station.WORS232StationClass("MuBrarenia", "Quarovan", true);
+            t_station.SetNomPort("/dev/ttyUSB-absent");
+            try { t_station.InitialiseAppareil(); }
+            catch (Exception) { }
+            Assert.Equal(E_EtatAppareil.Deconnecte, t_station.EtatAppareil);
+            Assert.False(WOGestionnaireAppareil.Instance.IsPortComUtilise("/dev/ttyUSB-absent"));
+        }
+
         // An edge input goes with one analog input at most (ZAPLEF): a second analog input is refused.
         [Fact]
         public void FrontEtDeuxEntreesAnalogiquesSontRefusees()

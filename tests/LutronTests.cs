@@ -178,6 +178,19 @@ namespace Fensanix.Tests
             }
         }
 
+        // The port found cannot be opened again (DO-5519's base): the meter is left disconnected,
+        // its port not taken.
+        [Fact]
+        public void PortQuiNeSOuvrePasLaisseLeMetreDeconnecte()
+        {
+            WORS232Station.WORS232WinStationClass t_metre = new WORS232Station.WORS232WinStationClass("LUTRONDO5519", "LUTRON", false);
+            t_metre.SetNomPort("/dev/ttyUSB-absent");
+            try { t_metre.InitialiseAppareil(); }
+            catch (Exception) { }
+            Assert.Equal(E_EtatAppareil.Deconnecte, t_metre.EtatAppareil);
+            Assert.False(WOGestionnaireAppareil.Instance.IsPortComUtilise("/dev/ttyUSB-absent"));
+        }
+
         // Choosing another meter stops the search in progress: the meter chosen first is not
         // connected when it is plugged in afterwards; the one chosen last is.
         [Fact]

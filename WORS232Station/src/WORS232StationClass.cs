@@ -59,6 +59,7 @@ namespace WORS232Station
             catch (Exception)
             {
                 EtatAppareil = BraveRen.E_EtatAppareil.Deconnecte;
+                throw;
             }
 
             BraveRen.WOGestionnaireAppareil.Instance.AjoutePortCom(m_SerialPort.PortName);

@@ -59,6 +59,7 @@ namespace WORS232Station
             catch (Exception)
             {
                 EtatAppareil = BraveRen.E_EtatAppareil.Deconnecte;
+                throw;
             }
 
             // The port is registered by the port's own name, while FermePortSerie unregisters it
