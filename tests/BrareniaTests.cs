@@ -150,6 +150,7 @@ namespace Fensanix.Tests
         [InlineData("mu", "0=146 1=146", new[] { 5, 4 }, 20000000L, 25, -1.5, 0.1, 0.5)]           // ZAPL2 1 25 20000 1
         [InlineData("portable", "0=80 2=80", new[] { 2, 0 }, 10000000L, 40, -5.0, 2.0, 5.0)]      // ZAPS 2 40 10000 1 2 0
         [InlineData("mu", "0=146 1=146 2=146 3=146", new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, 10000000L, 20, -1.9, 0.2, 5.0)] // ZAPL8
+        [InlineData("portable", "0=146 1=146 2=146 3=146", new[] { 6, 0, 1, 3, 5 }, 5000000L, 1100, -1.9, 0.2, 0.1)]  // ZAPL8, 5 inputs
         public void AcquisitionTemporelleEnregistreLeSignalAuxInstantsDemandes(string _modele, string _capsules, int[] _entrees, long _intervalleNs, int _nombre, double _v0, double _pas, double _pente)
         {
             using (Station t_station = new Station(_modele, Arguments(_capsules, _entrees, _v0, _pas, _pente)))

@@ -793,21 +793,21 @@ namespace WORS232StationBrarenia
 			double t_DernierTemps = 0;
 			if (m_renvoieBIN)
 			{
-				int nbVoie = this.m_CommandeAcquisition.ListeEntree.Count;
+				int nbVoie = 8;
 				int nbEntree = 0;
 				for (int l_indiceData = 0; l_indiceData < _ByteRetour.Length/ ( nbVoie * 2); l_indiceData++)
 				{					
 					for (int i = 0; i < nbVoie ; i++)
 					{
-						// An APL8 frame holds a sample for every channel in ListeEntree, 2 bytes
-						// each. Only channels whose number matches the next expected input are
+						// An APL8 frame holds a sample for each of the 8 inputs, 2 bytes each.
+						// Only channels whose number matches the next expected input are
 						// stored.
 						int byteIdx = l_indiceData * nbVoie * 2 + (int)i * 2;
 						octet = (( _ByteRetour[byteIdx + 1] << 8 ) | _ByteRetour[byteIdx]) >> 6;
 
-						if (this.m_CommandeAcquisition.ListeEntree[nbEntree].NumeroEntree == i)
+						if (nbEntree < this.m_CommandeAcquisition.ListeEntree.Count && this.m_CommandeAcquisition.ListeEntree[nbEntree].NumeroEntree == i)
 						{
-							WOEntreeCapteur entree = this.m_CommandeAcquisition.ListeEntree[i];
+							WOEntreeCapteur entree = this.m_CommandeAcquisition.ListeEntree[nbEntree];
 							calcul = entree.TraiteLecture(octet);
 							entree.Mesures.Valeurs.Enqueue(calcul);
 							// Time is each input's own count of stored points × interval, in
@@ -948,13 +948,15 @@ namespace WORS232StationBrarenia
 					// samples (points × inputs). For 2500 points and 2 inputs, the blocks start at
 					// 0 and 2000 with 2000 samples each. The rest, 500 points, starts at 4000 with
 					// 1000 samples.
+					// An APL8 point holds the 8 inputs, whichever of them the acquisition uses.
+					int nbVoie = (m_CommandeAcquisition is WOCmdBrareniaAcquisitionAPL8) ? 8 : m_CommandeAcquisition.ListeEntree.Count;
 					for (int i = 0; i < Convert.ToInt32(m_CommandeAcquisition.NombrePointsMesure / 1000) && !m_FinRecuperationSynchro ; i++)
 					{						
 						WOCmdBrareniaRecupereAcquisition t_Return = new WOCmdBrareniaRecupereAcquisition(this, 
-							i * 1000 * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count), 
-							1000 * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count) , 
-							t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2, 
-							t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2);
+							i * 1000 * nbVoie, 
+							1000 * nbVoie , 
+							t_acquisition.MesuresAvantAffichage * nbVoie * 2, 
+							t_acquisition.MesuresAvantAffichage * nbVoie * 2);
 						
 						if (m_CommandeAcquisition is WOCmdBrareniaAcquisitionAPL8)
 						{
@@ -982,10 +984,10 @@ namespace WORS232StationBrarenia
 					if (restent != 0  && !m_FinRecuperationSynchro)
 					{
 						WOCmdBrareniaRecupereAcquisition t_Return = new WOCmdBrareniaRecupereAcquisition(this,
-							1000 * Convert.ToInt32(m_CommandeAcquisition.NombrePointsMesure / 1000 )* Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count), 
-							restent * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count),
-							t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2, 
-							t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2);
+							1000 * Convert.ToInt32(m_CommandeAcquisition.NombrePointsMesure / 1000 )* nbVoie, 
+							restent * nbVoie,
+							t_acquisition.MesuresAvantAffichage * nbVoie * 2, 
+							t_acquisition.MesuresAvantAffichage * nbVoie * 2);
 						
 						if (m_CommandeAcquisition is WOCmdBrareniaAcquisitionAPL8)
 						{
@@ -1163,13 +1165,15 @@ namespace WORS232StationBrarenia
 					// The new-acquisition event comes after the start command and before any data
 					// is read.
 					t_acquisition.OnNouvelleAcquisition(this);
+					// An APL8 point holds the 8 inputs, whichever of them the acquisition uses.
+					int nbVoie = (m_CommandeAcquisition is WOCmdBrareniaAcquisitionAPL8) ? 8 : m_CommandeAcquisition.ListeEntree.Count;
 					for (int i = 0; i < Convert.ToInt32(m_CommandeAcquisition.NombrePointsMesure / 1000) && !m_FinRecuperationSynchro; i++)
 					{						
 						WOCmdBrareniaRecupereAcquisition t_Return = new WOCmdBrareniaRecupereAcquisition(this, 
-							i * 1000 * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count),
-							1000 * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count), 
-						        t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2,
-							t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2);
+							i * 1000 * nbVoie,
+							1000 * nbVoie, 
+						        t_acquisition.MesuresAvantAffichage * nbVoie * 2,
+							t_acquisition.MesuresAvantAffichage * nbVoie * 2);
 
 						if (m_CommandeAcquisition is WOCmdBrareniaAcquisitionAPL8)
 						{
@@ -1197,8 +1201,8 @@ namespace WORS232StationBrarenia
 					if (restent != 0 && !m_FinRecuperationSynchro)
 					{
 						WOCmdBrareniaRecupereAcquisition t_Return = new WOCmdBrareniaRecupereAcquisition(this,
-							1000 * Convert.ToInt32(m_CommandeAcquisition.NombrePointsMesure / 1000 ) * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count), restent * Convert.ToInt32(m_CommandeAcquisition.ListeEntree.Count),
-							t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count * 2, t_acquisition.MesuresAvantAffichage * m_CommandeAcquisition.ListeEntree.Count*2);
+							1000 * Convert.ToInt32(m_CommandeAcquisition.NombrePointsMesure / 1000 ) * nbVoie, restent * nbVoie,
+							t_acquisition.MesuresAvantAffichage * nbVoie * 2, t_acquisition.MesuresAvantAffichage * nbVoie*2);
 						
 						if (m_CommandeAcquisition is WOCmdBrareniaAcquisitionAPL8)
 						{
