@@ -594,7 +594,7 @@ namespace WORS232StationBrarenia2
 
                         if (m_CommandeAcquisition.ListeEntree[j].NumeroEntree == _cptMesure)
                         {
-                            WOEntreeCapteur _entree = m_CommandeAcquisition.ListeEntree[_cptMesure];
+                            WOEntreeCapteur _entree = m_CommandeAcquisition.ListeEntree[j];
                             _resultat = _entree.Capteur.TraiteByte(_entree, new byte[] { _ByteRetour[_pos], _ByteRetour[_pos + 1] });
 
                             _entree.Mesures.Valeurs.Enqueue(_resultat);
