@@ -70,6 +70,41 @@ namespace Fensanix.Tests
             }
         }
 
+        // A capsule the station knows by its code but not with its parameter (code 35 with parameter
+        // 1) leaves its connector out of the detection's answer: the background readings go on.
+        [Fact]
+        public void CapsuleNonReconnueNArretePasLesLecturesDeFond()
+        {
+            using (Station t_station = new Station("mu", "--capsule", "0=80", "--capsule", "1=35:1", "--signal", "0=2.5"))
+                Assert.All(SimulateurHelper.LecturesDeFond(t_station.Entree(0)), v => Assert.Equal(-6 + 12 * 725 / 1024.0, v, 6));
+        }
+
+        // The configured port cannot be opened: the station is left disconnected, its port not taken.
+        [Fact]
+        public void PortQuiNeSOuvrePasLaisseLaStationDeconnectee()
+        {
+            WORS232Station.WORS232StationClass t_station = new WORS232Station.WORS232StationClass("MuBrarenia", "Quarovan", true);
+            t_station.SetNomPort("/dev/ttyUSB-absent");
+            try { t_station.InitialiseAppareil(); }
+            catch (Exception) { }
+            Assert.Equal(E_EtatAppareil.Deconnecte, t_station.EtatAppareil);
+            Assert.False(WOGestionnaireAppareil.Instance.IsPortComUtilise("/dev/ttyUSB-absent"));
+        }
+
+        // An edge input goes with one analog input at most (ZAPLEF): a second analog input is refused.
+        [Fact]
+        public void FrontEtDeuxEntreesAnalogiquesSontRefusees()
+        {
+            using (Station t_station = new Station("mu", "--capsule", "0=30", "--capsule", "1=80", "--capsule", "2=80"))
+            {
+                WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(10, 10000000, null, false);
+                t_acquisition.AjouteEntreeCapteur(t_station.Entree(0));
+                t_acquisition.AjouteEntreeCapteur(t_station.Entree(1));
+                Assert.Throws<InvalidOperationException>(() => t_acquisition.AjouteEntreeCapteur(t_station.Entree(2)));
+                Assert.Equal(2, t_acquisition.Entrees.Count);
+            }
+        }
+
         private static WOAcquisitionTemporelle Acquisition(IEnumerable<WOEntreeCapteur> _entrees, long _nombre, long _intervalleNs, List<E_EtatAcquisition> _etats)
         {
             WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(_nombre, _intervalleNs, null, false);
@@ -115,6 +150,7 @@ namespace Fensanix.Tests
         [InlineData("mu", "0=146 1=146", new[] { 5, 4 }, 20000000L, 25, -1.5, 0.1, 0.5)]           // ZAPL2 1 25 20000 1
         [InlineData("portable", "0=80 2=80", new[] { 2, 0 }, 10000000L, 40, -5.0, 2.0, 5.0)]      // ZAPS 2 40 10000 1 2 0
         [InlineData("mu", "0=146 1=146 2=146 3=146", new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, 10000000L, 20, -1.9, 0.2, 5.0)] // ZAPL8
+        [InlineData("portable", "0=146 1=146 2=146 3=146", new[] { 6, 0, 1, 3, 5 }, 5000000L, 1100, -1.9, 0.2, 0.1)]  // ZAPL8, 5 inputs
         public void AcquisitionTemporelleEnregistreLeSignalAuxInstantsDemandes(string _modele, string _capsules, int[] _entrees, long _intervalleNs, int _nombre, double _v0, double _pas, double _pente)
         {
             using (Station t_station = new Station(_modele, Arguments(_capsules, _entrees, _v0, _pas, _pente)))

@@ -302,6 +302,8 @@ namespace WORS232StationBrarenia2
                 }
                  _entreeFront = true;
             }
+            else if (_entree.TypeEntree == WOEntreeCapteur.E_TypeEntree.Analogique)
+                _nbEntreeAnalogique++;
 
             // entrée analogique et entrée front en même temps impossible
             if (_entreeFront && _nbEntreeAnalogique > 1)
@@ -592,7 +594,7 @@ namespace WORS232StationBrarenia2
 
                         if (m_CommandeAcquisition.ListeEntree[j].NumeroEntree == _cptMesure)
                         {
-                            WOEntreeCapteur _entree = m_CommandeAcquisition.ListeEntree[_cptMesure];
+                            WOEntreeCapteur _entree = m_CommandeAcquisition.ListeEntree[j];
                             _resultat = _entree.Capteur.TraiteByte(_entree, new byte[] { _ByteRetour[_pos], _ByteRetour[_pos + 1] });
 
                             _entree.Mesures.Valeurs.Enqueue(_resultat);
