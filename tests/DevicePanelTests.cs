@@ -1,6 +1,7 @@
 // Tests of the device panel (003 POIHMBaseAppareil with the 004 capsule panel it loads by name):
-// the factory's registry of the connected device and the voltmeter's change of quantity. The
-// stations are plain BraveRenStation objects with real 008 capsules plugged in; no hardware.
+// the factory's registry of the connected device, the voltmeter's change of quantity and a
+// sensor control given another sensor. The stations are plain BraveRenStation objects with real
+// 008 capsules plugged in; no hardware.
 using System.Linq;
 using BraveRen;
 using POIHMBaseAppareil;
@@ -75,6 +76,23 @@ namespace Fensanix.Tests
             Assert.Equal("Pression", t_parametres.Grandeur.NomGrandeur);
             Assert.True(t_parametres.EntreeModifiee);
             Assert.Equal(2, t_parametres.ValeurHauteTension);
+        }
+
+        [Fact]
+        public void UnControleDeCapteurPrendUnAutreCapteurOuLeMemeDeNouveau()
+        {
+            StationCapsules t_station = new StationCapsules("Multimex");
+            WOCapsuleVoltmetre2V t_capsule = new WOCapsuleVoltmetre2V(t_station, 1);
+            t_station.Branche(t_capsule);
+            t_station.EtatAppareil = E_EtatAppareil.OK;
+            POCapteurControl t_controle = POFabricationAppareilControl.CreeAppareilControl(t_station).Controls.OfType<POVoltmetreControlSimple>().Single();
+
+            // The same sensor again, then another one whose input has the same name
+            t_controle.Capteur = t_capsule;
+            WOCapsuleVoltmetre2V t_autre = new WOCapsuleVoltmetre2V(t_station, 1);
+            t_controle.Capteur = t_autre;
+
+            Assert.Same(t_autre.Entrees[0], t_controle.GetParametresEntrees(t_capsule.Entrees[0].NomEntree).Entree);
         }
     }
 }

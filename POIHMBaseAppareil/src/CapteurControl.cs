@@ -128,13 +128,18 @@ namespace POIHMBaseAppareil
 
                 }
                 /// <summary>
-                /// With a null sensor all child controls are hidden and the parameters are reset.
+                /// The entries and the active input of a previous sensor are dropped first. With a
+                /// null sensor all child controls are hidden and the parameters are reset.
                 /// Otherwise one entry is built per input, keyed by NomEntree, and the first input
                 /// becomes active.
                 /// </summary>
                 public virtual void SetCapteur(BraveRenCapteur _capteur)
                 {
                         m_Capteur = _capteur;
+                        m_DicoParametresEntrees.Clear();
+                        m_DicoItemsMenuEntrees.Clear();
+                        m_DicoItemsMenuContext.Clear();
+                        m_EntreeActive = null;
                         if (_capteur == null)
                         {
                                 this.m_BtnElement.Visible = false;
@@ -160,10 +165,8 @@ namespace POIHMBaseAppareil
                                         parametres.ImageCapteurControl = m_AppareilControl.GetImageCapteur( _capteur.Entrees[i]);
                                         parametres.ImageCible = m_AppareilControl.GetImageCible(_capteur.Entrees[i]);
 
-                                        // Dictionary.Add throws if an input name is already
-                                        // present, whether that is two inputs sharing a name or a
-                                        // second SetCapteur call on the same control, because the
-                                        // dictionaries are never cleared.
+                                        // Dictionary.Add throws if two inputs of the sensor
+                                        // share a name.
                                         m_DicoParametresEntrees.Add(_capteur.Entrees[i].NomEntree, parametres);
 
                                         // Before the control has loaded, EventLoad does the
