@@ -1,7 +1,8 @@
 // Tests of the device panel (003 POIHMBaseAppareil with the 004 capsule panel it loads by name):
-// the factory's registry of the connected device, the voltmeter's change of quantity and a
-// sensor control given another sensor. The stations are plain BraveRenStation objects with real
-// 008 capsules plugged in; no hardware.
+// the factory's registry of the connected device, the voltmeter's change of quantity, a sensor
+// control given another sensor, and the saved parameters of a sensor. The stations are plain
+// BraveRenStation objects with real 008 capsules plugged in; no hardware.
+using System.IO;
 using System.Linq;
 using BraveRen;
 using POIHMBaseAppareil;
@@ -93,6 +94,30 @@ namespace Fensanix.Tests
             t_controle.Capteur = t_autre;
 
             Assert.Same(t_autre.Entrees[0], t_controle.GetParametresEntrees(t_capsule.Entrees[0].NomEntree).Entree);
+        }
+
+        [Fact]
+        public void LeNombreDEntreesDuCapteurEstRelu()
+        {
+            StationCapsules t_station = new StationCapsules("Multimex");
+            POParametres.POCapteurParametres t_parametres = new POParametres.POCapteurParametres(new WOCapsuleVoltmetre2V(t_station, 1));
+            t_parametres.NombreEntree = 1;
+            var t_format = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (MemoryStream t_flux = new MemoryStream())
+            {
+                t_format.Serialize(t_flux, t_parametres);
+                t_flux.Position = 0;
+                Assert.Equal(1, ((POParametres.POCapteurParametres)t_format.Deserialize(t_flux)).NombreEntree);
+            }
+            // as a document saved without it holds it
+            System.Runtime.Serialization.SerializationInfo t_info = new System.Runtime.Serialization.SerializationInfo(typeof(POParametres.POCapteurParametres), new System.Runtime.Serialization.FormatterConverter());
+            t_info.AddValue("Nom", "Voltmètre");
+            t_info.AddValue("Constructeur", "Zenlavex");
+            t_info.AddValue("TypeCapteur", BraveRenCapteur.E_TypeCapteur.Voltmetre);
+            t_info.AddValue("TypeMesure", "Tension");
+            t_info.AddValue("NomCapteur", "Voltmètre");
+            t_info.AddValue("NumeroConnexion", 1);
+            Assert.Equal(0, new POParametres.POCapteurParametres(t_info, new System.Runtime.Serialization.StreamingContext()).NombreEntree);
         }
     }
 }

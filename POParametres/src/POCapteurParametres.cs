@@ -62,6 +62,9 @@ namespace POParametres
             // not station sensors.
             m_NumeroConnexion = _info.GetInt32("NumeroConnexion");
             m_NomCapteur = _info.GetString("NomCapteur");
+            // NombreEntree is saved from version 2 on; older files keep 0.
+            if (m_VersionFichier > 1)
+                m_NombreEntree = _info.GetInt32("NombreEntree");
         }
 
         #endregion
@@ -74,6 +77,8 @@ namespace POParametres
         /// <param name="_context">Variable de contexte de sérialisation</param>
         public override void GetObjectData(SerializationInfo _info, StreamingContext _context)
         {
+            // Every save is marked version 2, the first with NombreEntree.
+            m_VersionEnCours = 2;
             // Appel de la sauvegarde de la classe parent
             base.GetObjectData(_info, _context);
          
@@ -84,6 +89,7 @@ namespace POParametres
             _info.AddValue("TypeMesure", m_TypeMesure);
             _info.AddValue("NomCapteur", m_NomCapteur);
             _info.AddValue("NumeroConnexion", m_NumeroConnexion);
+            _info.AddValue("NombreEntree", m_NombreEntree);
         }
         #endregion
 
