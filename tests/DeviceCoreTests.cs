@@ -169,6 +169,22 @@ namespace Fensanix.Tests
         }
 
         [Fact]
+        public void QuantiteMatiere_SonNomEstSaCleDuCatalogue_AussiRelueDUnFichier()
+        {
+            string t_nom = new WOGQuantiteMatiere().NomGrandeur;
+            Assert.True(WOGrandeurs.Grandeurs.ContainsKey(t_nom));
+            Assert.IsType<WOGQuantiteMatiere>(WOGrandeurs.NouvelleReferenceGrandeur(t_nom));
+            // as a document saved with the former name holds it
+            System.Runtime.Serialization.SerializationInfo t_info = new System.Runtime.Serialization.SerializationInfo(typeof(WOGQuantiteMatiere), new System.Runtime.Serialization.FormatterConverter());
+            t_info.AddValue("NomGrandeur", "Quantité matière");
+            t_info.AddValue("NomUnite", "mole");
+            t_info.AddValue("Prefixe", "Aucun");
+            t_info.AddValue("Coefficient", 1.0);
+            t_info.AddValue("Precision", 1);
+            Assert.Equal(t_nom, new WOGQuantiteMatiere(t_info, new System.Runtime.Serialization.StreamingContext()).NomGrandeur);
+        }
+
+        [Fact]
         public void UninitialisedManager_IsInert()
         {
             WOGestionnaireAppareil t_gestionnaire = WOGestionnaireAppareil.Instance;

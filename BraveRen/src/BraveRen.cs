@@ -450,7 +450,7 @@ namespace BraveRen
 		[NonSerialized]
         protected Dictionary<string, int> m_Prefixes = new Dictionary<string, int>();
 		private string m_Prefixe = "Aucun";
-		private string m_NomGrandeur = "";
+		protected string m_NomGrandeur = "";
 		private string m_NomUnite = "";
 		[NonSerialized]
         private double m_Coefficient = 1.0;

@@ -14,7 +14,7 @@ namespace BraveRen
         /// Only the mole is registered, so no other unit of amount of substance can be chosen.
         /// </summary>
         public WOGQuantiteMatiere()
-            : base("Quantité matière", "mole")
+            : base("Quantité de matière", "mole")
         {
             m_SymbolesUnitesAssocies.Add("mole", "mol");
         }
@@ -31,6 +31,8 @@ namespace BraveRen
             // the base constructor already added would throw.
             m_UnitesAssociees.Add("mole", 1);
             m_SymbolesUnitesAssocies.Add("mole", "mol");
+            // Files saved before hold the name "Quantité matière", which is no catalogue key.
+            m_NomGrandeur = "Quantité de matière";
         }
         /// <summary>
         /// Sérialise l'objet. Permet de mettre l'objet dans le stream.
