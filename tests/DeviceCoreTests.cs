@@ -185,6 +185,28 @@ namespace Fensanix.Tests
         }
 
         [Fact]
+        public void SynchronisationSeuil_UnPasQuiTombeSurLeSeuilLeFranchit()
+        {
+            WOEntreeCapteur t_entree = new WOEntreeCapteur(new BraveRenCapteurStation(new StationTest(), 0, "Test", "Test", 1), WOEntreeCapteur.E_TypeEntree.Analogique, 0, -6, 6);
+            t_entree.Grandeur = new WOGTensionElectrique();
+            WOSynchronisationSeuil t_montant = new WOSynchronisationSeuil(t_entree, WOSynchronisation.E_TypeSynchronisation.Montant, 2);
+            WOSynchronisationSeuil t_descendant = new WOSynchronisationSeuil(t_entree, WOSynchronisation.E_TypeSynchronisation.Descendant, 2);
+            // A threshold of 2 V reached by a rise from 1 V, then by a fall from 3 V
+            foreach (double t_lecture in new double[] { 1, 2 })
+            {
+                t_entree.TraiteLecture(t_lecture);
+                t_montant.AttendSynchronisation(t_entree);
+            }
+            Assert.True(t_montant.SynchronisationPresente);
+            foreach (double t_lecture in new double[] { 3, 2 })
+            {
+                t_entree.TraiteLecture(t_lecture);
+                t_descendant.AttendSynchronisation(t_entree);
+            }
+            Assert.True(t_descendant.SynchronisationPresente);
+        }
+
+        [Fact]
         public void UninitialisedManager_IsInert()
         {
             WOGestionnaireAppareil t_gestionnaire = WOGestionnaireAppareil.Instance;

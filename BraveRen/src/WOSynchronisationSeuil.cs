@@ -3,8 +3,8 @@ using System;
 namespace BraveRen
 {
     /// <summary>
-    /// Starts when the reading crosses m_Seuil strictly in the chosen direction between two
-    /// successive readings on the trigger input.
+    /// Starts when the reading crosses m_Seuil in the chosen direction between two successive
+    /// readings on the trigger input; reaching it from the other side counts as crossing it.
     /// </summary>
     public class WOSynchronisationSeuil : WOSynchronisation
     {
@@ -102,15 +102,15 @@ namespace BraveRen
 
 		    if (m_TypeSeuil == WOSynchronisation.E_TypeSynchronisation.Montant) // Front montant
 		    {
-				    // Both comparisons are strict. With a threshold of 2, the steps 1 to 2 and 2
-				    // to 3 never trigger; only a jump over it, such as 1 to 3, does.
-				    if (m_ValeurPrecedente < m_Seuil && _entree.Lecture > m_Seuil)
+				    // Reaching the threshold counts: with a threshold of 2, the step 1 to 2
+				    // triggers, as does a jump over it such as 1 to 3; 2 to 3 does not.
+				    if (m_ValeurPrecedente < m_Seuil && _entree.Lecture >= m_Seuil)
 				    {
 						    SynchronisationPresente = true;
 				    }
 		    }
 		    else if (m_TypeSeuil == WOSynchronisation.E_TypeSynchronisation.Descendant) // Front descendant
-				    if (m_ValeurPrecedente > m_Seuil && _entree.Lecture < m_Seuil)
+				    if (m_ValeurPrecedente > m_Seuil && _entree.Lecture <= m_Seuil)
 				    {
 						    SynchronisationPresente = true;
 				    }
