@@ -169,6 +169,44 @@ namespace Fensanix.Tests
         }
 
         [Fact]
+        public void QuantiteMatiere_SonNomEstSaCleDuCatalogue_AussiRelueDUnFichier()
+        {
+            string t_nom = new WOGQuantiteMatiere().NomGrandeur;
+            Assert.True(WOGrandeurs.Grandeurs.ContainsKey(t_nom));
+            Assert.IsType<WOGQuantiteMatiere>(WOGrandeurs.NouvelleReferenceGrandeur(t_nom));
+            // as a document saved with the former name holds it
+            System.Runtime.Serialization.SerializationInfo t_info = new System.Runtime.Serialization.SerializationInfo(typeof(WOGQuantiteMatiere), new System.Runtime.Serialization.FormatterConverter());
+            t_info.AddValue("NomGrandeur", "Quantité matière");
+            t_info.AddValue("NomUnite", "mole");
+            t_info.AddValue("Prefixe", "Aucun");
+            t_info.AddValue("Coefficient", 1.0);
+            t_info.AddValue("Precision", 1);
+            Assert.Equal(t_nom, new WOGQuantiteMatiere(t_info, new System.Runtime.Serialization.StreamingContext()).NomGrandeur);
+        }
+
+        [Fact]
+        public void SynchronisationSeuil_UnPasQuiTombeSurLeSeuilLeFranchit()
+        {
+            WOEntreeCapteur t_entree = new WOEntreeCapteur(new BraveRenCapteurStation(new StationTest(), 0, "Test", "Test", 1), WOEntreeCapteur.E_TypeEntree.Analogique, 0, -6, 6);
+            t_entree.Grandeur = new WOGTensionElectrique();
+            WOSynchronisationSeuil t_montant = new WOSynchronisationSeuil(t_entree, WOSynchronisation.E_TypeSynchronisation.Montant, 2);
+            WOSynchronisationSeuil t_descendant = new WOSynchronisationSeuil(t_entree, WOSynchronisation.E_TypeSynchronisation.Descendant, 2);
+            // A threshold of 2 V reached by a rise from 1 V, then by a fall from 3 V
+            foreach (double t_lecture in new double[] { 1, 2 })
+            {
+                t_entree.TraiteLecture(t_lecture);
+                t_montant.AttendSynchronisation(t_entree);
+            }
+            Assert.True(t_montant.SynchronisationPresente);
+            foreach (double t_lecture in new double[] { 3, 2 })
+            {
+                t_entree.TraiteLecture(t_lecture);
+                t_descendant.AttendSynchronisation(t_entree);
+            }
+            Assert.True(t_descendant.SynchronisationPresente);
+        }
+
+        [Fact]
         public void UninitialisedManager_IsInert()
         {
             WOGestionnaireAppareil t_gestionnaire = WOGestionnaireAppareil.Instance;
