@@ -515,6 +515,11 @@ namespace Fensanix.Tests
                 Assert.Equal("Tension électrique", t_serie.Grandeur.NomGrandeur);
                 Assert.Same(t_banc.Document.Series.OfType<POSerieTemps>().Single(), t_serie.SerieAbscisse);
                 Assert.Contains(((List<POBoutonSerie>)Champ(t_banc.Vue, "m_BtnOrdonnees")), b => b.Serie == t_serie);
+                // once measured (values as after an acquisition), the same input dropped again:
+                // the first series is locked and kept, a second one made on the input
+                t_serie.Valeurs.Add(2.5);
+                POSerieEntreeCapteur t_seconde = t_banc.SerieCapteur(0);
+                Assert.NotSame(t_serie, t_seconde);
 
                 // Matériel › the voltmeter › "Changer de grandeur..." : 0..5 V becomes 0..1000 hPa
                 POTSMenuItemEntreeCapteur t_item = POFabricationAppareilControl.GetMenuItemEntree(t_entree.NomEntree).Single(i => i.Text == "Changer de grandeur...");
@@ -530,6 +535,7 @@ namespace Fensanix.Tests
                     t_item.PerformClick();
 
                 Assert.DoesNotContain(t_serie, t_banc.Document.Series);
+                Assert.DoesNotContain(t_seconde, t_banc.Document.Series);
                 Assert.DoesNotContain(((List<POBoutonSerie>)Champ(t_banc.Vue, "m_BtnOrdonnees")), b => b.Serie == t_serie);
                 Assert.Equal("Pression", t_entree.Grandeur.NomGrandeur);
                 // dragged again, the input gives a pressure series

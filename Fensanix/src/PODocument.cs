@@ -488,8 +488,8 @@ namespace Fensanix
         public void SupprimeSerie_Entree(BraveRen.WOEntreeCapteur _entree)
         {
             // Every series bound to this input is removed, not only the first. EventSupprimerSerie
-            // removes items from m_Series while this loop runs, so the index walk can skip the
-            // series that follows a removed one.
+            // removes items from m_Series (dependents too) while this loop runs, so the walk
+            // starts again after each removal.
             for (int i = 0; i < m_Series.Count; i++)
             {
                 POSerieEntreeCapteur serie = m_Series[i] as POSerieEntreeCapteur;
@@ -498,6 +498,7 @@ namespace Fensanix
                     if(serie.Entree == _entree)
                     {
                         EventSupprimerSerie(this, new POEventBAArgs(serie));
+                        i = -1;
                     }
                 }
             }
