@@ -105,9 +105,9 @@ namespace Fensanix.Tests
             }
         }
 
-        private static WOAcquisitionTemporelle Acquisition(IEnumerable<WOEntreeCapteur> _entrees, long _nombre, long _intervalleNs, List<E_EtatAcquisition> _etats)
+        private static WOAcquisitionTemporelle Acquisition(IEnumerable<WOEntreeCapteur> _entrees, long _nombre, long _intervalleNs, List<E_EtatAcquisition> _etats, WOSynchronisation _synchro = null)
         {
-            WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(_nombre, _intervalleNs, null, false);
+            WOAcquisitionTemporelle t_acquisition = new WOAcquisitionTemporelle(_nombre, _intervalleNs, _synchro, false);
             foreach (WOEntreeCapteur t_entree in _entrees)
                 t_acquisition.AjouteEntreeCapteur(t_entree);
             t_acquisition.EtatModifie += (s, e) => { lock (_etats) _etats.Add(e.NouvelEtat); };
@@ -163,6 +163,39 @@ namespace Fensanix.Tests
                     Assert.Equal("Validee EnCours Finie", string.Join(" ", t_etats));
                 foreach (WOEntreeCapteur t_entree in t_entrees)
                     VerifieRampe(t_entree, _nombre, _intervalleNs / 1e9, _v0, _pas, _pente);
+            }
+        }
+
+        // A threshold on an input that is not recorded: the station adds that input to the
+        // acquisition and samples both together (ZAPL2 0), from the crossing on.
+        [Fact]
+        public void SeuilSurUneEntreeNonEnregistreeLaJointALAcquisition()
+        {
+            using (Station t_station = new Station("mu", "--capsule", "0=80", "--capsule", "1=80", "--signal", "0=rampe:-5:10", "--signal", "1=rampe:-4:10"))
+            {
+                WOEntreeCapteur t_entree0 = t_station.Entree(0), t_entree1 = t_station.Entree(1);
+                List<E_EtatAcquisition> t_etats = new List<E_EtatAcquisition>();
+                WOAcquisitionTemporelle t_acquisition = Acquisition(new[] { t_entree0 }, 20, 10000000, t_etats,
+                    new WOSynchronisationSeuil(t_entree1, WOSynchronisation.E_TypeSynchronisation.Montant, 1.0));
+                SimulateurHelper.Attend(() => !WOGestionnaireAppareil.Instance.AcquisitionEnCours, "acquisition non finie");
+                lock (t_etats)
+                    Assert.Equal(E_EtatAcquisition.Finie, t_etats.Last());
+                Assert.Equal(new[] { t_entree0, t_entree1 }, t_acquisition.Entrees);
+                double[] t_valeurs0 = t_entree0.Mesures.Valeurs.ToArray(), t_valeurs1 = t_entree1.Mesures.Valeurs.ToArray();
+                double[] t_temps = t_entree1.Mesures.Temps.ToArray();
+                double t_compte = 12.0 / 1024;
+                Assert.Equal(20, t_valeurs1.Length);
+                Assert.InRange(t_valeurs1[0] - 1, -t_compte, 0.1 + t_compte);
+                for (int t_k = 0; t_k < 20; t_k++)
+                {
+                    Assert.Equal(t_k * 0.01, t_temps[t_k], 9);
+                    Assert.InRange(t_valeurs1[t_k] - t_valeurs1[0] - 10 * t_k * 0.01, -2 * t_compte, 2 * t_compte);
+                }
+                // the recorded input, 1 V under the threshold's input at the same instants
+                double[] t_temps0 = t_entree0.Mesures.Temps.ToArray();
+                Assert.InRange(t_valeurs0.Length, 19, 20);
+                for (int t_k = 0; t_k < t_valeurs0.Length; t_k++)
+                    Assert.InRange(t_valeurs1[(int)Math.Round(t_temps0[t_k] / 0.01)] - 1 - t_valeurs0[t_k], -2 * t_compte, 2 * t_compte);
             }
         }
 

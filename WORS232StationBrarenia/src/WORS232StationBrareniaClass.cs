@@ -391,6 +391,7 @@ namespace WORS232StationBrarenia
 					}
 					
 				}				
+				i_entreeEmpl = _acquisition.Entrees.Count;
 			}
             
             // A double fork sensor uses the CODINC mode alone. Looping is refused because that
